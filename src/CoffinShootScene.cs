@@ -1,0 +1,57 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.Serialization;
+
+#pragma warning disable 109
+#pragma warning disable 169
+#pragma warning disable 162
+#pragma warning disable 219
+#pragma warning disable 414
+
+/// <summary>
+/// A one-shot effect burst. The coroutine keeps running across the 1 s wait, then destroys the
+/// whole GameObject.
+/// </summary>
+[System.Serializable]
+public class CoffinShootScene : UnityEngine.MonoBehaviour
+{
+	public UnityEngine.GameObject blueLight;
+	public UnityEngine.Light flashlight;
+	public UnityEngine.GameObject coffin;
+	private bool done;
+
+	public virtual void Start ()
+	{
+	}
+	
+	public virtual void Update ()
+	{
+	}
+	
+	public virtual IEnumerator OnTriggerEnter (UnityEngine.Collider other)
+	{
+		if (((UnityEngine.Component)other).CompareTag("Player") && !this.done) {
+			// Set before the first yield, so that re-entering during the wait does not replay the
+			// sequence.
+			this.done = true;
+			this.flashlight.range = (float)(0);
+			// The image effects are looked up by name and set by reflection. If a component is
+			// missing from the main camera, this fails at runtime rather than at compile time.
+			Boo.Lang.Runtime.RuntimeServices.SetProperty((object)((UnityEngine.Component)UnityEngine.Camera.main).GetComponent("NoiseAndGrain"), "generalIntensity", (object)6);
+			Boo.Lang.Runtime.RuntimeServices.SetProperty((object)((UnityEngine.Component)UnityEngine.Camera.main).GetComponent("ColorCorrectionCurves"), "saturation", (object)1.6f);
+			this.blueLight.SetActive((bool)(true));
+			yield return new UnityEngine.WaitForSeconds((float)(1));
+			Boo.Lang.Runtime.RuntimeServices.SetProperty((object)((UnityEngine.Component)UnityEngine.Camera.main).GetComponent("MotionBlur"), "enabled", (object)true);
+			Boo.Lang.Runtime.RuntimeServices.SetProperty((object)((UnityEngine.Component)UnityEngine.Camera.main).GetComponent("MotionBlur"), "blurAmount", (object)0.38f);
+			// Destroying the whole GameObject, not just this component, also removes the trigger
+			// collider.
+			UnityEngine.Object.Destroy((UnityEngine.Object)((UnityEngine.Component)this).gameObject);
+		}
+	}
+	
+	public virtual void Main ()
+	{
+		((UnityEngine.Animation)this.coffin.GetComponent(typeof(UnityEngine.Animation)))["coffin_shoot"].speed = (float)(0.96f);
+	}
+}

@@ -1,0 +1,55 @@
+using UnityEngine;
+using UnityEngine.Serialization;
+
+#pragma warning disable 109
+#pragma warning disable 169
+#pragma warning disable 162
+#pragma warning disable 219
+#pragma warning disable 414
+
+/// <summary>
+/// A one-shot trigger. It enables the follow-up triggers and switches both doors from openable to
+/// locked.
+/// </summary>
+[System.Serializable]
+public class CoffinTrigger : UnityEngine.MonoBehaviour
+{
+	public UnityEngine.GameObject otherTrigger;
+	public UnityEngine.GameObject otherTrigger2;
+	public UnityEngine.GameObject otherTrigger3;
+	public UnityEngine.GameObject otherTrigger4;
+	public UnityEngine.GameObject door1;
+	public UnityEngine.GameObject door2;
+	
+	public virtual void Start ()
+	{
+	}
+	
+	public virtual void Update ()
+	{
+	}
+	
+	public virtual void OnTriggerEnter (UnityEngine.Collider other)
+	{
+		if (((UnityEngine.Component)other).CompareTag("Player")) {
+			this.otherTrigger.SetActive((bool)(true));
+			this.otherTrigger2.SetActive((bool)(true));
+			this.otherTrigger3.SetActive((bool)(true));
+			((UnityEngine.Behaviour)(OpenableDoor)this.door1.GetComponent(typeof(OpenableDoor))).enabled = false;
+			((UnityEngine.Behaviour)(LockedDoor1)this.door1.GetComponent(typeof(LockedDoor1))).enabled = true;
+			((UnityEngine.Behaviour)(OpenableDoor)this.door2.GetComponent(typeof(OpenableDoor))).enabled = false;
+			((UnityEngine.Behaviour)(LockedDoor1)this.door2.GetComponent(typeof(LockedDoor1))).enabled = true;
+			((UnityEngine.Behaviour)(ThisDoor)this.door1.GetComponent(typeof(ThisDoor))).enabled = true;
+			((UnityEngine.Behaviour)(ThisDoor)this.door2.GetComponent(typeof(ThisDoor))).enabled = true;
+			// The fourth trigger is enabled only after the door swap.
+			this.otherTrigger4.SetActive((bool)(true));
+			// Only this component is destroyed, so the collider and GameObject remain but nothing
+			// reacts on a second entry.
+			UnityEngine.Object.Destroy((UnityEngine.Object)this);
+		}
+	}
+	
+	public virtual void Main ()
+	{
+	}
+}

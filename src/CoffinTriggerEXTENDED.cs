@@ -1,0 +1,54 @@
+using UnityEngine;
+using UnityEngine.Serialization;
+
+#pragma warning disable 109
+#pragma warning disable 169
+#pragma warning disable 162
+#pragma warning disable 219
+#pragma warning disable 414
+
+/// <summary>
+/// Same as CoffinTrigger, but it uses the EXTENDED door scripts. CoffinLockEXTENDED later reverts
+/// doors with these same three components.
+/// </summary>
+[System.Serializable]
+public class CoffinTriggerEXTENDED : UnityEngine.MonoBehaviour
+{
+	public UnityEngine.GameObject otherTrigger;
+	public UnityEngine.GameObject otherTrigger2;
+	public UnityEngine.GameObject otherTrigger3;
+	public UnityEngine.GameObject otherTrigger4;
+	public UnityEngine.GameObject door1;
+	public UnityEngine.GameObject door2;
+	
+	public virtual void Start ()
+	{
+	}
+	
+	public virtual void Update ()
+	{
+	}
+	
+	public virtual void OnTriggerEnter (UnityEngine.Collider other)
+	{
+		if (((UnityEngine.Component)other).CompareTag("Player")) {
+			this.otherTrigger.SetActive((bool)(true));
+			this.otherTrigger2.SetActive((bool)(true));
+			this.otherTrigger3.SetActive((bool)(true));
+			((UnityEngine.Behaviour)(OpenableDoorEXTENDED)this.door1.GetComponent(typeof(OpenableDoorEXTENDED))).enabled = false;
+			((UnityEngine.Behaviour)(LockedDoor1EXTENDED)this.door1.GetComponent(typeof(LockedDoor1EXTENDED))).enabled = true;
+			((UnityEngine.Behaviour)(OpenableDoorEXTENDED)this.door2.GetComponent(typeof(OpenableDoorEXTENDED))).enabled = false;
+			((UnityEngine.Behaviour)(LockedDoor1EXTENDED)this.door2.GetComponent(typeof(LockedDoor1EXTENDED))).enabled = true;
+			((UnityEngine.Behaviour)(ThisDoorEXTENDED)this.door1.GetComponent(typeof(ThisDoorEXTENDED))).enabled = true;
+			((UnityEngine.Behaviour)(ThisDoorEXTENDED)this.door2.GetComponent(typeof(ThisDoorEXTENDED))).enabled = true;
+			this.otherTrigger4.SetActive((bool)(true));
+			// Removes only this script, so the swap cannot be repeated. The GameObject and its
+			// collider stay in the scene.
+			UnityEngine.Object.Destroy((UnityEngine.Object)this);
+		}
+	}
+	
+	public virtual void Main ()
+	{
+	}
+}

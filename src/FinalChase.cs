@@ -1,0 +1,75 @@
+using UnityEngine;
+
+/// <summary>
+/// Speeds up the chaser in steps as timer grows, unless it is raging.
+/// </summary>
+[System.Serializable]
+public class FinalChase
+    : MonoBehaviour
+{
+    public float timer;
+
+    public bool raging;
+
+    public bool canCount;
+    public GameObject player;
+
+    // Use this for initialization
+    public virtual void Start()
+    {
+
+
+    }
+
+    // Update is called once per frame
+    public virtual void Update()
+    {
+        bool boo = true;
+        // The timer stops at 122 and does not advance while paused or raging, so every later step
+        // holds its last speed.
+        if (timer < 122 && raging == false && canCount == boo)
+            if (!((PauseMenu)player.GetComponent(typeof(PauseMenu))).paused)
+                timer += 1 * Time.deltaTime;
+
+        // The checks run in rising order and each later match overwrites the earlier ones, so the
+        // last true block sets the speed. For example, at 65 s the 60 s block wins and sets 3.8.
+        if (timer >= 30 && raging == false)
+        {
+            ((AIPath)GetComponent(typeof(AIPath))).speed = (float)(3.4);
+            ((Animation)GetComponent(typeof(Animation)))["jillison_walk"].speed = 3;
+        }
+        if (timer >= 40 && raging == false)
+        {
+            ((AIPath)GetComponent(typeof(AIPath))).speed = (float)(3.6);
+            ((Animation)GetComponent(typeof(Animation)))["jillison_walk"].speed = (float)(3.2);
+        }
+        if (timer >= 60 && raging == false)
+        {
+            ((AIPath)GetComponent(typeof(AIPath))).speed = (float)(3.8);
+            ((Animation)GetComponent(typeof(Animation)))["jillison_walk"].speed = (float)(3.4);
+        }
+        if (timer >= 70 && raging == false)
+        {
+            ((AIPath)GetComponent(typeof(AIPath))).speed = 4;
+            ((Animation)GetComponent(typeof(Animation)))["jillison_walk"].speed = (float)(3.6);
+        }
+        // Outside 90–94 the 70 s block applies again, so at 95 s the speed drops back to 4.
+        if (timer >= 90 && timer < 94 && raging == false)
+        {
+            ((AIPath)GetComponent(typeof(AIPath))).speed = (float)(4.3);
+            ((Animation)GetComponent(typeof(Animation)))["jillison_walk"].speed = (float)(3.8);
+        }
+        // Between 118 and 120 the 70 s values (4 and 3.6) apply again until the 120 s step.
+        if (timer >= 100 && timer < 118 && raging == false)
+        {
+            ((AIPath)GetComponent(typeof(AIPath))).speed = (float)(4.6);
+            ((Animation)GetComponent(typeof(Animation)))["jillison_walk"].speed = 4;
+        }
+        if (timer >= 120 && raging == false)
+        {
+            ((AIPath)GetComponent(typeof(AIPath))).speed = (float)(4.8);
+            ((Animation)GetComponent(typeof(Animation)))["jillison_walk"].speed = (float)(4.2);
+        }
+
+    }
+}

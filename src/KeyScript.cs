@@ -1,0 +1,68 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class KeyScript : MonoBehaviour
+{
+    public bool gotKey = default;
+    public GameObject player;
+    public bool inZone;
+    public int zoom = 20;
+    public int normal = 60;
+    public float smooth = 5f;
+    public Transform item;
+    public GameObject theDoor;
+    public object lockedDoor;
+    public object mainCam;
+    public GameObject key;
+    public GameObject amyObject;
+
+    public virtual void Start()
+    {
+    }
+
+    public virtual bool HasKey()
+    {
+        player = GameObject.FindWithTag("Player");
+
+        return gotKey;
+    }
+
+    public virtual void OnTriggerEnter(Collider other)
+    {
+        // Any collider entering sets this, not only the player.
+        inZone = true;
+    }
+
+    public virtual void OnTriggerExit(Collider other)
+    {
+        // Any collider leaving clears this, even while another collider is still inside.
+        inZone = false;
+    }
+
+    public virtual void FixedUpdate()
+    {
+        var required = true;
+
+        if (inZone == required && Input.GetKeyDown("return"))
+        {
+            // The door is told about the key before this object is removed.
+            print("Picked Up Key");
+            ((LockedDoor1)theDoor.GetComponent(typeof(LockedDoor1))).GetKey();
+            // Removing the whole key object means the pickup cannot repeat.
+            Destroy(gameObject);
+        }
+    }
+
+    public virtual void Main()
+    {
+        mainCam = GameObject.Find("MainCamera");
+    }
+
+    public KeyScript() : base()
+    {
+        zoom = 20;
+        normal = 60;
+        smooth = 5;
+    }
+}

@@ -1,0 +1,98 @@
+using System;
+using System.Collections;
+using System.Runtime.CompilerServices;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+[Serializable]
+public class Note2 : MonoBehaviour
+{
+	public bool collided;
+
+	public GameObject player;
+
+	public string theMessage;
+
+	public bool enter;
+
+	public GUIStyle messageStyle;
+
+	public GameObject myrtle;
+
+	public GUISkin mainSkin;
+
+	public GUITexture noteHUD;
+
+	public virtual void Start()
+	{
+	}
+
+	public virtual void Update()
+	{
+		bool flag = true;
+		if (enter == flag && Input.GetMouseButtonDown(0) && !collided && ((PauseMenu)player.GetComponent(typeof(PauseMenu))).paused == false && !myrtle.activeInHierarchy)
+		{
+			Cursor.visible = true;
+			Screen.lockCursor = false;
+			((Behaviour)((MouseLook)((Component)((Component)Camera.main).transform).GetComponent(typeof(MouseLook)))).enabled = false;
+			((Behaviour)((MouseLook)((Component)player.transform).GetComponent(typeof(MouseLook)))).enabled = false;
+			((Behaviour)((CameraBob1)((Component)((Component)Camera.main).transform).GetComponent(typeof(CameraBob1)))).enabled = false;
+			((LindaControls1)((Component)player.transform).GetComponent(typeof(LindaControls1))).canControl = false;
+			((PauseMenu)((Component)player.transform).GetComponent(typeof(PauseMenu))).canPause = false;
+			((AudioSource)((Component)player.transform).GetComponent(typeof(AudioSource))).mute = true;
+			((Behaviour)noteHUD).enabled = true;
+			collided = true;
+		}
+	}
+
+	public virtual void OnTriggerEnter(Collider other)
+	{
+		if (((Component)other).gameObject.tag == "Player")
+		{
+			enter = true;
+		}
+	}
+
+	public virtual void OnTriggerExit(Collider other)
+	{
+		if (((Component)other).gameObject.tag == "Player")
+		{
+			enter = false;
+		}
+	}
+
+	public virtual void OnGUI()
+	{
+		bool flag = true;
+		GUI.skin = mainSkin;
+		GUIStyle val = "box";
+		if (collided == flag)
+		{
+			GUILayout.BeginArea(new Rect((float)(Screen.width / 2 - 250), (float)(Screen.height / 2 - 300), 500f, 2000f), val);
+			GUILayout.BeginVertical(new GUILayoutOption[0]);
+			GUILayout.FlexibleSpace();
+			if (GUILayout.Button("Continue", new GUILayoutOption[0]))
+			{
+				((Behaviour)((MouseLook)((Component)((Component)Camera.main).transform).GetComponent(typeof(MouseLook)))).enabled = true;
+				((Behaviour)((MouseLook)((Component)player.transform).GetComponent(typeof(MouseLook)))).enabled = true;
+				((Behaviour)((CameraBob1)((Component)((Component)Camera.main).transform).GetComponent(typeof(CameraBob1)))).enabled = true;
+				((LindaControls1)((Component)player.transform).GetComponent(typeof(LindaControls1))).canControl = true;
+				((AudioSource)((Component)player.transform).GetComponent(typeof(AudioSource))).mute = false;
+				Cursor.visible = false;
+				Screen.lockCursor = true;
+				((Behaviour)noteHUD).enabled = false;
+				StartCoroutine(Delay());
+			}
+			GUILayout.FlexibleSpace();
+			GUILayout.EndVertical();
+			GUILayout.EndArea();
+		}
+	}
+
+	public virtual IEnumerator Delay()
+	{
+		yield return (object)new WaitForSeconds(0.06f);
+		collided = false;
+		((PauseMenu)((Component)player.transform).GetComponent(typeof(PauseMenu))).canPause = true;
+	}
+}

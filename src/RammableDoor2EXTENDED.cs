@@ -1,0 +1,153 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using Boo.Lang.Runtime;
+using UnityEngine;
+
+/// <summary>
+/// Jammed door that halts the pursuer while its prompt is open and lets it chase again once ramming
+/// starts. Ramming ends through OpenDelay.
+/// </summary>
+[Serializable]
+public class RammableDoor2EXTENDED : MonoBehaviour
+{
+	public bool enter;
+
+	public Transform player;
+
+	public bool collided;
+
+	public string theMessage;
+
+	public GUIStyle messageStyle;
+
+	public bool ramTime;
+
+	public Transform ramStart;
+
+	public bool canRam;
+
+	public Transform ramEnd;
+
+	public int ramCounter;
+
+	public float ramTimer;
+
+	public int requiredForce;
+
+	public AudioClip ramSound;
+
+	public bool lookAtDoor;
+
+	public AudioClip breakSound;
+
+	public bool cellarDoor;
+
+	public GameObject myrtle;
+
+	public bool ramBadge;
+
+	public bool firstRam;
+
+	public GameObject kong;
+
+	public bool gotBadge;
+
+	public GUISkin mainSkin;
+
+	public bool finalExtended;
+
+	public virtual void Start()
+	{
+	}
+
+	public virtual void OnTriggerEnter(Collider other)
+	{
+		bool flag = true;
+		if (other.CompareTag("Player"))
+		{
+			enter = true;
+		}
+		if (other.CompareTag("Player") && canRam == flag)
+		{
+			// ramTimer is the total seconds the ram input has been held and is never reset, so
+			// each hit adds the whole running total, truncated. Timer 1.5 gives counter 1; a later
+			// hit at timer 2.7 gives (int)(1 + 2.7) = 3.
+			ramCounter = (int)((float)ramCounter + ramTimer);
+		}
+		// The ram sound plays only on hits that leave the door shut.
+		if (other.CompareTag("Player") && canRam == flag && ramCounter < requiredForce)
+		{
+			((AudioSource)GetComponent(typeof(AudioSource))).clip = ramSound;
+			((AudioSource)GetComponent(typeof(AudioSource))).Play();
+		}
+	}
+
+	public virtual void OnTriggerExit(Collider other)
+	{
+		if (other.CompareTag("Player"))
+		{
+			enter = false;
+		}
+	}
+
+	public virtual void OnGUI()
+	{
+		bool flag = true;
+		GUI.skin = mainSkin;
+		GUIStyle gUIStyle = (GUIStyle)"box";
+		if (collided == flag)
+		{
+			((AIPath)myrtle.GetComponent(typeof(AIPath))).speed = 0;
+			// Centred box 600 px wide whose top edge sits 240 px above the bottom of the screen.
+			GUILayout.BeginArea(new Rect((float)(Screen.width / 2 - 300), (float)(Screen.height / 1 - 240), (float)600, (float)300), gUIStyle);
+			GUILayout.BeginVertical();
+			GUILayout.FlexibleSpace();
+			GUILayout.Label("Damnit! It's jammed!", messageStyle, new GUILayoutOption[0]);
+			if (GUILayout.Button("Continue", new GUILayoutOption[0]) || Input.GetButtonDown("360_AButton"))
+			{
+				StartCoroutine(CloseDelay());
+			}
+			GUILayout.FlexibleSpace();
+			GUILayout.EndVertical();
+			GUILayout.EndArea();
+		}
+	}
+
+	public virtual IEnumerator RamDelay()
+	{
+		ramTime = true;
+		lookAtDoor = true;
+		yield return new WaitForSeconds((float)1);
+		ramTime = false;
+		canRam = true;
+	}
+
+	public virtual IEnumerator OpenDelay()
+	{
+		// The delay lets the door's opening start before its opener and this script are removed.
+		yield return new WaitForSeconds(0.6f);
+		UnityEngine.Object.Destroy(GetComponent(typeof(OpenableDoor2)));
+		((SeeMyrtleEXTENDED)Camera.main.GetComponent(typeof(SeeMyrtleEXTENDED))).rammingFinalDoor = false;
+		((PauseMenuEXTENDED)player.GetComponent(typeof(PauseMenuEXTENDED))).canPause = true;
+		// Removing this component ends all ramming input and prompts for this door.
+		UnityEngine.Object.Destroy(this);
+	}
+
+	public virtual IEnumerator CloseDelay()
+	{
+		// Waiting a moment keeps the click that closed the prompt from counting as game input.
+		yield return new WaitForSeconds(0.04f);
+		collided = false;
+		Cursor.visible = false;
+		Screen.lockCursor = true;
+		StartCoroutine(RamDelay());
+		((SeeMyrtleEXTENDED)Camera.main.GetComponent(typeof(SeeMyrtleEXTENDED))).rammingFinalDoor = true;
+		((PauseMenuEXTENDED)player.GetComponent(typeof(PauseMenuEXTENDED))).canPause = false;
+		((AIPath)myrtle.GetComponent(typeof(AIPath))).speed = 3;
+	}
+
+	public virtual void Main()
+	{
+	}
+}
