@@ -89,7 +89,7 @@ public class SubmitScore : MonoBehaviour {
 						scoreText.enabled = false;
 						GetComponent<AudioSource>().clip = clickSound;
 						GetComponent<AudioSource>().Play();
-						StartCoroutine(kongObj.GetComponent<Initiation>().SubmitScore());
+						StartCoroutine(kongObj.GetComponent<Initiation2>().SubmitScore());
 						canLeave = false;
 					}
 					// For Game Jolt this only shows the username and token fields. The submit
@@ -111,7 +111,7 @@ public class SubmitScore : MonoBehaviour {
 						scoreText.enabled = false;
 						GetComponent<AudioSource>().clip = clickSound;
 						GetComponent<AudioSource>().Play();
-						StartCoroutine(kongObj.GetComponent<Initiation>().SubmitScore2());
+						StartCoroutine(kongObj.GetComponent<Initiation2>().SubmitScore2());
 						canLeave = false;
 					}
 					if (isGameJolt == true) {

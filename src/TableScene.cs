@@ -82,7 +82,7 @@ public class TableScene : MonoBehaviour {
 	/// <summary>
 	/// The scene ends by destroying the barrier and this component, so it plays only once.
 	/// </summary>
-	IEnumerator StartScene()
+	public IEnumerator StartScene()
 	{
 		flashlight.GetComponent<Animation>().Play("vibrate_table_scene");
 		

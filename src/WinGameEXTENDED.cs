@@ -148,7 +148,7 @@ CalculateScore();
 
 yield return new WaitForSeconds(2);
 
-player.GetComponent<PauseMenuEXTENDED>().pause = false;
+player.GetComponent<PauseMenuEXTENDED>().paused = false;
 
 
 
@@ -251,7 +251,7 @@ hasShown = true;
 if (!isStandalone)
 {	
 
-	kong.GetComponent<Initiation>().finalScore = (int)finalScore;
+	kong.GetComponent<Initiation2>().finalScore = (int)finalScore;
 }
 
 yield return new WaitForSeconds(2);

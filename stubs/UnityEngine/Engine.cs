@@ -1,0 +1,208 @@
+// Stand-in for Unity's player loop: Awake/OnEnable/Start, FixedUpdate, trigger messages, Update,
+// coroutines, Invoke, LateUpdate, OnGUI, OnPostRender, end-of-frame destruction and level loading.
+// Messages are found by name, public or private, as Unity does; one returning IEnumerator runs as
+// a coroutine.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+
+namespace UnityEngine
+{
+	internal static class Engine
+	{
+		internal static readonly List<GameObject> objects = new List<GameObject>();
+		internal static readonly List<Object> pendingDestroy = new List<Object>();
+		internal static readonly List<(float at, Object obj)> delayedDestroy = new List<(float, Object)>();
+		internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
+		internal static readonly Stack<Coroutine> running = new Stack<Coroutine>();
+		internal static readonly List<Invocation> invokes = new List<Invocation>();
+		internal static string levelToLoad;
+		internal static bool inOnGUI;
+
+		internal class Invocation { public MonoBehaviour owner; public string method; public float at, repeat; }
+
+		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
+		internal static MethodInfo FindMethod(Type t, string name)
+		{
+			if (methods.TryGetValue((t, name), out MethodInfo m)) return m;
+			for (Type x = t; x != null && m == null; x = x.BaseType)
+				m = x.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
+					.Where(mi => mi.Name == name && mi.GetParameters().Length <= 1).OrderBy(mi => mi.GetParameters().Length).FirstOrDefault();
+			return methods[(t, name)] = m;
+		}
+
+		internal static Type FindType(string name) =>
+			AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(name) ?? a.GetType("UnityEngine." + name)).FirstOrDefault(t => t != null)
+			?? AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => { try { return a.GetTypes(); } catch { return new Type[0]; } }).FirstOrDefault(t => t.Name == name && typeof(Component).IsAssignableFrom(t));
+
+		// Calls a message by name; true if the component has it.
+		internal static bool Call(MonoBehaviour mb, string name, object arg = null, bool withArg = false)
+		{
+			MethodInfo m = FindMethod(mb.GetType(), name);
+			if (m == null) return false;
+			object[] args = m.GetParameters().Length == 0 ? null : new[] { arg };
+			object r;
+			try { r = m.Invoke(mb, args); }
+			catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); throw; }
+			if (r is IEnumerator e2) Start(mb, e2, null);
+			return true;
+		}
+
+		internal static Coroutine Start(MonoBehaviour mb, IEnumerator routine, string name)
+		{
+			if (!mb.go.activeInHierarchy)
+			{
+				Debug.LogError("Coroutine couldn't be started because the game object '" + mb.name + "' is inactive!");
+				return null;
+			}
+			var c = new Coroutine { owner = mb, methodName = name };
+			c.stack.Push(routine);
+			coroutines.Add(c);
+			c.Step();
+			return c;
+		}
+
+		internal static void Added(Component c)
+		{
+			if (c is MonoBehaviour mb && c.go.activeInHierarchy)
+			{
+				mb.awoken = true;
+				Call(mb, "Awake");
+				if (mb.enabled && !mb.destroyed) Call(mb, "OnEnable");
+			}
+		}
+
+		internal static void Enabled(Behaviour b)
+		{
+			if (!(b is MonoBehaviour mb)) return;
+			if (!mb.awoken) { mb.awoken = true; Call(mb, "Awake"); }
+			if (mb.enabled) Call(mb, "OnEnable");
+		}
+
+		internal static void Disabled(Behaviour b)
+		{
+			if (!(b is MonoBehaviour mb)) return;
+			if (!mb.go.activeInHierarchy)
+			{
+				foreach (Coroutine c in coroutines.Where(c => c.owner == mb)) c.done = true;
+			}
+			if (mb.awoken) Call(mb, "OnDisable");
+		}
+
+		static IEnumerable<MonoBehaviour> Live() =>
+			objects.ToArray().Where(g => g.activeInHierarchy).SelectMany(g => g.components.ToArray()).OfType<MonoBehaviour>();
+
+		static void Each(string message)
+		{
+			foreach (MonoBehaviour mb in Live().ToArray())
+				if (!mb.destroyed && mb.enabled && mb.go.activeInHierarchy && mb.started) Call(mb, message);
+		}
+
+		internal static void Frame()
+		{
+			Time.BeginFrame();
+			Input.BeginFrame();
+			foreach (MonoBehaviour mb in Live().ToArray())
+				if (!mb.started && mb.enabled && !mb.destroyed && mb.go.activeInHierarchy) { mb.started = true; Call(mb, "Start"); }
+			Each("FixedUpdate");
+			Physics.Step();
+			Each("Update");
+			foreach (Coroutine c in coroutines.ToArray())
+				if (!c.done && c.owner.go.activeInHierarchy && !c.owner.destroyed) c.Step();
+			coroutines.RemoveAll(c => c.done || c.owner.destroyed);
+			foreach (Invocation i in invokes.ToArray().Where(i => i.at <= Time.time))
+			{
+				if (i.repeat >= 0) i.at += Math.Max(i.repeat, 1e-4f); else invokes.Remove(i);
+				if (!i.owner.destroyed && i.owner.go.activeInHierarchy) Call(i.owner, i.method);
+			}
+			Each("LateUpdate");
+			GUI.BeginFrame();
+			inOnGUI = true;
+			try { Each("OnGUI"); }
+			finally { inOnGUI = false; }
+			GUI.EndFrame();
+			foreach (Camera cam in objects.ToArray().Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<Camera>().Where(c => c.enabled).ToArray())
+				foreach (MonoBehaviour mb in cam.go.components.OfType<MonoBehaviour>().Where(m => m.enabled && m.started).ToArray()) Call(mb, "OnPostRender");
+			foreach (var d in delayedDestroy.Where(d => d.at <= Time.time).ToArray()) { delayedDestroy.Remove(d); pendingDestroy.Add(d.obj); }
+			foreach (Object o in pendingDestroy.ToArray()) DestroyNow(o);
+			pendingDestroy.Clear();
+			if (levelToLoad != null) LoadNow();
+		}
+
+		internal static void DestroyNow(Object o)
+		{
+			if (o == null) return;
+			if (o is GameObject g)
+			{
+				foreach (Transform t in Descendants(g.transform, true).Reverse().ToArray())
+				{
+					foreach (Component c in t.go.components.ToArray()) if (c is MonoBehaviour mb && mb.enabled && t.go.activeInHierarchy) Call(mb, "OnDisable");
+					foreach (Component c in t.go.components) c.destroyed = true;
+					t.go.destroyed = true;
+					objects.Remove(t.go);
+				}
+				g.transform.parentT?.children.Remove(g.transform);
+			}
+			else if (o is Component c && !(c is Transform))
+			{
+				if (c is MonoBehaviour mb && mb.enabled && c.go.activeInHierarchy) Call(mb, "OnDisable");
+				c.destroyed = true;
+				c.go.components.Remove(c);
+			}
+			else o.destroyed = true;
+			invokes.RemoveAll(i => i.owner.destroyed);
+		}
+
+		internal static IEnumerable<Transform> Descendants(Transform t, bool includeInactive)
+		{
+			if (!includeInactive && !t.go.activeInHierarchy) yield break;
+			yield return t;
+			foreach (Transform c in t.children.ToArray())
+				foreach (Transform d in Descendants(c, includeInactive)) yield return d;
+		}
+
+		internal static GameObject Clone(GameObject src, Transform parent)
+		{
+			var copy = new GameObject(src.name + (parent == null ? "(Clone)" : "")) { tag = src.tag, layer = src.layer };
+			copy.activeSelfFlag = src.activeSelfFlag;
+			copy.transform.SetParent(parent, false);
+			copy.transform.localPosition = src.transform.localPosition;
+			copy.transform.localRotation = src.transform.localRotation;
+			copy.transform.localScale = src.transform.localScale;
+			foreach (Component c in src.components.Skip(1))
+			{
+				Component n = (Component)Activator.CreateInstance(c.GetType());
+				for (Type t = c.GetType(); t != typeof(Object); t = t.BaseType)
+					foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+						if (f.Name != "go" && f.Name != "awoken" && f.Name != "started") f.SetValue(n, f.GetValue(c));
+				n.go = copy;
+				copy.components.Add(n);
+			}
+			foreach (Transform child in src.transform.children.ToArray()) Clone(child.go, copy.transform);
+			if (parent == null)
+				foreach (Component c in copy.GetComponentsInChildren<Component>(true).ToArray()) if (!(c is Transform)) Added(c);
+			return copy;
+		}
+
+		static void LoadNow()
+		{
+			string level = levelToLoad;
+			levelToLoad = null;
+			foreach (GameObject g in objects.ToArray().Where(g => g.transform.parent == null && !g.keep)) DestroyNow(g);
+			coroutines.RemoveAll(c => c.owner.destroyed);
+			Application.loadedLevelName = level;
+			SceneManagement.SceneManager.RaiseLoaded(level);
+			foreach (GameObject g in objects.ToArray().Where(g => g.keep))
+				g.SendMessage("OnLevelWasLoaded", Application.loadedLevel, SendMessageOptions.DontRequireReceiver);
+		}
+
+		internal static void Reset()
+		{
+			foreach (GameObject g in objects.ToArray()) { g.destroyed = true; foreach (Component c in g.components) c.destroyed = true; }
+			objects.Clear(); pendingDestroy.Clear(); delayedDestroy.Clear(); coroutines.Clear(); invokes.Clear();
+			levelToLoad = null;
+		}
+	}
+}

@@ -1,0 +1,28 @@
+// The player's side for the tests: a fresh engine for each test, the build's level list, and
+// scenes built when their level loads, as the example does for the menu.
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+public abstract class Play
+{
+	protected readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
+
+	protected Play()
+	{
+		Host.Reset();
+		ScoreServices.ScoreServer.Reset();
+		Application.levels = new[] { "menu", "scene_1", "scene_1_extended", "scene_2_extended", "scene_3_extended", "scene_4_extended", "gameover", "results", "outside" };
+		scenes["menu"] = () => MenuScene.Build();
+		SceneManager.sceneLoaded += (scene, mode) => { if (scenes.TryGetValue(scene.name, out Action build)) build(); };
+	}
+
+	protected static GameObject Make(string name, params Type[] components) => new GameObject(name, components);
+
+	protected static T Add<T>(GameObject go) where T : Component => go.AddComponent<T>();
+
+	protected static AudioClip Clip(string name, float length = 1) => new AudioClip(name, length);
+}
