@@ -96,7 +96,7 @@ namespace UnityEngine
 		internal static readonly Dictionary<int, string> fieldValues = new Dictionary<int, string>();
 		static int sliders, fields, seen;
 
-		internal static void BeginFrame() { drawing = new List<Drawn>(); sliders = fields = seen = 0; skin = new GUISkin(); color = Color.white; matrix = Matrix4x4.identity; depth = 0; }
+		internal static void BeginFrame() { changed = false; drawing = new List<Drawn>(); sliders = fields = seen = 0; skin = new GUISkin(); color = Color.white; matrix = Matrix4x4.identity; depth = 0; }
 		internal static void EndFrame()
 		{
 			lastFrame = drawing;
