@@ -168,7 +168,7 @@ public class PauseMenu : UnityEngine.MonoBehaviour
 			{
 				howToPlay = false;
 			}
-			if (UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Tab) && !howToPlay && !settings && !howToPlay && paused == true || UnityEngine.Input.GetButtonDown("360_Start") && !howToPlay && !settings && !howToPlay && paused == true)
+			if (UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Tab) && !howToPlay && !settings && !areYouSure && paused == true || UnityEngine.Input.GetButtonDown("360_Start") && !howToPlay && !settings && !areYouSure && paused == true)
 			{
 				// Time scale goes back to 1 before the coroutine starts because WaitForSeconds
 				// counts scaled time. At a time scale of 0 the wait inside Unpause would never
@@ -282,8 +282,9 @@ public class PauseMenu : UnityEngine.MonoBehaviour
 				{
 					changedScreen = true;
 					UnityEngine.Screen.SetResolution(UnityEngine.Screen.currentResolution.width, UnityEngine.Screen.currentResolution.height, true);
-					var settingsScript = (SettingsHolder)settingsHolder.GetComponent(typeof(SettingsHolder));
-					settingsScript.isFullscreen = true;
+					// The holder from the menu removes itself once it has handed off its settings.
+					if (settingsHolder != null)
+						((SettingsHolder)settingsHolder.GetComponent(typeof(SettingsHolder))).isFullscreen = true;
 				}
 				if (!fullscreenEnabled && changedScreen == true)
 				{
@@ -291,8 +292,9 @@ public class PauseMenu : UnityEngine.MonoBehaviour
 					// Leaving fullscreen always returns to a fixed 1138 x 640 window, not to the
 					// previous window size.
 					UnityEngine.Screen.SetResolution(1138, 640, false);
-					var settingsScript = (SettingsHolder)settingsHolder.GetComponent(typeof(SettingsHolder));
-					settingsScript.isFullscreen = false;
+					// The holder from the menu removes itself once it has handed off its settings.
+					if (settingsHolder != null)
+						((SettingsHolder)settingsHolder.GetComponent(typeof(SettingsHolder))).isFullscreen = false;
 				}
 				UnityEngine.GUILayout.Label("Look Sensitivity: " + sensitivityValue + "\n\n");
 				// The slider value is truncated to an int every frame, so sensitivity stays a

@@ -214,9 +214,9 @@ public class PauseMenuEXTENDED : MonoBehaviour
                 this.settings = false;
             if ((Input.GetKeyDown(KeyCode.Tab) && this.howToPlay == includeInactive) || Input.GetButtonDown("360_Start") && this.howToPlay == includeInactive)
                 this.howToPlay = false;
-            if (((((((Input.GetKeyDown(KeyCode.Tab) && this.howToPlay == false) && this.settings == false) && this.howToPlay == false) 
+            if (((((((Input.GetKeyDown(KeyCode.Tab) && this.howToPlay == false) && this.settings == false) && this.areYouSure == false) 
                         && this.paused == includeInactive) || 
-                            (Input.GetButtonDown("360_Start") && this.howToPlay == false) && this.settings == false) && this.howToPlay == false) 
+                            (Input.GetButtonDown("360_Start") && this.howToPlay == false) && this.settings == false) && this.areYouSure == false) 
                         && this.paused == includeInactive)
             {
                 // timeScale must be restored before starting Unpause, because its WaitForSeconds
@@ -319,7 +319,8 @@ public class PauseMenuEXTENDED : MonoBehaviour
                 {
                     this.changedScreen = true;
                     Screen.SetResolution(Screen.currentResolution.width, Screen.currentResolution.height, true);
-                    ((SettingsHolder)this.settingsHolder.GetComponent(typeof(SettingsHolder))).isFullscreen = true;
+                    if (this.settingsHolder != null)
+                        ((SettingsHolder)this.settingsHolder.GetComponent(typeof(SettingsHolder))).isFullscreen = true;
                 }
  
                 if ((this.fullscreenEnabled == false && this.changedScreen == includeInactive))
@@ -328,7 +329,8 @@ public class PauseMenuEXTENDED : MonoBehaviour
                     // Leaving fullscreen always switches to a fixed 1138x640 window instead of
                     // restoring the earlier window size.
                     Screen.SetResolution(1138, 640, false);
-                    ((SettingsHolder)this.settingsHolder.GetComponent(typeof(SettingsHolder))).isFullscreen = false;
+                    if (this.settingsHolder != null)
+                        ((SettingsHolder)this.settingsHolder.GetComponent(typeof(SettingsHolder))).isFullscreen = false;
                 }
 
                 GUILayout.Label("Look Sensitivity: " + this.sensitivityValue + "\n\n");

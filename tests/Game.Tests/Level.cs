@@ -1,0 +1,136 @@
+// A level as its scene holds it: the player "Linda" with her controls, look and pause menu, the
+// main camera with the look, bob, gaze and effect scripts, the flashlight with the pad's rumble,
+// the ghost with her spawn points, the exit zone and the cheat object. Timed mode uses the plain
+// scripts, story mode their EXTENDED twins.
+using UnityEngine;
+
+public class Level
+{
+	public GameObject player, cam, flashlight, myrtle, eyes, exitZone, cheat, chaseMusic, scoreGUI;
+	public bool story;
+
+	public static Level Build(bool story)
+	{
+		var l = new Level { story = story };
+		l.player = new GameObject("Linda") { tag = "Player" };
+		l.player.transform.position = new Vector3(0, 1, 0);
+		CharacterController controller = l.player.AddComponent<CharacterController>();
+		controller.radius = 0.4f;
+		l.player.AddComponent<AudioSource>();
+		MouseLook playerLook = l.player.AddComponent<MouseLook>();
+		playerLook.axes = MouseLook.RotationAxes.MouseX;
+		l.player.AddComponent<LindaControls1>().runSpeed = 4.3f;
+		l.player.GetComponent<LindaControls1>().canControl = true;
+		l.player.AddComponent<Footsteps1>().walkSounds = new[] { new AudioClip("step_wood", 0.3f) };
+
+		l.cam = new GameObject("Main Camera") { tag = "MainCamera" };
+		l.cam.transform.SetParent(l.player.transform, false);
+		l.cam.transform.localPosition = new Vector3(0, 0.6f, 0);
+		l.cam.AddComponent<Camera>();
+		l.cam.AddComponent<AudioListener>();
+		l.cam.AddComponent<AudioSource>();
+		l.cam.AddComponent<Animation>();
+		l.cam.AddComponent<MouseLook>().axes = MouseLook.RotationAxes.MouseY;
+		l.cam.AddComponent<CameraBob1>().player = l.player;
+		l.cam.AddComponent<FadeInOut>().enabled = false;
+		l.cam.AddComponent<ScreenBrightness>();
+		l.cam.AddComponent<VignetteAndChromaticAberration>();
+		l.cam.AddComponent<MotionBlur>();
+		l.cam.AddComponent<NoiseAndGrain>();
+		l.cam.AddComponent<GlobalFog>();
+		l.cam.AddComponent<ColorCorrectionCurves>();
+		l.cam.AddComponent<CameraShake2>().camPos = l.cam.transform;
+		l.cam.AddComponent<Footsteps3>().player = l.player;
+
+		l.flashlight = new GameObject("Flashlight");
+		l.flashlight.transform.SetParent(l.cam.transform, false);
+		l.flashlight.AddComponent<Light>();
+		l.flashlight.AddComponent<Animation>();
+		l.flashlight.AddComponent<AudioSource>();
+		l.flashlight.AddComponent<XInputTestCS>();
+		l.cam.GetComponent<CameraBob1>().flashLight = l.flashlight.transform;
+		GameObject ambience = new GameObject("Ambience", typeof(AudioSource));
+
+		l.myrtle = new GameObject("Myrtle") { tag = "Myrtle" };
+		l.myrtle.transform.position = new Vector3(0, 1, 30);
+		l.myrtle.AddComponent<CapsuleCollider>();
+		l.myrtle.AddComponent<Animation>();
+		l.myrtle.AddComponent<AudioSource>();
+		l.myrtle.AddComponent<AIPath>().target = l.player.transform;
+		l.myrtle.GetComponent<AIPath>().enabled = false;
+		l.eyes = new GameObject("Eyes") { tag = "Myrtle Eyes" };
+		l.eyes.transform.SetParent(l.myrtle.transform, false);
+		l.eyes.transform.localPosition = new Vector3(0, 0.6f, 0);
+		l.eyes.AddComponent<BoxCollider>().size = new Vector3(0.6f, 0.3f, 0.3f);
+		GameObject distant = new GameObject("Distant Point");
+		distant.transform.position = new Vector3(0, 1, 100);
+		Transform front = new GameObject("Front Point").transform, side = new GameObject("Side Point").transform;
+		front.SetParent(l.cam.transform, false); front.localPosition = new Vector3(0, 0, 1);
+		side.SetParent(l.cam.transform, false); side.localPosition = new Vector3(1, 0, 0);
+
+		l.chaseMusic = new GameObject("Chase Music", typeof(AudioSource));
+		l.scoreGUI = new GameObject("Score", typeof(GUIText));
+		l.exitZone = new GameObject("Exit Zone");
+		l.exitZone.transform.position = new Vector3(0, 1, -20);
+		l.exitZone.AddComponent<BoxCollider>().isTrigger = true;
+		l.exitZone.AddComponent<AudioSource>();
+		l.cheat = new GameObject("Cheat", typeof(AudioSource));
+		l.cheat.AddComponent<FluidCheat>().fluid = new GameObject("Fluid");
+		GUIText pausedText = new GameObject("Paused Text").AddComponent<GUIText>();
+		pausedText.enabled = false;
+		GUITexture background = new GameObject("Pause Background").AddComponent<GUITexture>();
+		background.enabled = false;
+		ParticleSystem rightEye = new GameObject("Right Eye").AddComponent<ParticleSystem>(), leftEye = new GameObject("Left Eye").AddComponent<ParticleSystem>();
+		AudioSource eyeLoop = new GameObject("Eye Contact Loop").AddComponent<AudioSource>();
+		GameObject finalRam = new GameObject("Final Door");
+
+		if (!story)
+		{
+			PauseMenu pause = l.player.AddComponent<PauseMenu>();
+			pause.player = l.player; pause.myrtle = l.myrtle; pause.exitZone = l.exitZone; pause.cheatObject = l.cheat;
+			pause.mainCam = l.cam; pause.flashlight = l.flashlight; pause.pausedText = pausedText; pause.backgroundScreen = background;
+			pause.kongObj = new GameObject("Kongregate API", typeof(Initiation2));
+			ActivateFlicker flicker = l.flashlight.AddComponent<ActivateFlicker>();
+			flicker.ambience2 = ambience; flicker.myrtle = l.myrtle; flicker.flashlight = l.flashlight;
+			l.myrtle.AddComponent<Myrtle>().player = l.player;
+			MyrtleSpawn spawn = l.myrtle.AddComponent<MyrtleSpawn>();
+			spawn.player = l.player.transform; spawn.distantPoint = distant.transform;
+			SeeMyrtle see = l.cam.AddComponent<SeeMyrtle>();
+			see.myrtle = l.myrtle; see.player = l.player; see.frontPoint = front; see.sidePoint = side; see.chaseMusic = l.chaseMusic;
+			see.scoreGUI = l.scoreGUI; see.rightEyeGlow = rightEye; see.leftEyeGlow = leftEye; see.eyeContactLoop = eyeLoop;
+			see.flashlight = l.flashlight; see.finalRam = finalRam; see.killDist = 1;
+			see.myrtleScream = new AudioClip("scream", 2); see.stinger = new AudioClip("stinger", 2); see.reverse = new AudioClip("reverse", 1);
+			WinGame win = l.exitZone.AddComponent<WinGame>();
+			win.player = l.player; win.myrtle = l.myrtle; win.chaseMusic = l.chaseMusic;
+		}
+		else
+		{
+			PauseMenuEXTENDED pause = l.player.AddComponent<PauseMenuEXTENDED>();
+			pause.player = l.player; pause.myrtle = l.myrtle; pause.exitZone = l.exitZone; pause.cheatObject = l.cheat;
+			pause.mainCam = l.cam; pause.flashlight = l.flashlight; pause.pausedText = pausedText; pause.backgroundScreen = background;
+			pause.kongObj = new GameObject("Kongregate API", typeof(Initiation2));
+			ActivateFlickerEXTENDED flicker = l.flashlight.AddComponent<ActivateFlickerEXTENDED>();
+			flicker.ambience2 = ambience; flicker.myrtle = l.myrtle; flicker.flashlight = l.flashlight;
+			l.myrtle.AddComponent<MyrtleEXTENDED>().player = l.player;
+			MyrtleSpawnEXTENDED spawn = l.myrtle.AddComponent<MyrtleSpawnEXTENDED>();
+			spawn.player = l.player.transform; spawn.distantPoint = distant.transform;
+			SeeMyrtleEXTENDED see = l.cam.AddComponent<SeeMyrtleEXTENDED>();
+			see.myrtle = l.myrtle; see.player = l.player; see.frontPoint = front; see.sidePoint = side; see.chaseMusic = l.chaseMusic;
+			see.scoreGUI = l.scoreGUI; see.rightEyeGlow = rightEye; see.leftEyeGlow = leftEye; see.eyeContactLoop = eyeLoop;
+			see.flashlight = l.flashlight.GetComponent<Light>(); see.finalRam = finalRam; see.killDist = 1;
+			see.myrtleScream = new AudioClip("scream", 2); see.stinger = new AudioClip("stinger", 2); see.reverse = new AudioClip("reverse", 1);
+			new GameObject("Controls", typeof(GUIText));
+			WinGameEXTENDED win = l.exitZone.AddComponent<WinGameEXTENDED>();
+			win.player = l.player; win.myrtle = l.myrtle; win.chaseMusic = l.chaseMusic; win.flashlight = l.flashlight;
+			l.player.AddComponent<ScoreCalculator>().chaser = l.myrtle.transform;
+		}
+		return l;
+	}
+
+	/// <summary>Turns the player and camera to face a point, as the mouse would.</summary>
+	public void LookAt(Vector3 point)
+	{
+		player.transform.LookAt(new Vector3(point.x, player.transform.position.y, point.z));
+		cam.transform.LookAt(point);
+	}
+}
