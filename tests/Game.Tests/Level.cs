@@ -42,6 +42,12 @@ public class Level
 		l.cam.AddComponent<CameraShake2>().camPos = l.cam.transform;
 		l.cam.AddComponent<Footsteps3>().player = l.player;
 
+		GameObject sight = new GameObject("Sight") { tag = "Sight", layer = 2 };
+		sight.transform.SetParent(l.cam.transform, false);
+		sight.AddComponent<BoxCollider>().center = new Vector3(0, 0, 1.5f);
+		sight.GetComponent<BoxCollider>().size = new Vector3(0.3f, 0.3f, 2.6f);
+		sight.GetComponent<BoxCollider>().isTrigger = true;
+
 		l.flashlight = new GameObject("Flashlight");
 		l.flashlight.transform.SetParent(l.cam.transform, false);
 		l.flashlight.AddComponent<Light>();
