@@ -64,6 +64,20 @@ namespace UnityEngine
 			return c;
 		}
 
+		// As Unity's serializer does for a script in a scene: public fields of plain serializable
+		// types (strings, arrays, lists, GUIStyle and the like) are never null.
+		internal static void Serialize(Component c)
+		{
+			foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
+			{
+				Type t = f.FieldType;
+				if (f.GetValue(c) != null || typeof(Object).IsAssignableFrom(t) || t == typeof(object) || t.IsInterface || t.IsAbstract) continue;
+				if (t == typeof(string)) f.SetValue(c, "");
+				else if (t.IsArray) f.SetValue(c, Array.CreateInstance(t.GetElementType(), 0));
+				else if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>) || t.IsSerializable && t.GetConstructor(Type.EmptyTypes) != null && t.Namespace != "System") f.SetValue(c, Activator.CreateInstance(t));
+			}
+		}
+
 		internal static void Added(Component c)
 		{
 			if (c is MonoBehaviour mb && c.go.activeInHierarchy)

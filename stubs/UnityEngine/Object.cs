@@ -100,6 +100,7 @@ namespace UnityEngine
 		public Component AddComponent(Type t)
 		{
 			Component c = (Component)Activator.CreateInstance(t);
+			Engine.Serialize(c);
 			c.go = this;
 			components.Add(c);
 			Engine.Added(c);

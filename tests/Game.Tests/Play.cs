@@ -20,6 +20,17 @@ public abstract class Play
 		SceneManager.sceneLoaded += (scene, mode) => { if (scenes.TryGetValue(scene.name, out Action build)) build(); };
 	}
 
+	/// <summary>The "results" scene: the texts the win scripts write and the submit buttons.</summary>
+	protected static void ResultsScene()
+	{
+		foreach (string name in new[] { "Results", "Controls", "Submit?", "Yes", "No", "BACK TO MENU" })
+		{
+			GUIText text = new GameObject(name, typeof(AudioSource)).AddComponent<GUIText>();
+			text.text = name;
+			text.enabled = name == "Results";
+		}
+	}
+
 	protected static GameObject Make(string name, params Type[] components) => new GameObject(name, components);
 
 	protected static T Add<T>(GameObject go) where T : Component => go.AddComponent<T>();
