@@ -67,28 +67,25 @@ public class OpenableDoorEXTENDED : MonoBehaviour
     {
         // Both angle blocks only test the z Euler angle; the open branch writes z while the close
         // branches write y, so collider toggling follows z alone.
-        if (this.transform.localEulerAngles.z <= DoorCloseAngle + 20)
+        if (this.transform.localEulerAngles.z <= DoorCloseAngle + 20 || this.transform.localEulerAngles.z >= DoorOpenAngle - 20)
         {
-            if (this.transform.localEulerAngles.z < DoorOpenAngle - 20)
+            if (ignoring == true)
             {
-                if (ignoring == false)
-                {
-                    ignoring = true;
-                    ((Collider)theDoor.GetComponent(typeof(Collider))).enabled = false;
-                }
+                ignoring = false;
+                ((Collider)theDoor.GetComponent(typeof(Collider))).enabled = true;
             }
         }
 
-        // With the defaults, z between 20 and 70 is mid-swing, so the door collider is turned back
-        // on; from 70 upward neither block changes it.
+        // With the defaults, z between 20 and 70 is mid-swing, so the door collider is off while
+        // the door swings, as OpenableDoor does; shut or open it is on.
         if (this.transform.localEulerAngles.z > DoorCloseAngle + 20)
         {
             if (this.transform.localEulerAngles.z < DoorOpenAngle - 20)
             {
-                if (ignoring == true)
+                if (ignoring == false)
                 {   
-                    ignoring = false;
-                    ((Collider)theDoor.GetComponent(typeof(Collider))).enabled = true;
+                    ignoring = true;
+                    ((Collider)theDoor.GetComponent(typeof(Collider))).enabled = false;
                 }
             }
         }

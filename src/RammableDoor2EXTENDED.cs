@@ -61,6 +61,59 @@ public class RammableDoor2EXTENDED : MonoBehaviour
 	{
 	}
 
+	/// <summary>
+	/// As RammableDoor's: a click or A at the door opens the prompt, holding space or the right
+	/// trigger rams, and enough force opens the door through OpenableDoor2.
+	/// </summary>
+	public virtual void Update ()
+	{	bool _true= true;
+		Vector3 ramEndPos = new Vector3(ramEnd.position.x, player.position.y, ramEnd.position.z);
+		if(enter == _true && (Input.GetMouseButtonDown(0) || Input.GetButtonDown("360_AButton")) && collided == false && player.GetComponent<PauseMenuEXTENDED>().paused == false){
+			Cursor.visible = true;
+			Screen.lockCursor = false;
+			player.GetComponent<PauseMenuEXTENDED>().canPause = false;
+			Camera.main.GetComponent<MouseLook>().enabled = false;
+			player.GetComponent<MouseLook>().enabled = false;
+			Camera.main.GetComponent<CameraBob1>().enabled = false;
+			player.GetComponent<LindaControls1>().canControl = false;
+			player.GetComponent<AudioSource>().mute = true;
+			collided = true;
+		}
+		if(ramCounter >= requiredForce && canRam == _true){
+			canRam = false;
+			Camera.main.GetComponent<MouseLook>().enabled = true;
+			player.GetComponent<MouseLook>().enabled = true;
+			Camera.main.GetComponent<CameraBob1>().enabled = true;
+			player.GetComponent<LindaControls1>().canControl = true;
+			player.GetComponent<AudioSource>().mute = false;
+			GetComponent<OpenableDoor2>().enabled = true;
+			GetComponent<OpenableDoor2>().open = true;
+			GetComponent<OpenableDoor2>().close = false;
+			GetComponent<OpenableDoor2>().timeToSound = true;
+			StartCoroutine(OpenDelay());
+			lookAtDoor = false;
+			if(cellarDoor == _true)
+			GetComponent<AudioSource>().PlayOneShot(breakSound);
+		}
+		if(lookAtDoor == _true){
+			Quaternion newRotation = Quaternion.Euler(0,Camera.main.transform.localRotation.y,0);
+			Camera.main.transform.localRotation = Quaternion.Slerp(Camera.main.transform.localRotation, newRotation, Time.deltaTime*6);
+		}
+		if(ramTime == _true){
+			player.transform.position = Vector3.Lerp(player.position, ramStart.position, Time.deltaTime*2) ;
+			player.transform.rotation = Quaternion.Lerp(player.transform.rotation, ramStart.transform.rotation, Time.deltaTime*2) ;
+		}
+		if(canRam == _true && (Input.GetKey("space") != (Input.GetAxis ("360_RightTrigger") > 0))){
+			player.transform.position = Vector3.Lerp(player.position, ramEndPos, Time.deltaTime*0.4f) ;
+			player.transform.rotation = Quaternion.Lerp(player.transform.rotation, ramEnd.transform.rotation, Time.deltaTime*1) ;
+			ramTimer = ramTimer + 1*Time.deltaTime;
+		}
+		if(canRam == _true && !Input.GetKey("space") && Input.GetAxis ("360_RightTrigger") == 0){
+			player.transform.position = Vector3.Lerp(player.position, ramStart.position, Time.deltaTime*14) ;
+			player.transform.rotation = Quaternion.Lerp(player.transform.rotation, ramStart.transform.rotation, Time.deltaTime*3) ;
+		}
+	}
+
 	public virtual void OnTriggerEnter(Collider other)
 	{
 		bool flag = true;

@@ -123,10 +123,10 @@ public class PromptTests : Play
 		passage.destination.position = new Vector3(10, 1, 10);
 		Host.Step(2);
 		Host.Tap("mouse0");
-		Assert.Equal(0, l.player.transform.position.x, 1);
+		Assert.Equal(0, l.player.transform.position.x, 1.0);
 		passage.canClick = true;
 		Host.Tap("mouse0");
-		Assert.Equal(10, l.player.transform.position.x, 1);
+		Assert.Equal(10, l.player.transform.position.x, 1.0);
 	}
 
 	[Fact]

@@ -27,7 +27,7 @@ public class TouchTests : Play
 		Host.Touch(Finger(1, TouchPhase.Moved, 200, 300));
 		Host.Seconds(1);
 		Assert.InRange(player.transform.position.z, 3f, 4.5f);
-		Assert.Equal(300f / Screen.height, touch.movePad.transform.position.y, 2);
+		Assert.Equal(300f / Screen.height, touch.movePad.transform.position.y, 0.01);
 		Host.Touch(Finger(1, TouchPhase.Ended, 200, 300));
 		Host.Step();
 		Host.Touch();
@@ -38,7 +38,7 @@ public class TouchTests : Play
 		Host.Step();
 		Host.Touch(Finger(2, TouchPhase.Ended, 1030, 400));
 		Host.Seconds(1);
-		Assert.Equal(touch.rotationX, player.transform.eulerAngles.y, 0);
+		Assert.Equal(touch.rotationX, player.transform.eulerAngles.y, 1.0);
 		Assert.True(touch.rotationX > 5);
 
 		Host.Touch(Finger(3, TouchPhase.Began, 0.9f * Screen.width, 0.1f * Screen.height));

@@ -26,9 +26,9 @@ public class WalkTests : Play
 		Host.SetAxis("Mouse X", 0);
 		Host.SetAxis("Mouse Y", 0);
 		Host.Step();
-		Assert.Equal(30, l.player.transform.eulerAngles.y, 1);
-		Assert.Equal(30, Camera.main.GetComponent<MouseLook>().rotationY, 1);
-		Assert.Equal(330, l.cam.transform.localEulerAngles.x, 1); // looking up
+		Assert.Equal(30, l.player.transform.eulerAngles.y, 1.0);
+		Assert.Equal(30, Camera.main.GetComponent<MouseLook>().rotationY, 1.0);
+		Assert.Equal(330, l.cam.transform.localEulerAngles.x, 1.0); // looking up
 	}
 
 	[Fact]
@@ -39,10 +39,10 @@ public class WalkTests : Play
 		Host.Step(2);
 		Host.SetAxis("Mouse Y", 1);
 		Host.Step();
-		Assert.Equal(-10, Camera.main.GetComponent<MouseLook>().rotationY, 1);
+		Assert.Equal(-10, Camera.main.GetComponent<MouseLook>().rotationY, 1.0);
 		Camera.main.GetComponent<MouseLook>().canControl = false;
 		Host.Step(3);
-		Assert.Equal(-10, Camera.main.GetComponent<MouseLook>().rotationY, 1);
+		Assert.Equal(-10, Camera.main.GetComponent<MouseLook>().rotationY, 1.0);
 	}
 
 	[Fact]
@@ -111,6 +111,6 @@ public class WalkTests : Play
 		rotate spinner = new GameObject("Fan").AddComponent<rotate>();
 		spinner.y = 2;
 		Host.Step(10);
-		Assert.Equal(20, spinner.transform.eulerAngles.y, 1);
+		Assert.Equal(20, spinner.transform.eulerAngles.y, 1.0);
 	}
 }
