@@ -68,18 +68,27 @@ public class DoorTests : Play
 	}
 
 	[Theory]
-	[InlineData(false)]
-	[InlineData(true)]
-	public void A_jammed_door_opens_after_enough_ramming(bool chase)
+	[InlineData(0)]
+	[InlineData(1)]
+	[InlineData(2)]
+	public void A_jammed_door_opens_after_enough_ramming(int kind)
 	{
-		Level l = Level.Build(chase);
+		bool chase = kind > 0;
+		Level l = Level.Build(kind == 2);
 		GameObject hinge = Door("Jammed Door", new Vector3(0, 1, 2.5f));
 		hinge.GetComponent<BoxCollider>().size = new Vector3(2, 2, 1);
 		Openable<OpenableDoor2>(hinge, l).enabled = false;
 		Transform start = new GameObject("Ram Start").transform, end = new GameObject("Ram End").transform;
 		start.position = new Vector3(0, 1, 0); end.position = new Vector3(0, 1, 3);
 		MonoBehaviour ram;
-		if (!chase)
+		if (kind == 1)
+		{
+			RammableDoor2 final = hinge.AddComponent<RammableDoor2>();
+			final.player = l.player.transform; final.ramStart = start; final.ramEnd = end; final.requiredForce = 2; final.ramSound = Clip("thud");
+			final.myrtle = l.myrtle;
+			ram = final;
+		}
+		else if (!chase)
 		{
 			RammableDoor plain = hinge.AddComponent<RammableDoor>();
 			plain.player = l.player.transform; plain.ramStart = start; plain.ramEnd = end; plain.requiredForce = 2; plain.ramSound = Clip("thud");
