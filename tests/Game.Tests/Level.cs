@@ -58,7 +58,7 @@ public class Level
 		GameObject ambience = new GameObject("Ambience", typeof(AudioSource));
 
 		l.myrtle = new GameObject("Myrtle") { tag = "Myrtle" };
-		l.myrtle.transform.position = new Vector3(0, 1, 30);
+		l.myrtle.transform.position = new Vector3(30, 1, 30); // out of sight
 		l.myrtle.AddComponent<CapsuleCollider>();
 		l.myrtle.AddComponent<Animation>();
 		l.myrtle.AddComponent<AudioSource>();
@@ -67,13 +67,19 @@ public class Level
 		l.eyes = new GameObject("Eyes") { tag = "Myrtle Eyes" };
 		l.eyes.transform.SetParent(l.myrtle.transform, false);
 		l.eyes.transform.localPosition = new Vector3(0, 0.6f, 0);
-		l.eyes.AddComponent<BoxCollider>().size = new Vector3(0.6f, 0.3f, 0.3f);
+		l.eyes.AddComponent<BoxCollider>().size = new Vector3(0.6f, 0.3f, 1.4f); // her face, ahead of her body
 		GameObject distant = new GameObject("Distant Point");
 		distant.transform.position = new Vector3(0, 1, 100);
 		Transform front = new GameObject("Front Point").transform, side = new GameObject("Side Point").transform;
 		front.SetParent(l.cam.transform, false); front.localPosition = new Vector3(0, 0, 1);
 		side.SetParent(l.cam.transform, false); side.localPosition = new Vector3(1, 0, 0);
 
+		foreach (Vector3 wall in new[] { new Vector3(60, 1, 0), new Vector3(-60, 1, 0), new Vector3(0, 1, 120), new Vector3(0, 1, -60) })
+		{
+			GameObject w = new GameObject("Wall");
+			w.transform.position = wall;
+			w.AddComponent<BoxCollider>().size = wall.x != 0 ? new Vector3(1, 10, 240) : new Vector3(120, 10, 1);
+		}
 		l.chaseMusic = new GameObject("Chase Music", typeof(AudioSource));
 		l.scoreGUI = new GameObject("Score", typeof(GUIText));
 		l.exitZone = new GameObject("Exit Zone");
