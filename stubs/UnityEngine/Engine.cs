@@ -44,8 +44,9 @@ namespace UnityEngine
 			if (m == null) return false;
 			object[] args = m.GetParameters().Length == 0 ? null : new[] { arg };
 			object r;
+			// As in Unity, an exception in a script is logged and the frame goes on.
 			try { r = m.Invoke(mb, args); }
-			catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); throw; }
+			catch (TargetInvocationException e) { Debug.LogException(e.InnerException); return true; }
 			if (r is IEnumerator e2) Start(mb, e2, null);
 			return true;
 		}

@@ -17,7 +17,7 @@ namespace UnityEngine
 		{
 			Engine.Reset(); Time.Reset(); Input.Reset(); Screen.Reset(); Application.Reset(); AudioListener.Reset(); Physics.Reset();
 			SceneManagement.SceneManager.Reset(); GUILayout.Reset();
-			PlayerPrefs.DeleteAll(); Debug.log.Clear(); played.Clear(); animations.Clear();
+			PlayerPrefs.DeleteAll(); Debug.log.Clear(); Debug.exceptions.Clear(); played.Clear(); animations.Clear();
 			GUI.lastFrame = new List<Drawn>(); GUI.clickText = null; Cursor.visible = true; AudioSettings.speakerMode = AudioSpeakerMode.Stereo;
 			XInputDotNetPure.GamePad.Reset();
 		}
@@ -84,6 +84,8 @@ namespace UnityEngine
 		public static IReadOnlyList<string> PageCalls => Application.calls;
 		public static IReadOnlyList<string> Screenshots => Application.screenshots;
 		public static IReadOnlyList<string> Log => Debug.log;
+		/// <summary>The exceptions the scripts threw, each logged as Unity's console would.</summary>
+		public static IReadOnlyList<Exception> Errors => Debug.exceptions;
 		public static bool Quit => Application.quit;
 		public static IEnumerable<GameObject> Objects => Engine.objects;
 

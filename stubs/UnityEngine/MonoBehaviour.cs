@@ -36,6 +36,7 @@ namespace UnityEngine
 				bool more;
 				Engine.running.Push(this);
 				try { more = e.MoveNext(); }
+				catch (Exception x) { Debug.LogException(x); more = false; stack.Clear(); }
 				finally { Engine.running.Pop(); }
 				if (done) return false;
 				if (!more) { stack.Pop(); continue; }

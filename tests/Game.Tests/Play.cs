@@ -7,9 +7,17 @@ using UnityEngine.SceneManagement;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
-public abstract class Play
+public abstract class Play : IDisposable
 {
 	protected readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
+	/// <summary>Where a test's scene lacks what a surviving script looks for, as the real one may.</summary>
+	protected bool errorsExpected;
+
+	// Unity logs a script's exception and goes on; a test fails on any it did not expect.
+	public void Dispose()
+	{
+		if (!errorsExpected) Xunit.Assert.Empty(Host.Errors);
+	}
 
 	protected Play()
 	{
