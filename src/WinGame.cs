@@ -217,6 +217,7 @@ public class WinGame : MonoBehaviour
 		else {
 			(GameObject.Find("BACK TO MENU").GetComponent(typeof(GUIText))as GUIText).enabled = true;
 			(GameObject.Find("BACK TO MENU").GetComponent(typeof(SubmitScore))as SubmitScore).canLeave = true;
+			canExit = true;
 		}
 		Destroy(potion);
 	}

@@ -79,9 +79,14 @@ namespace UnityEngine
 			}
 		}
 
+		// While a scene is being built its objects are only put together; Awake and OnEnable come
+		// once the whole scene is there, as when Unity loads a scene.
+		static List<Component> building;
+
 		internal static void Added(Component c)
 		{
-			if (c is MonoBehaviour mb && c.go.activeInHierarchy)
+			if (building != null) { building.Add(c); return; }
+			if (c is MonoBehaviour mb && c.go.activeInHierarchy && !mb.awoken)
 			{
 				mb.awoken = true;
 				Call(mb, "Awake");
@@ -208,7 +213,14 @@ namespace UnityEngine
 			foreach (GameObject g in objects.ToArray().Where(g => g.transform.parent == null && !g.keep)) DestroyNow(g);
 			coroutines.RemoveAll(c => c.owner.destroyed);
 			Application.loadedLevelName = level;
-			SceneManagement.SceneManager.RaiseLoaded(level);
+			building = new List<Component>();
+			try { SceneManagement.SceneManager.RaiseLoaded(level); }
+			finally
+			{
+				List<Component> built = building;
+				building = null;
+				foreach (Component c in built) if (!c.destroyed) Added(c);
+			}
 			foreach (GameObject g in objects.ToArray().Where(g => g.keep))
 				g.SendMessage("OnLevelWasLoaded", Application.loadedLevel, SendMessageOptions.DontRequireReceiver);
 		}
@@ -218,6 +230,7 @@ namespace UnityEngine
 			foreach (GameObject g in objects.ToArray()) { g.destroyed = true; foreach (Component c in g.components) c.destroyed = true; }
 			objects.Clear(); pendingDestroy.Clear(); delayedDestroy.Clear(); coroutines.Clear(); invokes.Clear();
 			levelToLoad = null;
+			building = null;
 		}
 	}
 }

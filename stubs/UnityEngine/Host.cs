@@ -65,13 +65,14 @@ namespace UnityEngine
 		{
 			GUIElement el = target.GetComponent<GUIElement>();
 			if (el != null) { Rect r = el.GetScreenRect(); MoveMouse(r.center.x, Screen.height - r.center.y); }
+			// Unity sends the mouse messages before the frame's Updates.
 			Press("mouse0");
-			Engine.Frame();
 			target.SendMessage("OnMouseDown", SendMessageOptions.DontRequireReceiver);
-			Release("mouse0");
 			Engine.Frame();
+			Release("mouse0");
 			target.SendMessage("OnMouseUp", SendMessageOptions.DontRequireReceiver);
 			target.SendMessage("OnMouseUpAsButton", SendMessageOptions.DontRequireReceiver);
+			Engine.Frame();
 		}
 		/// <summary>Sends OnMouseEnter or OnMouseExit, as the pointer crossing the object would.</summary>
 		public static void Hover(GameObject target, bool over) => target.SendMessage(over ? "OnMouseEnter" : "OnMouseExit", SendMessageOptions.DontRequireReceiver);

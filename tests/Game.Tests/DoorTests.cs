@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -92,6 +93,7 @@ public class DoorTests : Play
 		{
 			RammableDoor plain = hinge.AddComponent<RammableDoor>();
 			plain.player = l.player.transform; plain.ramStart = start; plain.ramEnd = end; plain.requiredForce = 2; plain.ramSound = Clip("thud");
+			plain.firstDoor = true; // the second cellar door earns the page's badge
 			ram = plain;
 		}
 		else
@@ -120,6 +122,7 @@ public class DoorTests : Play
 		Assert.True(ram == null);
 		Assert.True(hinge.transform.localEulerAngles.z > 20); // left as far as it swung before OpenableDoor2 went
 		Assert.True(l.player.GetComponent<LindaControls1>().canControl);
+		Assert.Equal(kind == 0, Host.PageCalls.Contains("kongregate.stats.submit(Forced Entry, 1)"));
 	}
 
 	[Fact]
