@@ -103,6 +103,21 @@ if ((canExit == true) && Input.GetMouseButtonUp(0)) Application.LoadLevel("menu"
 
 	
 
+// As in WinGame: the shown score counts up by 40 a frame to the total, then the final sound plays,
+// the counting ticks stop and Delay2 offers what comes next.
+if (showScore == true)
+{
+	if (finalScore < storeScore) { finalScore += 40; countUp = true; }
+	if (finalScore > storeScore) finalScore = storeScore;
+	if (finalScore == storeScore && hasPlayed == false)
+	{
+		GetComponent<AudioSource>().PlayOneShot(finalSound);
+		StartCoroutine(Delay2());
+		hasPlayed = true;
+		canCount = false;
+	}
+}
+
 // hasShown is set before the write so the text is written only once.
 if (showResults == true && hasShown == false)
 {
@@ -171,16 +186,18 @@ player.GetComponent<PauseMenuEXTENDED>().paused = false;
 
 
 
-// The remaining steps run in the newly loaded scene because this object survives the load.
+screeching.volume = 0;
+earthquakeLoop.volume = 0;
+
+// The remaining steps run in the newly loaded scene because this object survives the load; the
+// player there is the new scene's.
 Application.LoadLevel(Application.loadedLevel +1);
 
 yield return new WaitForSeconds(1.2f);
+player = GameObject.Find("Linda");
 InvokeRepeating("PlayCount", 0, 0.1f);
 player.GetComponent<PauseMenuEXTENDED>().canPause = false;
 player.GetComponent<PauseMenuEXTENDED>().paused = false;
-
-screeching.volume = 0;
-earthquakeLoop.volume = 0;
 
 
 GetComponent<AudioSource>().PlayOneShot(finalMonitorMessage);

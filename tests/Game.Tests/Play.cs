@@ -36,6 +36,7 @@ public abstract class Play : IDisposable
 			GUIText text = new GameObject(name, typeof(AudioSource)).AddComponent<GUIText>();
 			text.text = name;
 			text.enabled = name == "Results";
+			if (name == "Yes" || name == "No" || name == "BACK TO MENU") text.gameObject.AddComponent<SubmitScore>();
 		}
 	}
 
