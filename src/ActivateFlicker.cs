@@ -37,4 +37,21 @@ public class ActivateFlicker : MonoBehaviour
 	    ((AudioSource)GetComponent(typeof(AudioSource))).mute = false;
 		((AudioSource)ambience2.GetComponent(typeof(AudioSource))).mute = false;
 	}
+	
+	private bool wasFlickering;
+	
+	/// <summary>
+	/// While flicker is set, until the game is over, the flashlight cuts out at random frames;
+	/// once it is cleared the light comes back on.
+	/// </summary>
+	public virtual void  Update (){
+		if (flicker && !gameOver) {
+			wasFlickering = true;
+			((Light)flashlight.GetComponent(typeof(Light))).enabled = Random.value > 0.3f;
+		}
+		else if (wasFlickering) {
+			wasFlickering = false;
+			((Light)flashlight.GetComponent(typeof(Light))).enabled = true;
+		}
+	}
 }

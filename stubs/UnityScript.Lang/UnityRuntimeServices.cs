@@ -15,13 +15,12 @@ namespace UnityScript.Lang
 		public static void Update(IEnumerator e, object newValue) { }
 	}
 
-	public class Array : CollectionBase
+	public class Array : IEnumerable
 	{
-		public Array() { }
-		public Array(params object[] items) { foreach (object o in items) Add(o); }
-		public int length => Count;
-		public void Add(object o) => List.Add(o);
-		public void Push(object o) => List.Add(o);
-		public object this[int i] { get => List[i]; set => List[i] = value; }
+		readonly ArrayList items = new ArrayList();
+		public int length => items.Count;
+		public void Add(object o) => items.Add(o);
+		public object this[int i] { get => items[i]; set => items[i] = value; }
+		public IEnumerator GetEnumerator() => items.GetEnumerator();
 	}
 }
