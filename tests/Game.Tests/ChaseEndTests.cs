@@ -98,6 +98,7 @@ public class ChaseEndTests : Play
 	{
 		Level l = Level.Build(true);
 		l.myrtle.SetActive(false);
+		Object.Destroy(l.exitZone); // the meeting's level ends in the meeting, not at an exit
 		Camera.main.GetComponent<SeeMyrtleEXTENDED>().closeFloat = 321.4f;
 		GameObject zone = new GameObject("Meeting");
 		zone.transform.position = l.player.transform.position;
