@@ -98,7 +98,7 @@ bloodCamera.enabled = true;
 				
 		player.GetComponent<DynamicCharController>().enabled = false;
 		player.GetComponent<MouseLook>().enabled = false;
-		player.GetComponent<CameraBob1>().enabled = false;
+		mainCam.GetComponent<CameraBob1>().enabled = false;
 		player.GetComponent<LindaControls1>().enabled = false;
 		player.GetComponent<DynamicCharController>().enabled = false;
 		
@@ -123,11 +123,11 @@ bloodCamera.enabled = true;
 	if (ladderSullivan == true)
      {
 
-mainCam.GetComponent<DynamicCharController>().enabled = false;
+player.GetComponent<DynamicCharController>().enabled = false;
 mainCam.GetComponent<MouseLook>().enabled = false;
 mainCam.GetComponent<CameraBob1>().enabled = false;
-mainCam.GetComponent<LindaControls1>().enabled = false;
-		mainCam.GetComponent<DynamicCharController>().enabled = false;
+player.GetComponent<LindaControls1>().enabled = false;
+		player.GetComponent<DynamicCharController>().enabled = false;
 		
 		mainCam.GetComponent<AudioSource>().volume = 0;
 		mainCam.GetComponent<AudioSource>().Stop();

@@ -226,6 +226,9 @@ public class SullivanTimer : MonoBehaviour
 	IEnumerator Disappear()
 	{
 		var check = true;
+		// The chase is over: Update stays off while he vanishes, or it would bring back his fog
+		// and his pace.
+		enabled = false;
 		
 		chaseMusicFadeObj.GetComponent<FadeOutChaseMusic>().FadeOut();
 		
@@ -292,6 +295,7 @@ public class SullivanTimer : MonoBehaviour
 			
 		yield return new WaitForSeconds(1.2f);
 		if (firstChase == check) keyCard.GetComponent<Rigidbody>().isKinematic = true;
+		enabled = true;
 		gameObject.SetActive(false);
 		
 

@@ -50,8 +50,12 @@ namespace UnityEngine
 	public class MeshCollider : Collider { public bool convex; public Mesh sharedMesh; }
 
 	[Flags] public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4 }
-	public class CharacterController : CapsuleCollider
+	public class CharacterController : Collider
 	{
+		public Vector3 center = Vector3.zero;
+		public float radius = 0.5f, height = 2;
+		internal override Vector3 LocalSize => new Vector3(radius * 2, Math.Max(height, radius * 2), radius * 2);
+		internal override Vector3 LocalCenter => center;
 		public float slopeLimit = 45, stepOffset = 0.3f, skinWidth = 0.08f;
 		public Vector3 velocity { get; private set; }
 		public bool isGrounded { get; private set; }
@@ -169,12 +173,13 @@ namespace UnityEngine
 			foreach (var pair in touching.ToArray()) if (now.Contains(pair)) Send(pair, "OnTriggerStay");
 		}
 
+		// As in Unity, trigger messages reach disabled scripts too, so that they can enable themselves.
 		static void Send((Collider trigger, Collider other) pair, string message)
 		{
 			foreach (MonoBehaviour mb in pair.trigger.go.components.OfType<MonoBehaviour>().ToArray())
-				if (mb.enabled && !mb.destroyed && mb.go.activeInHierarchy) Engine.Call(mb, message, pair.other, true);
+				if (!mb.destroyed && mb.go.activeInHierarchy) Engine.Call(mb, message, pair.other, true);
 			foreach (MonoBehaviour mb in pair.other.go.components.OfType<MonoBehaviour>().ToArray())
-				if (mb.enabled && !mb.destroyed && mb.go.activeInHierarchy) Engine.Call(mb, message, pair.trigger, true);
+				if (!mb.destroyed && mb.go.activeInHierarchy) Engine.Call(mb, message, pair.trigger, true);
 		}
 
 		// Unity's default: every layer but "Ignore Raycast".

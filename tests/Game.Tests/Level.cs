@@ -23,7 +23,7 @@ public class Level
 		l.player.GetComponent<LindaControls1>().canControl = true;
 		l.player.AddComponent<Footsteps1>().walkSounds = new[] { new AudioClip("step_wood", 0.3f) };
 
-		l.cam = new GameObject("Main Camera") { tag = "MainCamera" };
+		l.cam = new GameObject("MainCamera") { tag = "MainCamera" };
 		l.cam.transform.SetParent(l.player.transform, false);
 		l.cam.transform.localPosition = new Vector3(0, 0.6f, 0);
 		l.cam.AddComponent<Camera>();

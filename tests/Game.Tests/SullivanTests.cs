@@ -1,0 +1,127 @@
+using UnityEngine;
+using Xunit;
+
+public class SullivanTests : Play
+{
+	SullivanTimer timer;
+	SullivanGameOver kill;
+	GameObject sullivan, keyCard, note;
+
+	// The V room's level: Sullivan waiting inside with his kill zone and his rear marker, the
+	// exit trigger he walks through, the notes he silences and the key card he leaves.
+	Level VRoom(float away, float timeActive)
+	{
+		Level l = Level.Build(true);
+		l.myrtle.SetActive(false);
+		l.player.AddComponent<CapsuleCollider>();
+		l.player.AddComponent<DynamicCharController>().cameraTransform = l.cam.transform;
+		l.player.AddComponent<SullivanFirstChaseEnd>().promptObject = new GameObject("Prompt", typeof(BarrierEXTENDED));
+		l.player.GetComponent<SullivanFirstChaseEnd>().promptObject.GetComponent<BarrierEXTENDED>().enabled = false;
+		l.player.GetComponent<SullivanFirstChaseEnd>().lindaPanting = l.player.GetComponent<AudioSource>();
+		l.cam.AddComponent<ImageSequence>().enabled = false;
+		l.cam.GetComponent<ImageSequence>().theScreen = new GameObject("Static").AddComponent<GUITexture>();
+		note = new GameObject("Note", typeof(HaspsPrompt));
+		GameObject chased = new GameObject("Chase Controller");
+		chased.AddComponent<BeingChasedController>().isExtendedScene = true;
+		chased.GetComponent<BeingChasedController>().objectsToNotify = new[] { note };
+
+		sullivan = new GameObject("Sullivan") { tag = "Sullivan" };
+		sullivan.transform.position = new Vector3(0, 1, away);
+		sullivan.AddComponent<NavMeshAgent>().speed = 1;
+		sullivan.AddComponent<Rigidbody>().isKinematic = true;
+		sullivan.AddComponent<Animation>();
+		sullivan.AddComponent<AudioSource>();
+		CarrieAI_2 ai = sullivan.AddComponent<CarrieAI_2>();
+		ai.target = l.player.transform; ai.carrie = sullivan; ai.spotLight = l.flashlight;
+		GameObject zone = new GameObject("Kill Zone", typeof(AudioSource));
+		zone.transform.SetParent(sullivan.transform, false);
+		zone.AddComponent<SphereCollider>().isTrigger = true;
+		kill = zone.AddComponent<SullivanGameOver>();
+		kill.player = l.player; kill.sullivan = sullivan; kill.flashlight = l.flashlight; kill.gameOverScene = "gameover";
+		kill.killPosition = new GameObject("Kill Spot").transform; kill.killPosition.position = new Vector3(5, 1, 5);
+		kill.bloodCamera = new GameObject("Blood Camera").AddComponent<Camera>(); kill.bloodCamera.enabled = false;
+		kill.neckSnapAndScream = Clip("neck_snap");
+		kill.enabled = false;
+		GameObject rear = new GameObject("Rear") { tag = "Sullivan Rear" };
+		rear.transform.SetParent(sullivan.transform, false);
+		rear.AddComponent<BoxCollider>();
+
+		timer = sullivan.AddComponent<SullivanTimer>();
+		timer.player = l.player; timer.flashlight = l.flashlight.GetComponent<Light>(); timer.killZone = zone;
+		timer.beingChasedControllerObj = chased; timer.timeActive = timeActive; timer.chargeInterval = 1000;
+		timer.distantPoint = new GameObject("Far Away").transform; timer.distantPoint.position = new Vector3(0, 1, 110);
+		keyCard = new GameObject("Key Card", typeof(Rigidbody)); keyCard.SetActive(false);
+		keyCard.GetComponent<Rigidbody>().useGravity = false;
+		timer.keyCard = keyCard.transform; timer.keyCardPos = new GameObject("Key Card Spot").transform;
+		timer.cardReaderUsable = new GameObject("Reader"); timer.cardReaderUsable.SetActive(false);
+		timer.cardReaderUnusable = new GameObject("Broken Reader");
+		timer.afterChaseAmbience = new GameObject("After Chase", typeof(AudioSource), typeof(Animation));
+		timer.afterChaseAmbience.AddComponent<FadeMusic>().musicToFade = timer.afterChaseAmbience.GetComponent<AudioSource>();
+		timer.chaseMusicFadeObj = new GameObject("Chase Music Fade");
+		FadeOutChaseMusic fade = timer.chaseMusicFadeObj.AddComponent<FadeOutChaseMusic>();
+		fade.chaseMusic = l.chaseMusic.GetComponent<AudioSource>(); fade.chaseTrains = fade.chaseMusic;
+		timer.staticHUD = new GameObject("Static HUD").AddComponent<GUITexture>();
+		timer.fog = new GameObject("Fog");
+		l.player.GetComponent<ScoreCalculator>().chaser = sullivan.transform;
+
+		GameObject exit = new GameObject("V Room Exit");
+		exit.transform.position = new Vector3(0, 1, away - 1.5f);
+		exit.AddComponent<BoxCollider>().isTrigger = true;
+		VRoomExitTrigger trigger = exit.AddComponent<VRoomExitTrigger>();
+		trigger.sullivan = sullivan; trigger.player = l.player;
+		trigger.vRoomDoor = new GameObject("V Room Door", typeof(AudioSource), typeof(Animation));
+		trigger.vRoomDoor.AddComponent<OpenableDoorEXTENDED>().player = l.player;
+		new GameObject("door", typeof(BoxCollider)).transform.SetParent(trigger.vRoomDoor.transform, false);
+		trigger.vRoomDoorHaspsTrigger = new GameObject("V Room Hasps", typeof(HaspsPrompt));
+		trigger.vRoomAmbienceObject = new GameObject("V Room Ambience");
+		return l;
+	}
+
+	[Fact]
+	public void J16_leaving_the_v_room_he_chases_paced_by_distance_and_catches_the_player()
+	{
+		scenes["gameover"] = () => new GameObject("Controls", typeof(GUIText));
+		Level l = VRoom(10, 400);
+		Host.Step(2);
+		Assert.False(note.GetComponent<HaspsPrompt>().enabled);
+		Assert.True(kill.enabled);
+		Host.Seconds(1);
+		Assert.True(timer.runTimer);
+		Assert.True(l.player.GetComponent<ScoreCalculator>().beingChased);
+		Assert.Contains("door_slam", Host.animations);
+		Assert.Equal(3.6f, sullivan.GetComponent<NavMeshAgent>().speed);
+		Assert.True(Host.Until(() => l.player.GetComponent<ScoreCalculator>().distance < 4, 5));
+		Host.Step(2);
+		Assert.Equal(2.6f, sullivan.GetComponent<NavMeshAgent>().speed);
+		SeeMyrtleEXTENDED score = Camera.main.GetComponent<SeeMyrtleEXTENDED>();
+		LindaControls1 controls = l.player.GetComponent<LindaControls1>();
+		DynamicCharController fit = l.player.GetComponent<DynamicCharController>();
+		CameraBob1 bob = l.cam.GetComponent<CameraBob1>();
+		Assert.True(Host.Until(() => Application.loadedLevelName == "gameover", 5));
+		Assert.True(score.closeFloat > 0); // close calls while he closed in
+		Assert.Equal(kill.killPosition.position, l.player.transform.position);
+		Assert.False(controls.enabled || fit.enabled || bob.enabled);
+		Assert.Contains("neck_snap", Host.played);
+	}
+
+	[Fact]
+	public void After_his_time_he_disappears_for_good_and_leaves_the_key_card()
+	{
+		Level l = VRoom(16, 2);
+		Host.Seconds(3.1f);
+		Assert.False(timer.runTimer);
+		Assert.False(l.player.GetComponent<ScoreCalculator>().beingChased);
+		Assert.True(note.GetComponent<HaspsPrompt>().enabled);
+		Assert.True(keyCard.activeSelf && timer.cardReaderUsable.activeSelf);
+		Host.Seconds(0.2f);
+		Assert.False(Camera.main.GetComponent<GlobalFog>().enabled);
+		Assert.Equal(0, sullivan.GetComponent<NavMeshAgent>().speed);
+		Assert.True(note.GetComponent<HaspsPrompt>().enabled);
+		Assert.Equal(110, sullivan.transform.position.z, 0.5);
+		Host.Seconds(1.3f);
+		Assert.False(sullivan.activeSelf);
+		Assert.True(timer.enabled);
+		Host.Seconds(3);
+		Assert.True(l.player.GetComponent<SullivanFirstChaseEnd>().promptObject.GetComponent<BarrierEXTENDED>().collided);
+	}
+}
