@@ -124,4 +124,22 @@ public class SullivanTests : Play
 		Host.Seconds(3);
 		Assert.True(l.player.GetComponent<SullivanFirstChaseEnd>().promptObject.GetComponent<BarrierEXTENDED>().collided);
 	}
+
+	[Fact]
+	public void On_the_ladder_his_catch_switches_to_the_ladder_camera_and_freezes_the_player()
+	{
+		scenes["gameover"] = () => new GameObject("Controls", typeof(GUIText));
+		Level l = VRoom(10, 400);
+		kill.ladderSullivan = true;
+		kill.mainCam = l.cam;
+		kill.killPositionLadder = new GameObject("Ladder Spot").transform;
+		kill.ladderCamera = new GameObject("Ladder Camera"); kill.ladderCamera.SetActive(false);
+		kill.ladderObject = new GameObject("Ladder"); kill.ladderObject.SetActive(false);
+		LindaControls1 controls = l.player.GetComponent<LindaControls1>();
+		DynamicCharController fit = l.player.GetComponent<DynamicCharController>();
+		Assert.True(Host.Until(() => Application.loadedLevelName == "gameover", 10));
+		Assert.Equal("SullivanLadder", kill.diedOn);
+		Assert.False(controls.enabled || fit.enabled);
+		Assert.True(kill.ladderCamera.activeSelf);
+	}
 }
