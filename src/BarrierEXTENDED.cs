@@ -266,14 +266,14 @@ public class BarrierEXTENDED : MonoBehaviour
 				}
 				if (this.fuseBoxPrompt == theBoolean0)
 				{
-					StartCoroutine(((FinalScene)this.finalSceneObject.GetComponent(typeof(FinalScene))).StartScene());
+					((FinalScene)this.finalSceneObject.GetComponent(typeof(FinalScene))).StartCoroutine(((FinalScene)this.finalSceneObject.GetComponent(typeof(FinalScene))).StartScene());
 					((Behaviour)this).enabled = false;
 				}
-				if (!this.keepPrompt)
+				if (!this.keepPrompt && !this.leverPrompt)
 				{
-					// Runs before the lever check below. With keepPrompt false the component is
-					// destroyed, and Unity stops coroutines on a destroyed MonoBehaviour, so
-					// PullDelay2(2) would only finish if keepPrompt is true.
+					// Unity stops coroutines on a destroyed MonoBehaviour, so the final scene runs
+					// on FinalScene, and a lever prompt is removed by PullDelay2(2) once the lever
+					// is up.
 					UnityEngine.Object.Destroy(this);
 				}
 				if (this.leverPrompt == theBoolean0)
@@ -490,9 +490,9 @@ public class BarrierEXTENDED : MonoBehaviour
 				}
 				if (this.fuseBoxPrompt == theBoolean3)
 				{
-					StartCoroutine(((FinalScene)this.finalSceneObject.GetComponent(typeof(FinalScene))).StartScene());
+					((FinalScene)this.finalSceneObject.GetComponent(typeof(FinalScene))).StartCoroutine(((FinalScene)this.finalSceneObject.GetComponent(typeof(FinalScene))).StartScene());
 				}
-				if (!this.keepPrompt)
+				if (!this.keepPrompt && !this.leverPrompt)
 				{
 					UnityEngine.Object.Destroy(this);
 				}

@@ -18,9 +18,8 @@ public class CollectFuse : MonoBehaviour
 		{
 			// Set before hiding so the pickup can never start a second CollectFuse coroutine.
 			done = true;
-			// Started on this component before deactivation; the coroutine stops when this object
-			// is disabled.
-			StartCoroutine((((FinalScene)finalSceneObject.GetComponent(typeof(FinalScene))) as FinalScene).CollectFuse());
+			// Started on FinalScene, so the count goes on once this fuse is hidden.
+			(((FinalScene)finalSceneObject.GetComponent(typeof(FinalScene))) as FinalScene).StartCoroutine((((FinalScene)finalSceneObject.GetComponent(typeof(FinalScene))) as FinalScene).CollectFuse());
 			this.gameObject.SetActive(false);
 		}
 	}
