@@ -18,8 +18,9 @@ public class DestroyOnEnter : MonoBehaviour
 		if(other.CompareTag("Player") && entered == false)
 		{
 			entered = true;
-			// Runs the removal by name, then destroys this trigger object.
-			yield return StartCoroutine("DestroyObjects");
+			// Removes the objects, then this trigger object a frame later.
+			DestroyObjects();
+			yield return null;
 			Destroy(this.gameObject);
 		}
 	}

@@ -48,7 +48,7 @@ namespace UnityEngine
 		{
 			get
 			{
-				if (startedAt < 0 || clip == null || pausedAt >= 0) return false;
+				if (startedAt < 0 || clip == null || pausedAt >= 0 || AudioListener.clock < startedAt) return false;
 				if (loop) return true;
 				return AudioListener.clock - startedAt < clip.length / Math.Max(Math.Abs(pitch), 1e-3f);
 			}

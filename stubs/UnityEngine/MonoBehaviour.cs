@@ -36,7 +36,7 @@ namespace UnityEngine
 				bool more;
 				Engine.running.Push(this);
 				try { more = e.MoveNext(); }
-				catch (Exception x) { Debug.LogException(x); more = false; stack.Clear(); }
+				catch (Exception x) { Debug.LogException(x); stack.Clear(); done = true; return false; }
 				finally { Engine.running.Pop(); }
 				if (done) return false;
 				if (!more) { stack.Pop(); continue; }
@@ -64,7 +64,7 @@ namespace UnityEngine
 		public Coroutine StartCoroutine(string methodName, object value)
 		{
 			var m = Engine.FindMethod(GetType(), methodName);
-			if (m == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
+			if (m == null || m.ReturnType != typeof(IEnumerator)) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
 			object r = m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value });
 			return r is IEnumerator e ? Engine.Start(this, e, methodName) : null;
 		}

@@ -215,7 +215,13 @@ namespace UnityEngine
 		internal Transform parentT;
 		internal readonly List<Transform> children = new List<Transform>();
 		public Vector3 localPosition = Vector3.zero;
-		public Quaternion localRotation = Quaternion.identity;
+		Quaternion localRot = Quaternion.identity;
+		// Unity keeps a transform's rotation normalized, whatever is assigned.
+		public Quaternion localRotation
+		{
+			get => localRot;
+			set { float m = (float)Math.Sqrt(Quaternion.Dot(value, value)); localRot = m > 1e-6f ? new Quaternion(value.x / m, value.y / m, value.z / m, value.w / m) : Quaternion.identity; }
+		}
 		public Vector3 localScale = Vector3.one;
 
 		public Transform parent
