@@ -159,6 +159,13 @@ public class DoorSlamTrigger : MonoBehaviour
 			position.y = offsetY;
 			Camera.main.transform.localPosition = position;
 		}
+		// While a vibrate phase runs, the right motor swells toward its high strength while
+		// increaseMotor is set and sinks back toward its low one while it is not.
+		if (timeToVibrate1 || timeToVibrate2)
+		{
+			increaseValue = Mathf.Clamp01(increaseValue + (increaseMotor ? 1 : -1) * (timeToVibrate1 ? increaseRate1 : increaseRate2) * Time.deltaTime);
+			flashlight.gameObject.GetComponent<XInputTestCS>().rightMotor = timeToVibrate1 ? Mathf.Lerp(vibrationLow1, vibrationHigh1, increaseValue) : Mathf.Lerp(vibrationLow2, vibrationHigh2, increaseValue);
+		}
 		// The camera animation comes back only once shaking has stopped and the sullivan object is
 		// inactive. Camera.main is null-checked here but not in the shake branch above, which
 		// dereferences it unguarded.
@@ -181,6 +188,8 @@ public class DoorSlamTrigger : MonoBehaviour
 			((OpenableDoorEXTENDED)door.GetComponent(typeof(OpenableDoorEXTENDED))).enabled = false;
 			((Animation)door.GetComponent(typeof(Animation))).Play("door_slam");
 			StartCoroutine(DoorSlamVibration());
+			StartCoroutine(Vibrate1());
+			StartCoroutine(Vibrate2());
 			// The gasp is held for 0.48 s so it lands after the slam animation has started. The
 			// rumble coroutine fires its pulse at 0.3 s.
 			yield return new WaitForSeconds(0.48f);
@@ -305,8 +314,8 @@ public class DoorSlamTrigger : MonoBehaviour
 		RuntimeServices.SetProperty(Camera.main.GetComponent("NoiseAndGrain"), "generalIntensity", 4.8f);
 		StartCoroutine(VibrationDelay2());
 		yield return new WaitForSeconds(6f);
-		// These flags drive Vibrate1/Vibrate2, which only act if those coroutines are running.
-		// increaseValue is reset here but is not read anywhere in this file.
+		// These flags drive Vibrate1/Vibrate2, started with the slam. increaseValue restarts the
+		// rumble that Update ramps from the low to the high strength.
 		timeToVibrate1 = false;
 		timeToVibrate2 = true;
 		increaseValue = 0;
@@ -464,7 +473,7 @@ public class DoorSlamTrigger : MonoBehaviour
 	/// <summary>
 	/// Loops forever and toggles increaseMotor every vibrationInterval1 seconds while
 	/// timeToVibrate1 is set. Otherwise it polls each frame. Vibrate2 does the same with interval
-	/// 2. Nothing in this class starts either coroutine.
+	/// 2. Both start with the slam.
 	/// </summary>
 	public virtual IEnumerator Vibrate1()
 	{

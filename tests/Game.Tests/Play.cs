@@ -40,6 +40,30 @@ public abstract class Play : IDisposable
 		}
 	}
 
+	/// <summary>
+	/// Fills a script's unset scene references with plain objects, as a scene holds them: a game
+	/// object with animation, audio and a renderer, a light, a cloth, an audio source with a clip.
+	/// </summary>
+	protected static void Wire(MonoBehaviour script)
+	{
+		foreach (System.Reflection.FieldInfo f in script.GetType().GetFields())
+		{
+			Type t = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType;
+			object current = f.GetValue(script);
+			if (current is Array a && a.Length > 0 || current != null && !(current is Array) && !(current is UnityEngine.Object o && o == null)) continue;
+			object made = null;
+			GameObject g = new GameObject(f.Name);
+			if (t == typeof(GameObject)) { g.AddComponent<Animation>(); g.AddComponent<AudioSource>(); g.AddComponent<MeshRenderer>(); made = g; }
+			else if (t == typeof(AudioSource)) { AudioSource s = g.AddComponent<AudioSource>(); s.clip = Clip(f.Name, 1); g.AddComponent<Animation>(); made = s; }
+			else if (t == typeof(Light) || t == typeof(Cloth) || t == typeof(Transform)) { made = t == typeof(Transform) ? g.transform : g.AddComponent(t); g.AddComponent<Animation>(); }
+			else if (t == typeof(AudioClip)) made = Clip(f.Name, 1);
+			else if (t == typeof(Material)) made = new Material();
+			else { UnityEngine.Object.Destroy(g); continue; }
+			if (f.FieldType.IsArray) { Array one = Array.CreateInstance(t, 1); one.SetValue(made, 0); made = one; }
+			f.SetValue(script, made);
+		}
+	}
+
 	protected static GameObject Make(string name, params Type[] components) => new GameObject(name, components);
 
 	protected static T Add<T>(GameObject go) where T : Component => go.AddComponent<T>();
