@@ -37,9 +37,15 @@ namespace UnityEngine
 		}
 		public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
 		public static Object FindObjectOfType(Type t) => FindObjectsOfType(t).FirstOrDefault();
-		public static Object[] FindObjectsOfType(Type t) =>
-			Engine.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).Where(c => t.IsInstanceOfType(c)).Cast<Object>()
+		// The array is of the type asked for, as Unity's is, so "as GUIText[]" works on it.
+		public static Object[] FindObjectsOfType(Type t)
+		{
+			Object[] found = Engine.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).Where(c => !c.destroyed && t.IsInstanceOfType(c)).Cast<Object>()
 				.Concat(t.IsAssignableFrom(typeof(GameObject)) ? Engine.objects.Where(g => g.activeInHierarchy) : Enumerable.Empty<Object>()).ToArray();
+			Array typed = Array.CreateInstance(t, found.Length);
+			found.CopyTo(typed, 0);
+			return (Object[])typed;
+		}
 		public static T[] FindObjectsOfType<T>() where T : Object => FindObjectsOfType(typeof(T)).Cast<T>().ToArray();
 
 		public static Object Instantiate(Object original) => Instantiate(original, Vector3.zero, Quaternion.identity, false);
@@ -99,6 +105,8 @@ namespace UnityEngine
 
 		public Component AddComponent(Type t)
 		{
+			foreach (RequireComponent r in t.GetCustomAttributes(typeof(RequireComponent), true))
+				if (GetComponent(r.type) == null) AddComponent(r.type);
 			Component c = (Component)Activator.CreateInstance(t);
 			Engine.Serialize(c);
 			c.go = this;

@@ -111,7 +111,7 @@ namespace UnityEngine
 	}
 	public class MeshFilter : Component
 	{
-		public Mesh mesh = new Mesh();
+		public Mesh mesh;
 		public Mesh sharedMesh { get => mesh; set => mesh = value; }
 	}
 
