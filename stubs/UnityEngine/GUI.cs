@@ -91,6 +91,7 @@ namespace UnityEngine
 
 		internal static List<Drawn> drawing = new List<Drawn>(), lastFrame = new List<Drawn>();
 		internal static string clickText;
+		internal static bool clickTaken;
 		internal static int clickIndex;
 		internal static readonly Dictionary<int, float> sliderValues = new Dictionary<int, float>();
 		internal static readonly Dictionary<int, string> fieldValues = new Dictionary<int, string>();
@@ -111,6 +112,7 @@ namespace UnityEngine
 			Record(kind, text, rect);
 			if (!enabled || clickText == null || text != clickText || seen++ != clickIndex) return false;
 			clickText = null;
+			clickTaken = true;
 			changed = true;
 			return true;
 		}

@@ -49,11 +49,9 @@ namespace UnityEngine
 		/// <summary>Clicks the IMGUI control showing this text on the next OnGUI pass; true if one took the click.</summary>
 		public static bool Click(string text, int index = 0)
 		{
-			GUI.clickText = text; GUI.clickIndex = index;
+			GUI.clickText = text; GUI.clickIndex = index; GUI.clickTaken = false;
 			Engine.Frame();
-			bool took = GUI.clickText == null;
-			GUI.clickText = null;
-			return took;
+			return GUI.clickTaken;
 		}
 		/// <summary>Drags the index-th slider of the next OnGUI pass to the value (applied on the next frame).</summary>
 		public static void DragSlider(int index, float value) => GUI.sliderValues[index] = value;

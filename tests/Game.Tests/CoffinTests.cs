@@ -121,4 +121,52 @@ public class CoffinTests : Play
 		Assert.True(Camera.main.GetComponent<MotionBlur>().enabled);
 		Assert.Equal(0.38f, Camera.main.GetComponent<MotionBlur>().blurAmount);
 	}
+
+	[Fact]
+	public void In_the_story_the_coffin_is_locked_its_key_taken_and_the_chase_starts()
+	{
+		Level l = Level.Build(true);
+		l.myrtle.SetActive(false);
+		l.myrtle.AddComponent<FinalChaseEXTENDED>().player = l.player;
+		GameObject coffin = new GameObject("Coffin", typeof(AudioSource));
+		coffin.transform.position = l.player.transform.position;
+		coffin.AddComponent<BoxCollider>().isTrigger = true;
+		CoffinLockEXTENDED lockIt = coffin.AddComponent<CoffinLockEXTENDED>();
+		lockIt.player = l.player.transform; lockIt.flashlight = l.flashlight; lockIt.exitZone = l.exitZone; lockIt.otherTrigger = l.myrtle;
+		GameObject StoryDoor(string name)
+		{
+			GameObject door = new GameObject(name, typeof(AudioSource), typeof(ThisDoorEXTENDED));
+			new GameObject("door", typeof(BoxCollider)).transform.SetParent(door.transform, false);
+			door.AddComponent<OpenableDoorEXTENDED>().player = l.player;
+			door.AddComponent<LockedDoor1EXTENDED>().player = l.player;
+			return door;
+		}
+		lockIt.otherDoor1 = StoryDoor("Cellar Door");
+		RammableDoor2EXTENDED jammed = lockIt.otherDoor1.AddComponent<RammableDoor2EXTENDED>();
+		jammed.player = l.player.transform; jammed.myrtle = l.myrtle; jammed.ramStart = jammed.ramEnd = lockIt.otherDoor1.transform;
+		jammed.enabled = false;
+		lockIt.otherDoor2 = StoryDoor("Hall Door"); lockIt.otherDoor3 = StoryDoor("Study Door"); lockIt.otherDoor4 = StoryDoor("Front Door");
+		lockIt.vRoomLockObj = new GameObject("V Room Lock", typeof(HaspsPrompt));
+		Wire(lockIt);
+		lockIt.myrtlePos.position = new Vector3(0, 1, 8);
+		lockIt.keyObj.SetActive(false);
+		Host.Step(2);
+		Host.Tap("mouse0");
+		Assert.True(Host.Click("Lock It"));
+		Assert.True(Host.Until(() => lockIt.talking2, 2));
+		Assert.True(lockIt.myrtleTrigger.activeSelf);
+		Assert.True(Host.Shows("'V. Room 1'"));
+		Assert.True(Host.Click("Take It"));
+		Assert.True(Host.Until(() => l.myrtle.activeSelf, 20));
+		Host.Seconds(0.2f);
+		Assert.True(jammed.enabled);
+		Assert.True(lockIt.otherDoor2.GetComponent<OpenableDoorEXTENDED>().enabled);
+		Assert.False(lockIt.otherDoor2.GetComponent<LockedDoor1EXTENDED>().enabled);
+		Assert.True(lockIt.vRoomLockObj.GetComponent<HaspsPrompt>().hasKey1);
+		Assert.True(lockIt.milesNote.activeSelf);
+		Assert.True(Camera.main.GetComponent<SeeMyrtleEXTENDED>().finalChase);
+		Assert.True(l.myrtle.GetComponent<AIPath>().enabled);
+		Assert.True(l.myrtle.GetComponent<FinalChaseEXTENDED>().canCount);
+		Assert.Contains("scream", Host.animations);
+	}
 }

@@ -92,4 +92,57 @@ public class GhostTests : Play
 		Host.Seconds(1);
 		Assert.InRange(chase.timer, 60, 60.3);
 	}
+
+	[Theory]
+	[InlineData(false)]
+	[InlineData(true)]
+	public void At_her_first_appearance_she_stands_behind_the_player_screams_and_is_gone(bool story)
+	{
+		Level l = Meet(story, 40);
+		l.myrtle.SetActive(false);
+		GameObject zone = Make("First Appearance", typeof(AudioSource));
+		zone.transform.position = l.player.transform.position;
+		zone.AddComponent<BoxCollider>().isTrigger = true;
+		zone.SetActive(false);
+		MonoBehaviour scare = story ? (MonoBehaviour)zone.AddComponent<FirstAppearanceEXTENDED>() : zone.AddComponent<FirstAppearance>();
+		Boo.Lang.Runtime.RuntimeServices.SetProperty(scare, "otherTrigger", l.myrtle);
+		Boo.Lang.Runtime.RuntimeServices.SetProperty(scare, "player", l.player);
+		Boo.Lang.Runtime.RuntimeServices.SetProperty(scare, "flashlight", l.flashlight);
+		Boo.Lang.Runtime.RuntimeServices.SetProperty(scare, "myrtle", l.myrtle.transform);
+		Wire(scare);
+		Transform behind = (Transform)Boo.Lang.Runtime.RuntimeServices.GetProperty(scare, "myrtlePos");
+		behind.position = new Vector3(0, 1, -3);
+		Host.Step(2);
+		zone.SetActive(true);
+		Host.Step(2);
+		Assert.False(l.player.GetComponent<LindaControls1>().canControl);
+		Host.Seconds(2.1f);
+		Assert.True(l.myrtle.activeSelf);
+		Assert.Equal(-3, l.myrtle.transform.position.z, 0.1);
+		Host.Seconds(1.1f);
+		Assert.Contains("scream", Host.played);
+		Assert.True(Vector3.Dot(l.player.transform.forward, Vector3.back) > 0.5f); // turned to face her
+		Host.Seconds(1.5f);
+		Assert.False(l.myrtle.activeSelf);
+		Assert.True(l.player.GetComponent<LindaControls1>().canControl);
+		Assert.True(scare == null);
+	}
+
+	[Fact]
+	public void Teleporting_into_the_final_chase_enrages_her()
+	{
+		Level l = Meet(false, 40);
+		l.myrtle.AddComponent<FinalChase>().player = l.player;
+		l.myrtle.AddComponent<MyrtleRage>().rageScream = Clip("rage");
+		MyrtleTeleport teleport = Make("Teleport").AddComponent<MyrtleTeleport>();
+		teleport.gameObject.AddComponent<BoxCollider>().isTrigger = true;
+		teleport.transform.position = l.player.transform.position;
+		teleport.myrtle = l.myrtle;
+		Host.Seconds(0.3f);
+		Assert.True(l.myrtle.GetComponent<FinalChase>().raging);
+		Assert.Equal(6, l.myrtle.GetComponent<AIPath>().speed);
+		Assert.Equal(4.8f, l.myrtle.GetComponent<Animation>()["jillison_walk"].speed);
+		Assert.Contains("rage", Host.played);
+		Assert.True(teleport == null);
+	}
 }
