@@ -142,4 +142,63 @@ public class SullivanTests : Play
 		Assert.False(controls.enabled || fit.enabled);
 		Assert.True(kill.ladderCamera.activeSelf);
 	}
+
+	[Fact]
+	public void The_v_room_switches_floors_lightmaps_lights_and_sounds_and_its_key_opens_its_door()
+	{
+		Level l = VRoom(30, 400);
+		GameObject amb = Make("V Room Ambience", typeof(VRoomAmbience));
+		UseLightmap lightmaps = amb.AddComponent<UseLightmap>();
+		lightmaps.lightmapsFar = new[] { new Texture2D(1, 1) { name = "v_room_far" } };
+		lightmaps.lightmapsNear = new[] { new Texture2D(1, 1) { name = "v_room_near" } };
+		GameObject doorway = Make("Doorway");
+		doorway.transform.position = new Vector3(0, 1, 15);
+		doorway.AddComponent<BoxCollider>().isTrigger = true;
+		VRoomTrigger inside = doorway.AddComponent<VRoomTrigger>();
+		inside.inTrigger = true; inside.ambCtrlr = amb;
+		Footsteps3 floor = l.cam.GetComponent<Footsteps3>();
+		floor.onCarpet = false; floor.onHardFloor = true;
+		Host.Step(2);
+		l.player.transform.position = doorway.transform.position;
+		Host.Step(2);
+		Assert.True(amb.GetComponent<VRoomAmbience>().enteredIn);
+		l.player.transform.position = new Vector3(0, 1, 0);
+		Host.Step(2);
+		Assert.True(floor.onCarpet && !floor.onHardFloor);
+		Host.Seconds(3);
+		Assert.Equal("v_room_far", LightmapSettings.lightmaps[0].lightmapFar.name);
+
+		ChangeLightsBack lights = Make("Lights Back").AddComponent<ChangeLightsBack>();
+		lights.player = l.player; lights.sullivan = sullivan; lights.flashlight = l.flashlight.GetComponent<Light>();
+		Wire(lights);
+		sullivan.SetActive(false);
+		lights.SendMessage("ChangeBack", 1);
+		lights.SendMessage("TriggerSullivan", 1);
+		Assert.Equal(36, lights.flashlight.range);
+		Assert.Equal(0, Camera.main.GetComponent<ColorCorrectionCurves>().saturation);
+		Assert.True(sullivan.activeSelf && l.player.GetComponent<ScoreCalculator>().beingChased);
+		DoorSlamSounds door = Make("Slam Door", typeof(AudioSource)).AddComponent<DoorSlamSounds>();
+		door.swoosh = Clip("swoosh"); door.slam = Clip("slam");
+		door.SendMessage("SwooshSound", 0); door.SendMessage("SlamSound", 0);
+		DevinLaughQuiet laugh = Make("Laugh").AddComponent<DevinLaughQuiet>();
+		laugh.devinLaughSource = Make("Laugh Source", typeof(AudioSource)).GetComponent<AudioSource>();
+		laugh.devinLaughSource.clip = Clip("quiet_laugh");
+		laugh.SendMessage("PlaySound", 0);
+		Assert.Equal(new[] { "swoosh", "slam", "quiet_laugh" }, Host.played.GetRange(Host.played.Count - 3, 3).ToArray());
+
+		GameObject vDoor = Make("V Room Door", typeof(AudioSource), typeof(OpenableDoorEXTENDED));
+		new GameObject("door", typeof(BoxCollider)).transform.SetParent(vDoor.transform, false);
+		vDoor.AddComponent<LockedDoor1EXTENDED>();
+		GameObject key = Make("Coffin Key", typeof(AudioSource), typeof(MeshRenderer));
+		key.transform.position = new Vector3(0, 1.6f, 1.5f);
+		key.AddComponent<BoxCollider>().isTrigger = true;
+		key.AddComponent<CoffinKeySullivan>().vRoomDoor = vDoor;
+		key.GetComponent<CoffinKeySullivan>().keySound = Clip("key");
+		sullivan.AddComponent<SullivanAnimationSettings>().hasWalkAnim = true;
+		Host.Step(2);
+		Host.Tap("mouse0");
+		Assert.True(vDoor.GetComponent<LockedDoor1EXTENDED>().hasKey);
+		Assert.False(key.GetComponent<Renderer>().enabled);
+		Assert.Equal(3, sullivan.GetComponent<Animation>()["sullivan_walk_2"].speed);
+	}
 }
