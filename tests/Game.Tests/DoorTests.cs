@@ -72,10 +72,11 @@ public class DoorTests : Play
 	[InlineData(0)]
 	[InlineData(1)]
 	[InlineData(2)]
+	[InlineData(3)]
 	public void A_jammed_door_opens_after_enough_ramming(int kind)
 	{
-		bool chase = kind > 0;
-		Level l = Level.Build(kind == 2);
+		bool chase = kind == 1 || kind == 2;
+		Level l = Level.Build(kind >= 2);
 		GameObject hinge = Door("Jammed Door", new Vector3(0, 1, 2.5f));
 		hinge.GetComponent<BoxCollider>().size = new Vector3(2, 2, 1);
 		Openable<OpenableDoor2>(hinge, l).enabled = false;
@@ -88,6 +89,12 @@ public class DoorTests : Play
 			final.player = l.player.transform; final.ramStart = start; final.ramEnd = end; final.requiredForce = 2; final.ramSound = Clip("thud");
 			final.myrtle = l.myrtle;
 			ram = final;
+		}
+		else if (kind == 3)
+		{
+			RammableDoorEXTENDED story = hinge.AddComponent<RammableDoorEXTENDED>();
+			story.player = l.player.transform; story.ramStart = start; story.ramEnd = end; story.requiredForce = 2; story.ramSound = Clip("thud");
+			ram = story;
 		}
 		else if (!chase)
 		{
@@ -161,5 +168,71 @@ public class DoorTests : Play
 		Assert.Contains("unlock", Host.played);
 		Assert.True(cellar.GetComponent<OpenableDoor>().enabled);
 		Assert.Null(cellar.GetComponent<LockedDoor1>());
+	}
+
+	[Fact]
+	public void Story_doors_lock_the_exit_show_the_sign_and_the_radios_unlock_doors()
+	{
+		Level l = Level.Build(true);
+		l.myrtle.SetActive(false);
+		GameObject[] doors = new GameObject[6];
+		for (int i = 0; i < 6; i++)
+		{
+			doors[i] = Door("Hall Door " + i, new Vector3(40 + i * 5, 1, 40));
+			Openable<OpenableDoorEXTENDED>(doors[i], l);
+		}
+		AttentionSignController attention = Make("Attention").AddComponent<AttentionSignController>();
+		attention.door1 = doors[0]; attention.door2 = doors[1]; attention.door3 = doors[2];
+		attention.door4 = doors[3]; attention.door5 = doors[4]; attention.door6 = doors[5];
+		attention.sign = Make("Attention Sign");
+		Host.Step(2);
+		Assert.False(attention.sign.activeSelf);
+		doors[5].GetComponent<OpenableDoorEXTENDED>().open = true;
+		Host.Step();
+		Assert.True(attention.sign.activeSelf);
+		doors[0].GetComponent<OpenableDoorEXTENDED>().open = true;
+		Host.Step();
+		Assert.False(attention.sign.activeSelf);
+
+		GameObject exit = Make("Lock Exit", typeof(AudioSource));
+		exit.transform.position = new Vector3(0, 1, 20);
+		exit.AddComponent<BoxCollider>().isTrigger = true;
+		LockExit lockExit = exit.AddComponent<LockExit>();
+		lockExit.player = l.player; lockExit.flashlight = l.flashlight; lockExit.otherTrigger = Make("Other Exit", typeof(LockExit));
+		Wire(lockExit);
+		lockExit.exitLockBarPrompt.SetActive(false);
+		Host.Step();
+		exit.transform.position = l.player.transform.position;
+		Host.Step(2);
+		Assert.True(lockExit.exitLockBarPrompt.activeSelf);
+		Assert.Null(lockExit.otherTrigger.GetComponent<LockExit>());
+		Host.Seconds(3);
+		Assert.Contains("exit_bar_close", Host.animations);
+		Assert.Equal(0.2f, l.flashlight.GetComponent<XInputTestCS>().rightMotor);
+		Host.Seconds(1);
+		Assert.Equal(0, l.flashlight.GetComponent<XInputTestCS>().rightMotor);
+		Assert.True(lockExit.lockDownAnnouncement.isPlaying);
+
+		GameObject cellar = doors[2], other = doors[3];
+		cellar.GetComponent<OpenableDoorEXTENDED>().enabled = other.GetComponent<OpenableDoorEXTENDED>().enabled = false;
+		cellar.AddComponent<LockedDoor1EXTENDED>().unlockSound = Clip("unlock");
+		other.AddComponent<LockedDoor1EXTENDED>();
+		GameObject radio = Make("Radio Zone");
+		radio.AddComponent<BoxCollider>().isTrigger = true;
+		radio.transform.position = new Vector3(0, 1, 60);
+		RadioVoice1EXTENDED voice = radio.AddComponent<RadioVoice1EXTENDED>();
+		voice.player = l.player; voice.cellarDoor = cellar; voice.theMessage = "Go to the cellar.";
+		RadioVoice2EXTENDED voice2 = radio.AddComponent<RadioVoice2EXTENDED>();
+		voice2.player = l.player; voice2.otherDoor = other;
+		Host.Step();
+		radio.transform.position = l.player.transform.position;
+		Host.Seconds(6.6f);
+		Assert.True(Host.Shows("Go to the cellar."));
+		Assert.True(other.GetComponent<OpenableDoorEXTENDED>().enabled);
+		Assert.Null(other.GetComponent<LockedDoor1EXTENDED>());
+		Host.Click("Continue");
+		Host.Step();
+		Assert.Contains("unlock", Host.played);
+		Assert.True(cellar.GetComponent<OpenableDoorEXTENDED>().enabled);
 	}
 }
