@@ -110,4 +110,21 @@ public class MenuTests : Play
 		Host.Click("Credits");
 		Assert.Equal("screen_to_credits", Application.loadedLevelName);
 	}
+
+	[Fact]
+	public void The_settings_holder_carries_fullscreen_into_the_level()
+	{
+		scenes["scene_1"] = () => Level.Build(false);
+		Host.Load("menu");
+		Host.Step(2);
+		Host.Click("Settings");
+		Host.Click("Fullscreen");
+		Host.Click("Back");
+		Host.Click("Play");
+		Host.Click("Timed Mode");
+		Host.Seconds(0.3f);
+		PauseMenu pause = GameObject.Find("Linda").GetComponent<PauseMenu>();
+		Assert.True(pause.fullscreenEnabled && pause.changedScreen);
+		Assert.Null(GameObject.Find("Settings Holder"));
+	}
 }

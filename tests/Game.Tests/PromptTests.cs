@@ -148,4 +148,28 @@ public class PromptTests : Play
 		Assert.True(l.player.GetComponent<LindaControls1>().canControl);
 		Assert.False(door.triggered);
 	}
+
+	[Fact]
+	public void The_broken_card_reader_tells_why_and_the_pad_closes_it_after_its_delay()
+	{
+		Level l = Level.Build(true);
+		BarrierEXTENDED2 reader = Zone("Broken Reader", new Vector3(0, 1.6f, 1.5f), 0.5f).AddComponent<BarrierEXTENDED2>();
+		reader.player = l.player; reader.theMessage = "It needs a key card."; reader.dontDestroyAfter = true;
+		reader.activateObjectAfter = true; reader.objectToActivate = new GameObject("Hint"); reader.objectToActivate.SetActive(false);
+		Host.Step(2);
+		Host.Press("360_AButton");
+		Host.Step();
+		Assert.True(Host.Shows("It needs a key card."));
+		Host.Release("360_AButton");
+		Host.Step();
+		Assert.True(reader.collided); // the press that opened it does not close it
+		Host.Seconds(0.1f);
+		Host.Tap("360_AButton");
+		Host.Seconds(0.1f);
+		Assert.False(reader.collided);
+		Assert.True(reader.objectToActivate.activeSelf);
+		Assert.True(l.player.GetComponent<LindaControls1>().canControl);
+		Host.Tap("mouse0");
+		Assert.True(Host.Shows("It needs a key card."));
+	}
 }
