@@ -6,9 +6,7 @@ public class AtmosphereTests : Play
 	// A trigger zone where the player stands, to be switched on when the test walks in.
 	static GameObject Zone(string name, Level l, bool on = true)
 	{
-		GameObject zone = new GameObject(name, typeof(AudioSource));
-		zone.transform.position = l.player.transform.position;
-		zone.AddComponent<BoxCollider>().isTrigger = true;
+		GameObject zone = Zone(name, l.player.transform.position, 1);
 		zone.SetActive(on);
 		return zone;
 	}

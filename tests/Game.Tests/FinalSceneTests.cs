@@ -3,16 +3,6 @@ using Xunit;
 
 public class FinalSceneTests : Play
 {
-	// Something on the wall right in front of the player, where the Sight collider reaches it.
-	static GameObject Ahead(string name)
-	{
-		GameObject g = new GameObject(name, typeof(AudioSource));
-		g.transform.position = new Vector3(0, 1.6f, 1.5f);
-		g.AddComponent<BoxCollider>().isTrigger = true;
-		g.GetComponent<BoxCollider>().size = new Vector3(0.5f, 0.5f, 0.5f);
-		return g;
-	}
-
 	[Fact]
 	public void J17_the_fuse_box_starts_the_scene_six_fuses_finish_it_and_the_lever_lights()
 	{

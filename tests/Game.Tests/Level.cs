@@ -96,47 +96,32 @@ public class Level
 		AudioSource eyeLoop = new GameObject("Eye Contact Loop").AddComponent<AudioSource>();
 		GameObject finalRam = new GameObject("Final Door");
 
-		if (!story)
+		// The plain scripts in timed mode, their EXTENDED twins in story mode.
+		string twin = story ? "EXTENDED" : "";
+		Set(l.player.AddComponent("PauseMenu" + twin), "player", l.player, "myrtle", l.myrtle, "exitZone", l.exitZone, "cheatObject", l.cheat,
+			"mainCam", l.cam, "flashlight", l.flashlight, "pausedText", pausedText, "backgroundScreen", background,
+			"kongObj", new GameObject("Kongregate API", typeof(Initiation2)));
+		Set(l.flashlight.AddComponent("ActivateFlicker" + twin), "ambience2", ambience, "myrtle", l.myrtle, "flashlight", l.flashlight);
+		Set(l.myrtle.AddComponent("Myrtle" + twin), "player", l.player);
+		Set(l.myrtle.AddComponent("MyrtleSpawn" + twin), "player", l.player.transform, "distantPoint", distant.transform);
+		Set(l.cam.AddComponent("SeeMyrtle" + twin), "myrtle", l.myrtle, "player", l.player, "frontPoint", front, "sidePoint", side,
+			"chaseMusic", l.chaseMusic, "scoreGUI", l.scoreGUI, "rightEyeGlow", rightEye, "leftEyeGlow", leftEye, "eyeContactLoop", eyeLoop,
+			"flashlight", story ? (object)l.flashlight.GetComponent<Light>() : l.flashlight, "finalRam", finalRam, "killDist", 1,
+			"myrtleScream", new AudioClip("scream", 2), "stinger", new AudioClip("stinger", 2), "reverse", new AudioClip("reverse", 1));
+		if (story) new GameObject("Controls", typeof(GUIText));
+		Set(l.exitZone.AddComponent("WinGame" + twin), "player", l.player, "myrtle", l.myrtle, "chaseMusic", l.chaseMusic);
+		if (story)
 		{
-			PauseMenu pause = l.player.AddComponent<PauseMenu>();
-			pause.player = l.player; pause.myrtle = l.myrtle; pause.exitZone = l.exitZone; pause.cheatObject = l.cheat;
-			pause.mainCam = l.cam; pause.flashlight = l.flashlight; pause.pausedText = pausedText; pause.backgroundScreen = background;
-			pause.kongObj = new GameObject("Kongregate API", typeof(Initiation2));
-			ActivateFlicker flicker = l.flashlight.AddComponent<ActivateFlicker>();
-			flicker.ambience2 = ambience; flicker.myrtle = l.myrtle; flicker.flashlight = l.flashlight;
-			l.myrtle.AddComponent<Myrtle>().player = l.player;
-			MyrtleSpawn spawn = l.myrtle.AddComponent<MyrtleSpawn>();
-			spawn.player = l.player.transform; spawn.distantPoint = distant.transform;
-			SeeMyrtle see = l.cam.AddComponent<SeeMyrtle>();
-			see.myrtle = l.myrtle; see.player = l.player; see.frontPoint = front; see.sidePoint = side; see.chaseMusic = l.chaseMusic;
-			see.scoreGUI = l.scoreGUI; see.rightEyeGlow = rightEye; see.leftEyeGlow = leftEye; see.eyeContactLoop = eyeLoop;
-			see.flashlight = l.flashlight; see.finalRam = finalRam; see.killDist = 1;
-			see.myrtleScream = new AudioClip("scream", 2); see.stinger = new AudioClip("stinger", 2); see.reverse = new AudioClip("reverse", 1);
-			WinGame win = l.exitZone.AddComponent<WinGame>();
-			win.player = l.player; win.myrtle = l.myrtle; win.chaseMusic = l.chaseMusic;
-		}
-		else
-		{
-			PauseMenuEXTENDED pause = l.player.AddComponent<PauseMenuEXTENDED>();
-			pause.player = l.player; pause.myrtle = l.myrtle; pause.exitZone = l.exitZone; pause.cheatObject = l.cheat;
-			pause.mainCam = l.cam; pause.flashlight = l.flashlight; pause.pausedText = pausedText; pause.backgroundScreen = background;
-			pause.kongObj = new GameObject("Kongregate API", typeof(Initiation2));
-			ActivateFlickerEXTENDED flicker = l.flashlight.AddComponent<ActivateFlickerEXTENDED>();
-			flicker.ambience2 = ambience; flicker.myrtle = l.myrtle; flicker.flashlight = l.flashlight;
-			l.myrtle.AddComponent<MyrtleEXTENDED>().player = l.player;
-			MyrtleSpawnEXTENDED spawn = l.myrtle.AddComponent<MyrtleSpawnEXTENDED>();
-			spawn.player = l.player.transform; spawn.distantPoint = distant.transform;
-			SeeMyrtleEXTENDED see = l.cam.AddComponent<SeeMyrtleEXTENDED>();
-			see.myrtle = l.myrtle; see.player = l.player; see.frontPoint = front; see.sidePoint = side; see.chaseMusic = l.chaseMusic;
-			see.scoreGUI = l.scoreGUI; see.rightEyeGlow = rightEye; see.leftEyeGlow = leftEye; see.eyeContactLoop = eyeLoop;
-			see.flashlight = l.flashlight.GetComponent<Light>(); see.finalRam = finalRam; see.killDist = 1;
-			see.myrtleScream = new AudioClip("scream", 2); see.stinger = new AudioClip("stinger", 2); see.reverse = new AudioClip("reverse", 1);
-			new GameObject("Controls", typeof(GUIText));
-			WinGameEXTENDED win = l.exitZone.AddComponent<WinGameEXTENDED>();
-			win.player = l.player; win.myrtle = l.myrtle; win.chaseMusic = l.chaseMusic; win.flashlight = l.flashlight;
+			l.exitZone.GetComponent<WinGameEXTENDED>().flashlight = l.flashlight;
 			l.player.AddComponent<ScoreCalculator>().chaser = l.myrtle.transform;
 		}
 		return l;
+	}
+
+	static void Set(Component script, params object[] fieldsAndValues)
+	{
+		for (int i = 0; i < fieldsAndValues.Length; i += 2)
+			Boo.Lang.Runtime.RuntimeServices.SetProperty(script, (string)fieldsAndValues[i], fieldsAndValues[i + 1]);
 	}
 
 	/// <summary>Turns the player and camera to face a point, as the mouse would.</summary>

@@ -3,15 +3,6 @@ using Xunit;
 
 public class NoteTests : Play
 {
-	// A note on the wall right in front of the player, where the Sight collider reaches it.
-	static GameObject Wall(string name)
-	{
-		GameObject note = new GameObject(name, typeof(AudioSource));
-		note.transform.position = new Vector3(0, 1.6f, 1.5f);
-		note.AddComponent<BoxCollider>().isTrigger = true;
-		return note;
-	}
-
 	static GUITexture Hud(string name)
 	{
 		GUITexture hud = new GameObject(name).AddComponent<GUITexture>();
@@ -24,7 +15,7 @@ public class NoteTests : Play
 	{
 		Level l = Level.Build(false);
 		l.myrtle.SetActive(false);
-		Note1 note = Wall("Note").AddComponent<Note1>();
+		Note1 note = Ahead("Note").AddComponent<Note1>();
 		note.player = l.player; note.myrtle = l.myrtle;
 		note.noteHUD = Hud("Page 1"); note.noteHUD2 = Hud("Page 2");
 		note.twoNotes = true;
@@ -55,7 +46,7 @@ public class NoteTests : Play
 	public void A_note_stays_shut_while_the_ghost_is_out_and_plain_notes_open_and_close()
 	{
 		Level l = Level.Build(false);
-		Note2 note = Wall("Note").AddComponent<Note2>();
+		Note2 note = Ahead("Note").AddComponent<Note2>();
 		note.transform.position = l.player.transform.position; // read where the player stands
 		note.player = l.player; note.myrtle = l.myrtle; note.noteHUD = Hud("Page");
 		Host.Step(2);
@@ -78,7 +69,7 @@ public class NoteTests : Play
 		Level l = Level.Build(true);
 		l.myrtle.SetActive(false);
 		GameObject eggs = new GameObject("Easter Eggs", typeof(TransferEasterEggs));
-		GameObject noteObj = Wall("Bulletin");
+		GameObject noteObj = Ahead("Bulletin");
 		Note1EXTENDED note = noteObj.AddComponent<Note1EXTENDED>();
 		note.player = l.player; note.myrtle = l.myrtle; note.easterEggHolder = eggs;
 		note.noteHUD = Hud("Bulletin"); note.paperSound1 = Clip("paper_open"); note.paperSound2 = Clip("paper_close");

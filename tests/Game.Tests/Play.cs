@@ -64,6 +64,19 @@ public abstract class Play : IDisposable
 		}
 	}
 
+	/// <summary>A trigger zone with an AudioSource, a cube of the size at the spot.</summary>
+	protected static GameObject Zone(string name, Vector3 at, float size = 2)
+	{
+		GameObject zone = new GameObject(name, typeof(AudioSource));
+		zone.transform.position = at;
+		zone.AddComponent<BoxCollider>().isTrigger = true;
+		zone.GetComponent<BoxCollider>().size = Vector3.one * size;
+		return zone;
+	}
+
+	/// <summary>Something on the wall right in front of the player, where the Sight collider reaches it.</summary>
+	protected static GameObject Ahead(string name) => Zone(name, new Vector3(0, 1.6f, 1.5f), 0.5f);
+
 	protected static GameObject Make(string name, params Type[] components) => new GameObject(name, components);
 
 	protected static T Add<T>(GameObject go) where T : Component => go.AddComponent<T>();

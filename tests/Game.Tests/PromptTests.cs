@@ -3,16 +3,6 @@ using Xunit;
 
 public class PromptTests : Play
 {
-	// A trigger zone around the spot, big enough for the player or the Sight collider.
-	static GameObject Zone(string name, Vector3 at, float size = 2)
-	{
-		GameObject zone = new GameObject(name, typeof(AudioSource));
-		zone.transform.position = at;
-		zone.AddComponent<BoxCollider>().isTrigger = true;
-		zone.GetComponent<BoxCollider>().size = Vector3.one * size;
-		return zone;
-	}
-
 	[Fact]
 	public void J08_walking_into_a_barrier_shows_its_message_and_continue_lets_the_player_go_on()
 	{
@@ -40,7 +30,7 @@ public class PromptTests : Play
 		scenes["scene_2_extended"] = () => { };
 		Host.Load("scene_2_extended");
 		Level l = Level.Build(true);
-		GameObject rose = Zone("Rose", new Vector3(0, 1.6f, 1.5f), 0.5f);
+		GameObject rose = Ahead("Rose");
 		BlackRosePickup pickup = rose.AddComponent<BlackRosePickup>();
 		pickup.player = l.player;
 		pickup.doorSlamTrigger = new GameObject("Door Slam Trigger");
@@ -78,7 +68,7 @@ public class PromptTests : Play
 		Level l = Level.Build(false);
 		WoodenChest chest = Zone("Chest", l.player.transform.position).AddComponent<WoodenChest>();
 		chest.player = l.player.transform;
-		GameObject bottle = Zone("Potion", new Vector3(0, 1.6f, 1.5f), 0.5f);
+		GameObject bottle = Ahead("Potion");
 		Potion potion = bottle.AddComponent<Potion>();
 		potion.player = l.player.transform; potion.myrtle = l.myrtle; potion.exit = l.exitZone; potion.chase = l.chaseMusic;
 		potion.nearLoop = l.chaseMusic.GetComponent<AudioSource>(); potion.farLoop = potion.nearLoop; potion.fart = Clip("gulp", 1.5f);
@@ -108,7 +98,7 @@ public class PromptTests : Play
 		OpenableDoorEXTENDED openable = door.AddComponent<OpenableDoorEXTENDED>();
 		openable.player = l.player;
 		openable.enabled = false;
-		KeyCardReader reader = Zone("Card Reader", new Vector3(0, 1.6f, 1.5f), 0.5f).AddComponent<KeyCardReader>();
+		KeyCardReader reader = Ahead("Card Reader").AddComponent<KeyCardReader>();
 		reader.player = l.player; reader.theDoor = door; reader.swipeSound = Clip("swipe");
 		Host.Step(2);
 		Assert.True(reader.isLooking);
@@ -117,7 +107,7 @@ public class PromptTests : Play
 		Assert.True(openable.enabled && openable.open);
 
 		Object.Destroy(reader.gameObject);
-		MorgueEnter passage = Zone("Morgue Exit", new Vector3(0, 1.6f, 1.5f), 0.5f).AddComponent<MorgueEnter>();
+		MorgueEnter passage = Ahead("Morgue Exit").AddComponent<MorgueEnter>();
 		passage.player = l.player;
 		passage.destination = new GameObject("Beyond").transform;
 		passage.destination.position = new Vector3(10, 1, 10);
@@ -135,7 +125,7 @@ public class PromptTests : Play
 		scenes["scene_2_extended"] = () => { };
 		Host.Load("scene_2_extended");
 		Level l = Level.Build(true);
-		HaspsPrompt door = Zone("Hasp Door", new Vector3(0, 1.6f, 1.5f), 0.5f).AddComponent<HaspsPrompt>();
+		HaspsPrompt door = Ahead("Hasp Door").AddComponent<HaspsPrompt>();
 		door.player = l.player; door.lockedSound = Clip("locked"); door.delaySeconds = 0.5f;
 		Host.Step(2);
 		Host.Tap("mouse0");
@@ -153,7 +143,7 @@ public class PromptTests : Play
 	public void The_broken_card_reader_tells_why_and_the_pad_closes_it_after_its_delay()
 	{
 		Level l = Level.Build(true);
-		BarrierEXTENDED2 reader = Zone("Broken Reader", new Vector3(0, 1.6f, 1.5f), 0.5f).AddComponent<BarrierEXTENDED2>();
+		BarrierEXTENDED2 reader = Ahead("Broken Reader").AddComponent<BarrierEXTENDED2>();
 		reader.player = l.player; reader.theMessage = "It needs a key card."; reader.dontDestroyAfter = true;
 		reader.activateObjectAfter = true; reader.objectToActivate = new GameObject("Hint"); reader.objectToActivate.SetActive(false);
 		Host.Step(2);
