@@ -38,7 +38,7 @@ namespace UnityEngine
 			?? AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => { try { return a.GetTypes(); } catch { return new Type[0]; } }).FirstOrDefault(t => t.Name == name && typeof(Component).IsAssignableFrom(t));
 
 		// Calls a message by name; true if the component has it.
-		internal static bool Call(MonoBehaviour mb, string name, object arg = null, bool withArg = false)
+		internal static bool Call(MonoBehaviour mb, string name, object arg = null)
 		{
 			MethodInfo m = FindMethod(mb.GetType(), name);
 			if (m == null) return false;

@@ -135,7 +135,7 @@ namespace UnityEngine
 		{
 			bool got = false;
 			foreach (Component c in components.ToArray())
-				if (c is MonoBehaviour mb && !c.destroyed) got |= Engine.Call(mb, method, value, true);
+				if (c is MonoBehaviour mb && !c.destroyed) got |= Engine.Call(mb, method, value);
 			if (!got && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + method + " has no receiver!");
 		}

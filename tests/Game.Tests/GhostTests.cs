@@ -121,7 +121,7 @@ public class GhostTests : Play
 		Assert.Equal(-3, l.myrtle.transform.position.z, 0.1);
 		Host.Seconds(1.1f);
 		Assert.Contains("scream", Host.played);
-		Assert.True(Vector3.Dot(l.player.transform.forward, Vector3.back) > 0.5f); // turned to face her
+		Assert.True(Vector3.Dot(l.player.transform.forward, -Vector3.forward) > 0.5f); // turned to face her
 		Host.Seconds(1.5f);
 		Assert.False(l.myrtle.activeSelf);
 		Assert.True(l.player.GetComponent<LindaControls1>().canControl);

@@ -81,7 +81,7 @@ public class RumbleTests : Play
 		Assert.True(Host.Until(() => slam.timeToVibrate2, 40));
 		Host.Step(2);
 		float low = 1, high = 0;
-		for (int i = 0; i < 120; i++) { Host.Step(); low = Mathf.Min(low, GamePad.RightMotor); high = Mathf.Max(high, GamePad.RightMotor); }
+		for (int i = 0; i < 120; i++) { Host.Step(); low = System.Math.Min(low, GamePad.RightMotor); high = System.Math.Max(high, GamePad.RightMotor); }
 		Assert.InRange(low, 0.2f, 0.21f);
 		Assert.InRange(high, 0.225f, 0.26f); // swells for half a second at a time
 	}
