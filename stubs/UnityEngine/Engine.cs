@@ -14,7 +14,6 @@ namespace UnityEngine
 	{
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		internal static readonly List<Object> pendingDestroy = new List<Object>();
-		internal static readonly List<(float at, Object obj)> delayedDestroy = new List<(float, Object)>();
 		internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		internal static readonly Stack<Coroutine> running = new Stack<Coroutine>();
 		internal static readonly List<Invocation> invokes = new List<Invocation>();
@@ -134,7 +133,7 @@ namespace UnityEngine
 			coroutines.RemoveAll(c => c.done || c.owner.destroyed);
 			foreach (Invocation i in invokes.ToArray().Where(i => i.at <= Time.time))
 			{
-				if (i.repeat >= 0) i.at += Math.Max(i.repeat, 1e-4f); else invokes.Remove(i);
+				i.at += Math.Max(i.repeat, 1e-4f);
 				if (!i.owner.destroyed && i.owner.go.activeInHierarchy) Call(i.owner, i.method);
 			}
 			Each("LateUpdate");
@@ -145,7 +144,6 @@ namespace UnityEngine
 			GUI.EndFrame();
 			foreach (Camera cam in objects.ToArray().Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<Camera>().Where(c => c.enabled).ToArray())
 				foreach (MonoBehaviour mb in cam.go.components.OfType<MonoBehaviour>().Where(m => m.enabled && m.started).ToArray()) Call(mb, "OnPostRender");
-			foreach (var d in delayedDestroy.Where(d => d.at <= Time.time).ToArray()) { delayedDestroy.Remove(d); pendingDestroy.Add(d.obj); }
 			foreach (Object o in pendingDestroy.ToArray()) DestroyNow(o);
 			pendingDestroy.Clear();
 			if (levelToLoad != null) LoadNow();
@@ -183,29 +181,6 @@ namespace UnityEngine
 				foreach (Transform d in Descendants(c, includeInactive)) yield return d;
 		}
 
-		internal static GameObject Clone(GameObject src, Transform parent)
-		{
-			var copy = new GameObject(src.name + (parent == null ? "(Clone)" : "")) { tag = src.tag, layer = src.layer };
-			copy.activeSelfFlag = src.activeSelfFlag;
-			copy.transform.SetParent(parent, false);
-			copy.transform.localPosition = src.transform.localPosition;
-			copy.transform.localRotation = src.transform.localRotation;
-			copy.transform.localScale = src.transform.localScale;
-			foreach (Component c in src.components.Skip(1))
-			{
-				Component n = (Component)Activator.CreateInstance(c.GetType());
-				for (Type t = c.GetType(); t != typeof(Object); t = t.BaseType)
-					foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-						if (f.Name != "go" && f.Name != "awoken" && f.Name != "started") f.SetValue(n, f.GetValue(c));
-				n.go = copy;
-				copy.components.Add(n);
-			}
-			foreach (Transform child in src.transform.children.ToArray()) Clone(child.go, copy.transform);
-			if (parent == null)
-				foreach (Component c in copy.GetComponentsInChildren<Component>(true).ToArray()) if (!(c is Transform)) Added(c);
-			return copy;
-		}
-
 		static void LoadNow()
 		{
 			string level = levelToLoad;
@@ -228,7 +203,7 @@ namespace UnityEngine
 		internal static void Reset()
 		{
 			foreach (GameObject g in objects.ToArray()) { g.destroyed = true; foreach (Component c in g.components) c.destroyed = true; }
-			objects.Clear(); pendingDestroy.Clear(); delayedDestroy.Clear(); coroutines.Clear(); invokes.Clear();
+			objects.Clear(); pendingDestroy.Clear(); coroutines.Clear(); invokes.Clear();
 			levelToLoad = null;
 			building = null;
 		}

@@ -69,6 +69,6 @@ public class UtilityTests : Play
 		Assert.Equal(new Vector2(20, 10), text.pixelOffset);
 		strip.SendMessage("GetObjectsInLayer");
 		Host.Step();
-		Assert.Empty(ragdoll.GetComponentsInChildren<Rigidbody>());
+		Assert.Empty(ragdoll.transform.GetComponentsInChildren<Rigidbody>());
 	}
 }
