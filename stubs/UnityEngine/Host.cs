@@ -17,7 +17,7 @@ namespace UnityEngine
 		{
 			Engine.Reset(); Time.Reset(); Input.Reset(); Screen.Reset(); Application.Reset(); AudioListener.Reset(); Physics.Reset();
 			SceneManagement.SceneManager.Reset(); GUILayout.Reset();
-			PlayerPrefs.DeleteAll(); Debug.log.Clear(); Debug.exceptions.Clear(); played.Clear(); animations.Clear();
+			PlayerPrefs.store.Clear(); Debug.log.Clear(); Debug.exceptions.Clear(); played.Clear(); animations.Clear();
 			GUI.lastFrame = new List<Drawn>(); GUI.clickText = null; Cursor.visible = true; AudioSettings.speakerMode = AudioSpeakerMode.Stereo;
 			XInputDotNetPure.GamePad.Reset();
 		}
@@ -42,7 +42,6 @@ namespace UnityEngine
 		public static void Tap(string keyOrButton) { Press(keyOrButton); Step(); Release(keyOrButton); Step(); }
 		public static void Tap(KeyCode key) => Tap(key.ToString());
 		public static void SetAxis(string axis, float value) => Input.axes[Name(axis)] = value;
-		public static void MoveMouse(float x, float y) => Input.mousePosition = new Vector3(x, y, 0);
 		public static void Touch(params Touch[] touches) => Input.touches = touches;
 		public static void Type(string text) => Input.typedNext = text;
 
@@ -62,7 +61,7 @@ namespace UnityEngine
 		public static void ClickObject(GameObject target)
 		{
 			GUIElement el = target.GetComponent<GUIElement>();
-			if (el != null) { Rect r = el.GetScreenRect(); MoveMouse(r.center.x, Screen.height - r.center.y); }
+			if (el != null) { Rect r = el.GetScreenRect(); Input.mousePosition = new Vector3(r.center.x, Screen.height - r.center.y, 0); }
 			// Unity sends the mouse messages before the frame's Updates.
 			Press("mouse0");
 			target.SendMessage("OnMouseDown", SendMessageOptions.DontRequireReceiver);
@@ -78,10 +77,8 @@ namespace UnityEngine
 		/// <summary>What the last OnGUI passes drew.</summary>
 		public static IReadOnlyList<Drawn> Drawn => GUI.lastFrame;
 		public static bool Shows(string text) => GUI.lastFrame.Any(d => d.text.Contains(text));
-		public static string ScreenText() => string.Join("\n", GUI.lastFrame.Select(d => d.ToString()));
 		public static IReadOnlyList<string> Urls => Application.urls;
 		public static IReadOnlyList<string> PageCalls => Application.calls;
-		public static IReadOnlyList<string> Screenshots => Application.screenshots;
 		public static IReadOnlyList<string> Log => Debug.log;
 		/// <summary>The exceptions the scripts threw, each logged as Unity's console would.</summary>
 		public static IReadOnlyList<Exception> Errors => Debug.exceptions;
@@ -93,7 +90,5 @@ namespace UnityEngine
 			if (clip != null && (source == null || !source.mute)) played.Add(clip.name);
 		}
 
-		// A 1x1 PNG: what a screenshot saves, as nothing is rendered here.
-		internal static byte[] BlankPng() => Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAQAAAC1HAwCAAAAC0lEQVR42mNkYAAAAAYAAjCB0C8AAAAASUVORK5CYII=");
 	}
 }

@@ -37,7 +37,7 @@ public class CheckpointTests : Play
 		Host.Click("continue");
 		Host.Seconds(1.5f);
 		Assert.Equal("scene_2_extended", Application.loadedLevelName);
-		Assert.Equal("scene_2_extended", PlayerPrefs.GetString("Saved Level"));
+		Assert.Equal("scene_2_extended", PlayerPrefs.GetString("Saved Level", ""));
 		Assert.Equal(37.4f, PlayerPrefs.GetFloat("Saved Score"));
 
 		// The first level's win script lives on into the menu, where it finds no "Controls" text.
