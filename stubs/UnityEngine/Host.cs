@@ -61,7 +61,7 @@ namespace UnityEngine
 		public static void ClickObject(GameObject target)
 		{
 			GUIElement el = target.GetComponent<GUIElement>();
-			if (el != null) { Rect r = el.GetScreenRect(); Input.mousePosition = new Vector3(r.center.x, Screen.height - r.center.y, 0); }
+			if (el != null) { Rect r = el.ScreenRect(); Input.mousePosition = new Vector3(r.center.x, Screen.height - r.center.y, 0); }
 			// Unity sends the mouse messages before the frame's Updates.
 			Press("mouse0");
 			target.SendMessage("OnMouseDown", SendMessageOptions.DontRequireReceiver);
