@@ -7,16 +7,12 @@ namespace UnityEngine.SceneManagement
 	public struct Scene
 	{
 		public string name;
-		public int buildIndex => System.Array.IndexOf(Application.levels, name);
 	}
 	public enum LoadSceneMode { Single, Additive }
 
 	public static class SceneManager
 	{
 		public static event UnityEngine.Events.UnityAction<Scene, LoadSceneMode> sceneLoaded;
-		public static Scene GetActiveScene() => new Scene { name = Application.loadedLevelName };
-		public static void LoadScene(string name) => Application.LoadLevel(name);
-		public static void LoadScene(int index) => Application.LoadLevel(index);
 		internal static void RaiseLoaded(string name) => sceneLoaded?.Invoke(new Scene { name = name }, LoadSceneMode.Single);
 		internal static void Reset() => sceneLoaded = null;
 	}

@@ -1,10 +1,7 @@
-// Stand-in for Unity's FormerlySerializedAs: a field's earlier name, for the editor's loader.
+// Stand-in for Unity's UnityEngine.Serialization namespace, which some scripts import: its
+// FormerlySerializedAs attribute (a field's earlier name, for the editor's loader).
 namespace UnityEngine.Serialization
 {
-	[System.AttributeUsage(System.AttributeTargets.Field, AllowMultiple = true)]
-	public class FormerlySerializedAsAttribute : System.Attribute
-	{
-		public FormerlySerializedAsAttribute(string oldName) { this.oldName = oldName; }
-		public string oldName;
-	}
+	[System.AttributeUsage(System.AttributeTargets.Field)]
+	public class FormerlySerializedAsAttribute : System.Attribute { }
 }

@@ -36,8 +36,6 @@ namespace UnityEngine
 		static string Name(string key) => Input.Name(key);
 		public static void Press(string keyOrButton) { Input.pressNext.Add(Name(keyOrButton)); Input.releaseNext.Remove(Name(keyOrButton)); }
 		public static void Release(string keyOrButton) => Input.releaseNext.Add(Name(keyOrButton));
-		public static void Press(KeyCode key) => Press(key.ToString());
-		public static void Release(KeyCode key) => Release(key.ToString());
 		/// <summary>Presses for one frame and lets go on the next.</summary>
 		public static void Tap(string keyOrButton) { Press(keyOrButton); Step(); Release(keyOrButton); Step(); }
 		public static void Tap(KeyCode key) => Tap(key.ToString());
@@ -71,19 +69,15 @@ namespace UnityEngine
 			target.SendMessage("OnMouseUpAsButton", SendMessageOptions.DontRequireReceiver);
 			Engine.Frame();
 		}
-		/// <summary>Sends OnMouseEnter or OnMouseExit, as the pointer crossing the object would.</summary>
-		public static void Hover(GameObject target, bool over) => target.SendMessage(over ? "OnMouseEnter" : "OnMouseExit", SendMessageOptions.DontRequireReceiver);
 
 		/// <summary>What the last OnGUI passes drew.</summary>
 		public static IReadOnlyList<Drawn> Drawn => GUI.lastFrame;
 		public static bool Shows(string text) => GUI.lastFrame.Any(d => d.text.Contains(text));
 		public static IReadOnlyList<string> Urls => Application.urls;
 		public static IReadOnlyList<string> PageCalls => Application.calls;
-		public static IReadOnlyList<string> Log => Debug.log;
 		/// <summary>The exceptions the scripts threw, each logged as Unity's console would.</summary>
 		public static IReadOnlyList<Exception> Errors => Debug.exceptions;
 		public static bool Quit => Application.quit;
-		public static IEnumerable<GameObject> Objects => Engine.objects;
 
 		internal static void Heard(AudioClip clip, AudioSource source)
 		{
