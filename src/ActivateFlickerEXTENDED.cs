@@ -62,10 +62,6 @@ public class ActivateFlickerEXTENDED : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// After 2 seconds, player one gets 0 on the left motor and 0.4 on the right. The vibration
-	/// stays on until something else changes it.
-	/// </summary>
-	/// <summary>
 	/// As in ActivateFlicker: while flicker is set, until the game is over, the flashlight cuts
 	/// out at random frames, and the pad starts rumbling through Delay; once it is cleared the
 	/// light comes back on.
@@ -83,6 +79,10 @@ public class ActivateFlickerEXTENDED : MonoBehaviour
 		}
 	}
 	
+	/// <summary>
+	/// After 2 seconds, player one gets 0 on the left motor and 0.4 on the right. The vibration
+	/// stays on until something else changes it.
+	/// </summary>
 	public virtual IEnumerator  Delay (){
 		yield return new WaitForSeconds (2);
 		GamePad.SetVibration(PlayerIndex.One, 0, 0.4f);

@@ -258,7 +258,7 @@ if (canCount == true)
 
 
 /// <summary>
-/// When not standalone, it passes the score to kong's Initiation and, after 2 seconds, shows the
+/// When not standalone, it passes the score to kong's Initiation2 and, after 2 seconds, shows the
 /// submit prompt. Standalone shows only the back-to-menu button.
 /// </summary>
 public IEnumerator Delay2() {
