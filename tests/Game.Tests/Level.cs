@@ -32,6 +32,7 @@ public class Level
 		l.cam.AddComponent<Animation>();
 		l.cam.AddComponent<MouseLook>().axes = MouseLook.RotationAxes.MouseY;
 		l.cam.AddComponent<CameraBob1>().player = l.player;
+		l.cam.GetComponent<CameraBob1>().midpoint = 0.6f;
 		l.cam.AddComponent<FadeInOut>().enabled = false;
 		l.cam.AddComponent<ScreenBrightness>();
 		l.cam.AddComponent<VignetteAndChromaticAberration>();

@@ -9,8 +9,11 @@ public class WalkTests : Play
 		Level l = Level.Build(false);
 		Host.Step(2);
 		Vector3 start = l.player.transform.position;
+		l.cam.GetComponent<CameraBob1>().scriptEnabled = true;
 		Host.Press("Forward");
-		Host.Seconds(1);
+		float highest = 0;
+		for (int i = 0; i < 60; i++) { Host.Step(); highest = System.Math.Max(highest, l.cam.transform.localPosition.y); }
+		Assert.True(highest > 0.6f); // the camera bobs with the steps
 		float walked = Vector3.Distance(start, l.player.transform.position);
 		Assert.InRange(walked, 2.5f, 3.5f);
 		Assert.Contains("step_wood", Host.played);
