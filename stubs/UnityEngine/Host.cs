@@ -40,6 +40,8 @@ namespace UnityEngine
 		public static void Tap(string keyOrButton) { Press(keyOrButton); Step(); Release(keyOrButton); Step(); }
 		public static void Tap(KeyCode key) => Tap(key.ToString());
 		public static void SetAxis(string axis, float value) => Input.axes[Name(axis)] = value;
+		/// <summary>Puts the mouse at a screen point, in pixels from the bottom left as Unity counts them.</summary>
+		public static void MoveMouse(float x, float y) => Input.mousePosition = new Vector3(x, y, 0);
 		public static void Touch(params Touch[] touches) => Input.touches = touches;
 		public static void Type(string text) => Input.typedNext = text;
 
@@ -59,7 +61,7 @@ namespace UnityEngine
 		public static void ClickObject(GameObject target)
 		{
 			GUIElement el = target.GetComponent<GUIElement>();
-			if (el != null) { Rect r = el.ScreenRect(); Input.mousePosition = new Vector3(r.center.x, Screen.height - r.center.y, 0); }
+			if (el != null) { Rect r = el.ScreenRect(); MoveMouse(r.center.x, Screen.height - r.center.y); }
 			// Unity sends the mouse messages before the frame's Updates.
 			Press("mouse0");
 			target.SendMessage("OnMouseDown", SendMessageOptions.DontRequireReceiver);
