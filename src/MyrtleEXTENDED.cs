@@ -1,51 +1,7 @@
-using UnityEngine;
-using System.Collections;
-
 /// <summary>
-/// The ghost's own script. At her first appearance she stands and faces the player; screamTime
-/// and speakTime each play her scream or her words once; while paused her voice holds.
+/// The ghost's own script in story mode; she behaves there as in the timed mode.
 /// </summary>
 [System.Serializable]
-public class MyrtleEXTENDED : MonoBehaviour
+public class MyrtleEXTENDED : Myrtle
 {
-	public bool firstAppearance;
-	public bool screamTime;
-	public bool speakTime;
-	public bool paused;
-	public GameObject player;
-	public AudioClip screamSound;
-	public AudioClip speakSound;
-	private bool wasPaused;
-
-	public virtual void Update()
-	{
-		if (firstAppearance)
-		{
-			transform.LookAt(new Vector3(player.transform.position.x, transform.position.y, player.transform.position.z));
-			((Animation)GetComponent(typeof(Animation))).CrossFade("idle");
-		}
-		if (screamTime)
-		{
-			screamTime = false;
-			((Animation)GetComponent(typeof(Animation))).Play("scream");
-			((AudioSource)GetComponent(typeof(AudioSource))).PlayOneShot(screamSound);
-		}
-		if (speakTime)
-		{
-			speakTime = false;
-			((AudioSource)GetComponent(typeof(AudioSource))).PlayOneShot(speakSound);
-		}
-		if (paused != wasPaused)
-		{
-			wasPaused = paused;
-			if (paused)
-			{
-				((AudioSource)GetComponent(typeof(AudioSource))).Pause();
-			}
-			else
-			{
-				((AudioSource)GetComponent(typeof(AudioSource))).UnPause();
-			}
-		}
-	}
 }
