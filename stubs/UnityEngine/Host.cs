@@ -15,7 +15,7 @@ namespace UnityEngine
 		/// <summary>Everything back to a fresh player: no objects, no input, no saved prefs.</summary>
 		public static void Reset()
 		{
-			Engine.Reset(); Time.Reset(); Input.Reset(); Screen.Reset(); Application.Reset(); AudioListener.Reset(); Physics.Reset();
+			Engine.Reset(); Time.Reset(); Random.Reset(); Input.Reset(); Screen.Reset(); Application.Reset(); AudioListener.Reset(); Physics.Reset();
 			SceneManagement.SceneManager.Reset(); GUILayout.Reset();
 			PlayerPrefs.store.Clear(); Debug.log.Clear(); Debug.exceptions.Clear(); played.Clear(); animations.Clear();
 			GUI.lastFrame = new List<Drawn>(); GUI.clickText = null; Cursor.visible = true; AudioSettings.speakerMode = AudioSpeakerMode.Stereo;

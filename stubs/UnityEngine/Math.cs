@@ -217,6 +217,8 @@ namespace UnityEngine
 	public static class Random
 	{
 		static System.Random rng = new System.Random(1);
+		// Each run starts from the same seed, so a run plays the same way every time.
+		internal static void Reset() => rng = new System.Random(1);
 		public static float Range(float min, float max) => min + (float)rng.NextDouble() * (max - min);
 		public static int Range(int min, int max) => max <= min ? min : rng.Next(min, max);
 		public static float value => (float)rng.NextDouble();
