@@ -1,4 +1,4 @@
-// Stand-in for Unity's immediate-mode GUI (GUI, GUILayout, GUIStyle, GUISkin, GUIContent, Event)
+// Stand-in for Unity's immediate-mode GUI (GUI, GUILayout, GUIStyle, GUISkin, Event)
 // and the legacy GUIText/GUITexture. Each OnGUI pass records what it drew (kind, text, rect) so a
 // run can read the screen; a control the host clicked returns true once, a slider the value it
 // was dragged to, a text field what was typed into it.
