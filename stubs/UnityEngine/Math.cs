@@ -1,5 +1,5 @@
-// Stand-in for Unity's math types (Vector2/3, Quaternion, Color, Rect, Mathf, Matrix4x4, Random, Bounds):
-// plain value types with the members the game calls.
+// Stand-in for Unity's math types (Vector2/3, Quaternion, Color, Color32, Rect, Mathf, Matrix4x4,
+// Random, Bounds, Ray) and the RequireComponent attribute: plain types with the members the game calls.
 using System;
 
 namespace UnityEngine
