@@ -15,10 +15,8 @@ namespace UnityEngine
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		internal static readonly List<Object> pendingDestroy = new List<Object>();
 		internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
-		internal static readonly Stack<Coroutine> running = new Stack<Coroutine>();
 		internal static readonly List<Invocation> invokes = new List<Invocation>();
 		internal static string levelToLoad;
-		internal static bool inOnGUI;
 
 		internal class Invocation { public MonoBehaviour owner; public string method; public float at, repeat; }
 
@@ -138,9 +136,7 @@ namespace UnityEngine
 			}
 			Each("LateUpdate");
 			GUI.BeginFrame();
-			inOnGUI = true;
-			try { Each("OnGUI"); }
-			finally { inOnGUI = false; }
+			Each("OnGUI");
 			GUI.EndFrame();
 			foreach (Camera cam in objects.ToArray().Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<Camera>().Where(c => c.enabled).ToArray())
 				foreach (MonoBehaviour mb in cam.go.components.OfType<MonoBehaviour>().Where(m => m.enabled && m.started).ToArray()) Call(mb, "OnPostRender");

@@ -32,10 +32,8 @@ namespace UnityEngine
 				if (waitUntil > Time.time) return true;
 				IEnumerator e = stack.Peek();
 				bool more;
-				Engine.running.Push(this);
 				try { more = e.MoveNext(); }
 				catch (Exception x) { Debug.LogException(x); stack.Clear(); done = true; return false; }
-				finally { Engine.running.Pop(); }
 				if (done) return false;
 				if (!more) { stack.Pop(); continue; }
 				object y = e.Current;

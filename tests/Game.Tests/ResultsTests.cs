@@ -56,6 +56,17 @@ public class ResultsTests : Play
 		return l;
 	}
 
+	// Yes, then the name and token typed into the fields it shows, then Submit.
+	static void Submit(string token)
+	{
+		Host.ClickObject(GameObject.Find("Yes"));
+		Assert.True(Host.Shows("Username:"));
+		Host.TypeInto(0, "Linda");
+		Host.TypeInto(1, token);
+		Host.Step();
+		Host.ClickObject(GameObject.Find("Submit"));
+	}
+
 	[Fact]
 	public void J14_escaping_counts_up_the_score_and_a_verified_user_submits_it()
 	{
@@ -69,12 +80,7 @@ public class ResultsTests : Play
 		Assert.Contains("tick", Host.played);
 		Assert.Contains("final", Host.played);
 
-		Host.ClickObject(GameObject.Find("Yes"));
-		Assert.True(Host.Shows("Username:"));
-		Host.TypeInto(0, "Linda");
-		Host.TypeInto(1, "t0ken");
-		Host.Step();
-		Host.ClickObject(GameObject.Find("Submit"));
+		Submit("t0ken");
 		Host.Seconds(1.2f);
 		Assert.Single(ScoreServer.scores);
 		Assert.Equal(win.storeScore, ScoreServer.scores[0].sort);
@@ -87,11 +93,7 @@ public class ResultsTests : Play
 		ScoreServer.AddUser("linda", "t0ken");
 		Escape(false);
 		Host.Until(() => GameObject.Find("Yes").GetComponent<GUIText>().enabled, 90);
-		Host.ClickObject(GameObject.Find("Yes"));
-		Host.TypeInto(0, "Linda");
-		Host.TypeInto(1, "guess");
-		Host.Step();
-		Host.ClickObject(GameObject.Find("Submit"));
+		Submit("guess");
 		Host.Seconds(0.3f);
 		Assert.True(GameObject.Find("Could not verify").GetComponent<GUIText>().enabled);
 		Assert.Empty(ScoreServer.scores);
