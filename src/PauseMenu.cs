@@ -62,8 +62,9 @@ public class PauseMenu : UnityEngine.MonoBehaviour
 		{
 			fullscreenEnabled = true;
 			changedScreen = true;
-			var settingsScript = (SettingsHolder)settingsHolder.GetComponent(typeof(SettingsHolder));
-			settingsScript.isFullscreen = true;
+			// The holder from the menu removes itself once it has handed off its settings.
+			if (settingsHolder != null)
+				((SettingsHolder)settingsHolder.GetComponent(typeof(SettingsHolder))).isFullscreen = true;
 		}
 		if (UnityEngine.PlayerPrefs.HasKey("Look Sensitivity") == true)
 		{

@@ -110,7 +110,8 @@ public class PauseMenuEXTENDED : MonoBehaviour
         {
             this.fullscreenEnabled = true;
             this.changedScreen = true;
-            ((SettingsHolder)this.settingsHolder.GetComponent(typeof(SettingsHolder))).isFullscreen = true;
+            if (this.settingsHolder != null)
+                ((SettingsHolder)this.settingsHolder.GetComponent(typeof(SettingsHolder))).isFullscreen = true;
         }
 
         // The value is stored as a float and truncated to an int, so a saved 12.7 reads back as

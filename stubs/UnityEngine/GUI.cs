@@ -65,7 +65,7 @@ namespace UnityEngine
 		internal static readonly Dictionary<int, string> fieldValues = new Dictionary<int, string>();
 		static int sliders, fields, seen;
 
-		internal static void BeginFrame() { changed = false; drawing = new List<Drawn>(); sliders = fields = seen = 0; skin = null; color = Color.white; matrix = Matrix4x4.identity; depth = 0; }
+		internal static void BeginFrame() { GUILayout.Reset(); changed = false; drawing = new List<Drawn>(); sliders = fields = seen = 0; skin = null; color = Color.white; matrix = Matrix4x4.identity; depth = 0; }
 		internal static void EndFrame()
 		{
 			lastFrame = drawing;
@@ -117,21 +117,29 @@ namespace UnityEngine
 		public delegate void WindowFunction(int id);
 	}
 
-	// Layout is not worked out here: a control is recorded with the rect of its area.
+	// A plain layout: each control is a row of its area, or the next cell of a horizontal group.
 	public static class GUILayout
 	{
+		const float cellWidth = 100, rowHeight = 30;
 		static readonly Stack<Rect> areas = new Stack<Rect>();
 		static Rect Area => areas.Count > 0 ? areas.Peek() : new Rect(0, 0, Screen.width, Screen.height);
 		internal static Rect last;
-		static Rect Next() => last = Area;
+		static float x, y;
+		static int horizontal;
+		static Rect Next()
+		{
+			last = horizontal > 0 ? new Rect(Area.x + x, Area.y + y, cellWidth, rowHeight) : new Rect(Area.x, Area.y + y, Area.width, rowHeight);
+			if (horizontal > 0) x += cellWidth; else y += rowHeight;
+			return last;
+		}
 
-		public static void BeginArea(Rect r) => areas.Push(r);
-		public static void BeginArea(Rect r, GUIStyle s) => areas.Push(r);
+		public static void BeginArea(Rect r) { areas.Push(r); x = y = 0; }
+		public static void BeginArea(Rect r, GUIStyle s) => BeginArea(r);
 		public static void EndArea() { if (areas.Count > 0) areas.Pop(); }
 		public static void BeginVertical(params GUILayoutOption[] o) { }
 		public static void EndVertical() { }
-		public static void BeginHorizontal(params GUILayoutOption[] o) { }
-		public static void EndHorizontal() { }
+		public static void BeginHorizontal(params GUILayoutOption[] o) => horizontal++;
+		public static void EndHorizontal() { horizontal--; x = 0; y += rowHeight; }
 		public static void FlexibleSpace() { }
 		public static void Space(float pixels) { }
 		public static void Label(string text, params GUILayoutOption[] o) => GUI.Record("label", text, Next());
@@ -144,7 +152,7 @@ namespace UnityEngine
 			f(id);
 			return r;
 		}
-		internal static void Reset() => areas.Clear();
+		internal static void Reset() { areas.Clear(); horizontal = 0; }
 	}
 
 	public static class GUILayoutUtility

@@ -16,7 +16,7 @@ namespace UnityEngine
 		public static void Reset()
 		{
 			Engine.Reset(); Time.Reset(); Random.Reset(); Input.Reset(); Screen.Reset(); Application.Reset(); AudioListener.Reset(); Physics.Reset();
-			SceneManagement.SceneManager.Reset(); GUILayout.Reset();
+			SceneManagement.SceneManager.Reset();
 			PlayerPrefs.store.Clear(); Debug.log.Clear(); Debug.exceptions.Clear(); played.Clear(); animations.Clear();
 			GUI.lastFrame = new List<Drawn>(); GUI.clickText = null; Cursor.visible = true; AudioSettings.speakerMode = AudioSpeakerMode.Stereo;
 			XInputDotNetPure.GamePad.Reset();

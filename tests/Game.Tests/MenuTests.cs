@@ -83,6 +83,30 @@ public class MenuTests : Play
 	}
 
 	[Fact]
+	public void The_mode_panel_tells_each_mode_on_hover_and_its_back_arrow_returns_to_the_menu()
+	{
+		new GameObject("Checkpoint camera").AddComponent<SaveGame>().SaveParameters("scene_2_extended", 10);
+		Host.Load("menu");
+		Host.Step(2);
+		Host.Click("Play");
+		Host.Step(2);
+		foreach (string mode in new[] { "Story Mode", "Timed Mode" })
+		{
+			Rect r = Host.Drawn.First(d => d.text == mode).rect;
+			Host.MoveMouse(r.center.x, Screen.height - r.center.y);
+			Host.Step();
+			Assert.Equal(mode == "Timed Mode", Menu.timedModeInfo.enabled);
+			Assert.Equal(mode == "Story Mode", Menu.storyModeInfo.enabled);
+		}
+		Host.ClickObject(Menu.backButton);
+		Assert.Contains(Host.Drawn, d => d.kind == "button" && d.text == "Play");
+		Assert.False(Menu.selectMode || Menu.backButton.activeSelf || Menu.clearButton.activeSelf || Menu.checkpointText.enabled || Menu.timedModeInfo.enabled);
+		Host.Click("Play");
+		Host.Step(2);
+		Assert.True(Menu.checkpointText.enabled && Menu.backButton.activeSelf);
+	}
+
+	[Fact]
 	public void Clear_save_data_asks_and_yes_empties_the_save()
 	{
 		new GameObject("Checkpoint camera").AddComponent<SaveGame>().SaveParameters("scene_2_extended", 10);
@@ -109,22 +133,5 @@ public class MenuTests : Play
 		Assert.True(Host.Quit);
 		Host.Click("Credits");
 		Assert.Equal("screen_to_credits", Application.loadedLevelName);
-	}
-
-	[Fact]
-	public void The_settings_holder_carries_fullscreen_into_the_level()
-	{
-		scenes["scene_1"] = () => Level.Build(false);
-		Host.Load("menu");
-		Host.Step(2);
-		Host.Click("Settings");
-		Host.Click("Fullscreen");
-		Host.Click("Back");
-		Host.Click("Play");
-		Host.Click("Timed Mode");
-		Host.Seconds(0.3f);
-		PauseMenu pause = GameObject.Find("Linda").GetComponent<PauseMenu>();
-		Assert.True(pause.fullscreenEnabled && pause.changedScreen);
-		Assert.Null(GameObject.Find("Settings Holder"));
 	}
 }

@@ -66,6 +66,30 @@ public class PauseTests : Play
 		Assert.True(Camera.main.GetComponent<MouseLook>().invertY);
 	}
 
+	[Theory]
+	[InlineData(false)]
+	[InlineData(true)]
+	public void A_level_restarted_after_the_settings_holder_left_starts_with_the_saved_settings(bool story)
+	{
+		string level = story ? "scene_1_extended" : "scene_1";
+		scenes[level] = () => Level.Build(story);
+		Host.Load("menu");
+		Host.Step(2);
+		Host.Click("Settings");
+		Host.DragSlider(0, 6);
+		Host.Click("Fullscreen");
+		Host.Click("Back");
+		Host.Click("Play");
+		Host.Click(story ? "Story Mode" : "Timed Mode");
+		Host.Seconds(0.3f);
+		Component pause = GameObject.Find("Linda").GetComponent(story ? "PauseMenuEXTENDED" : "PauseMenu");
+		Assert.Equal(true, Boo.Lang.Runtime.RuntimeServices.GetProperty(pause, "changedScreen"));
+		Assert.Null(GameObject.Find("Settings Holder"));
+		Host.Load(level); // as a game over's Yes restarts it
+		Host.Step();
+		Assert.Equal(6f, Camera.main.GetComponent<MouseLook>().sensitivityX);
+	}
+
 	[Fact]
 	public void Quit_yes_loads_the_menu_with_time_running()
 	{
