@@ -264,6 +264,7 @@ public class CoffinLockEXTENDED : UnityEngine.MonoBehaviour
 		((MyrtleSpawnEXTENDED)this.otherTrigger.GetComponent(typeof(MyrtleSpawnEXTENDED))).canKill = true;
 		((UnityEngine.AudioSource)this.tension.GetComponent(typeof(UnityEngine.AudioSource))).Stop();
 		((UnityEngine.AudioSource)this.chaseMusic.GetComponent(typeof(UnityEngine.AudioSource))).Play();
+		((WinGameEXTENDED)this.exitZone.GetComponent(typeof(WinGameEXTENDED))).canWin = true;
 		((FinalChaseEXTENDED)this.otherTrigger.GetComponent(typeof(FinalChaseEXTENDED))).canCount = true;
 		this.hallCollider.SetActive((bool)(true));
 		yield return new UnityEngine.WaitForSeconds((float)(6));

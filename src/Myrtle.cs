@@ -3,14 +3,15 @@ using System.Collections;
 
 /// <summary>
 /// The ghost's own script. At her first appearance she stands and faces the player; screamTime
-/// and speakTime each play her scream or her words once; while paused her voice holds.
+/// plays her scream once; setting speakTime plays her words at once, as the coffin chase sets it
+/// after this script is off; while paused her voice holds.
 /// </summary>
 [System.Serializable]
 public class Myrtle : MonoBehaviour
 {
 	public bool firstAppearance;
 	public bool screamTime;
-	public bool speakTime;
+	public bool speakTime { set { if (value) ((AudioSource)GetComponent(typeof(AudioSource))).PlayOneShot(speakSound); } }
 	public bool paused;
 	public GameObject player;
 	public AudioClip screamSound;
@@ -29,11 +30,6 @@ public class Myrtle : MonoBehaviour
 			screamTime = false;
 			((Animation)GetComponent(typeof(Animation))).Play("scream");
 			((AudioSource)GetComponent(typeof(AudioSource))).PlayOneShot(screamSound);
-		}
-		if (speakTime)
-		{
-			speakTime = false;
-			((AudioSource)GetComponent(typeof(AudioSource))).PlayOneShot(speakSound);
 		}
 		if (paused != wasPaused)
 		{

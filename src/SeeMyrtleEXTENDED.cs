@@ -15,6 +15,9 @@ public class SeeMyrtleEXTENDED : MonoBehaviour
 
 	public AudioClip myrtleScream;
 
+	// The story's game-over scene, named by the level as SullivanGameOver's is.
+	public string gameOverScene;
+
 	public GameObject myrtle;
 
 	private RaycastHit hit;
@@ -297,7 +300,7 @@ public class SeeMyrtleEXTENDED : MonoBehaviour
 	
 	/// <summary>
 	/// Short pause lets the scream start before the fade, then stops controller rumble and waits 5
-	/// s before loading the gameover scene.
+	/// s before loading the story's game-over scene.
 	/// </summary>
 	public virtual IEnumerator Delay()
 	{
@@ -307,7 +310,7 @@ public class SeeMyrtleEXTENDED : MonoBehaviour
 		RuntimeServices.SetProperty(flashlight.GetComponent("XInputTestCS"), "rightMotor", 0);
 		RuntimeServices.SetProperty(flashlight.GetComponent("XInputTestCS"), "leftMotor", 0);
 		yield return new WaitForSeconds((float)5);
-		Application.LoadLevel("gameover");
+		Application.LoadLevel(gameOverScene);
 	}
 	
 	/// <summary>
@@ -326,7 +329,7 @@ public class SeeMyrtleEXTENDED : MonoBehaviour
 		RuntimeServices.SetProperty(flashlight.GetComponent("XInputTestCS"), "leftMotor", 0);
 		((FadeInOut)((Component)this).GetComponent(typeof(FadeInOut))).fadeOut();
 		yield return new WaitForSeconds((float)5);
-		Application.LoadLevel("gameover");
+		Application.LoadLevel(gameOverScene);
 	}
 
 	/// <summary>

@@ -84,7 +84,7 @@ minutes += 1;
 
 if (showResults == true) clickToExit += 1 * Time.deltaTime;
 
-if (clickToExit < 2) GameObject.Find("Controls").GetComponent<GUIText>().enabled = false;
+if (showResults == true && clickToExit < 2) GameObject.Find("Controls").GetComponent<GUIText>().enabled = false;
 
 if ((canExit == true) && Input.GetMouseButtonUp(0)) Application.LoadLevel("menu");
 

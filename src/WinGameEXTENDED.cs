@@ -30,6 +30,7 @@ public int minutes;
 public int hours;
 public bool gameInProgress = true;
 public GameObject kong;
+public GameObject gameJolt;
 public float finalScore;
 public int tempScore = 30000;
 public int timeScore2;
@@ -97,33 +98,33 @@ public void Update()
 	// The cap stops clickToExit at 10 instead of growing for as long as the results stay up.
 	if (showResults == true && clickToExit < 10) clickToExit += 1 * Time.deltaTime;
 
-if (clickToExit < 2) GameObject.Find("Controls").GetComponent<GUIText>().enabled = false;
+if (showResults == true && clickToExit < 2) GameObject.Find("Controls").GetComponent<GUIText>().enabled = false;
 
 if ((canExit == true) && Input.GetMouseButtonUp(0)) Application.LoadLevel("menu");
 
 	
 
-// As in WinGame: the shown score counts up by 40 a frame to the total, then the final sound plays,
-// the counting ticks stop and Delay2 offers what comes next.
+// As in WinGame: the shown score counts up by 40 a frame to the total and is written each frame
+// until Delay2 sets hasShown; at the total the final sound plays, the counting ticks stop and
+// Delay2 offers what comes next.
 if (showScore == true)
 {
 	if (finalScore < storeScore) { finalScore += 40; countUp = true; }
 	if (finalScore > storeScore) finalScore = storeScore;
-	if (finalScore == storeScore && hasPlayed == false)
-	{
-		GetComponent<AudioSource>().PlayOneShot(finalSound);
-		StartCoroutine(Delay2());
-		hasPlayed = true;
-		canCount = false;
-	}
 }
 
-// hasShown is set before the write so the text is written only once.
 if (showResults == true && hasShown == false)
 {
 
-hasShown = true;
 GameObject.Find("Results").GetComponent<GUIText>().text = "Score: " + finalScore;
+}
+
+if (showScore == true && finalScore == storeScore && hasPlayed == false)
+{
+	GetComponent<AudioSource>().PlayOneShot(finalSound);
+	StartCoroutine(Delay2());
+	hasPlayed = true;
+	canCount = false;
 }
 	
 
@@ -203,6 +204,7 @@ player.GetComponent<PauseMenuEXTENDED>().paused = false;
 GetComponent<AudioSource>().PlayOneShot(finalMonitorMessage);
 GetComponent<AudioSource>().volume = 1;
 showScore = true;
+showResults = true;
 
 yield return new WaitForSeconds(1.2f);
 
@@ -269,6 +271,7 @@ if (!isStandalone)
 {	
 
 	kong.GetComponent<Initiation2>().finalScore = (int)finalScore;
+	gameJolt.GetComponent<GameJoltAPIManager>().scoreToSend = finalScore;
 }
 
 yield return new WaitForSeconds(2);

@@ -1,3 +1,4 @@
+using ScoreServices;
 using UnityEngine;
 using Xunit;
 
@@ -13,6 +14,7 @@ public class ChaseEndTests : Play
 			WinGameEXTENDED win = l.exitZone.GetComponent<WinGameEXTENDED>();
 			l.exitZone.AddComponent<FlashLevelMessages>();
 			win.kong = GameObject.Find("Kongregate API");
+			win.gameJolt = new GameObject("._GameJoltAPIManager", typeof(GameJoltAPIManager));
 			win.screeching = screeching = new GameObject("Screeching").AddComponent<AudioSource>();
 			win.earthquakeLoop = new GameObject("Earthquake").AddComponent<AudioSource>();
 			win.finalMonitorMessage = Clip("monitor_message", 4); win.finalSound = Clip("final"); win.countSound = Clip("tick", 0.05f);
@@ -20,7 +22,7 @@ public class ChaseEndTests : Play
 			new GameObject("Point") { tag = "Point" };
 			UnlockLock.currentLockPicks = 3;
 		};
-		scenes["scene_4_extended"] = () => { Level.Build(true).myrtle.SetActive(false); ResultsScene(); };
+		scenes["scene_4_extended"] = () => { Level.Build(true).myrtle.SetActive(false); ResultsScene(false); };
 		Host.Load("scene_3_extended");
 		Host.Step(2);
 		Camera.main.GetComponent<SeeMyrtleEXTENDED>().closeFloat = 80;
@@ -36,16 +38,30 @@ public class ChaseEndTests : Play
 		Assert.Equal(0, screeching.volume);
 		Host.Seconds(1.3f);
 		Assert.Contains("monitor_message", Host.played);
+		GUIText results = GameObject.Find("Results").GetComponent<GUIText>();
+		Assert.StartsWith("Score: ", results.text);
+		Assert.NotEqual("Score: " + Object.FindObjectOfType<WinGameEXTENDED>().storeScore, results.text); // still counting
 		WinGameEXTENDED kept = zone.GetComponent<WinGameEXTENDED>();
 		Assert.Equal(GameObject.Find("Linda"), kept.player); // the new level's player
 		Assert.True(Host.Until(() => kept.hasPlayed, 90));
-		Assert.Equal(kept.storeScore, kept.finalScore);
+		Assert.Equal("Score: " + kept.storeScore, results.text);
 		Assert.False(kept.canCount);
 		Assert.Contains("final", Host.played);
 		Host.Seconds(2.2f);
 		Assert.True(GameObject.Find("Submit?").GetComponent<GUIText>().enabled);
 		Assert.Equal(kept.storeScore, GameObject.Find("Kongregate API").GetComponent<Initiation2>().finalScore);
 		Assert.False(Camera.main.GetComponent<SeeMyrtleEXTENDED>().flashlight.enabled);
+
+		ScoreServer.AddUser("linda", "t0ken");
+		Submit("guess");
+		Host.Seconds(0.3f);
+		Assert.Empty(ScoreServer.scores);
+		Submit("t0ken");
+		Host.Seconds(1.2f);
+		Assert.Equal(kept.storeScore, ScoreServer.scores[0].sort);
+		Assert.Equal("menu", Application.loadedLevelName);
+		Host.Step();
+		Assert.Null(GameObject.Find("Exit Zone"));
 	}
 
 	[Fact]

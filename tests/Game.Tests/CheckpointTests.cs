@@ -40,8 +40,6 @@ public class CheckpointTests : Play
 		Assert.Equal("scene_2_extended", PlayerPrefs.GetString("Saved Level", ""));
 		Assert.Equal(37.4f, PlayerPrefs.GetFloat("Saved Score"));
 
-		// The first level's win script lives on into the menu, where it finds no "Controls" text.
-		errorsExpected = true;
 		Host.Load("menu");
 		Host.Step(2);
 		Host.Click("Play");

@@ -33,6 +33,7 @@ public class CoffinTests : Play
 		Level l = Level.Build(false);
 		l.myrtle.SetActive(false);
 		l.myrtle.AddComponent<FinalChase>().player = l.player;
+		l.myrtle.GetComponent<Myrtle>().speakSound = Clip("her_words");
 		l.exitZone.GetComponent<WinGame>().canWin = false;
 		GameObject coffin = new GameObject("Coffin", typeof(AudioSource));
 		coffin.transform.position = l.player.transform.position;
@@ -85,6 +86,8 @@ public class CoffinTests : Play
 		Vector3 before = l.myrtle.transform.position;
 		Host.Seconds(1);
 		Assert.True(Vector3.Distance(before, l.player.transform.position) > Vector3.Distance(l.myrtle.transform.position, l.player.transform.position));
+		Host.Seconds(5);
+		Assert.Contains("her_words", Host.played);
 	}
 
 	[Fact]
@@ -128,6 +131,7 @@ public class CoffinTests : Play
 		Level l = Level.Build(true);
 		l.myrtle.SetActive(false);
 		l.myrtle.AddComponent<FinalChaseEXTENDED>().player = l.player;
+		l.myrtle.GetComponent<Myrtle>().speakSound = Clip("her_words");
 		GameObject coffin = new GameObject("Coffin", typeof(AudioSource));
 		coffin.transform.position = l.player.transform.position;
 		coffin.AddComponent<BoxCollider>().isTrigger = true;
@@ -168,5 +172,8 @@ public class CoffinTests : Play
 		Assert.True(l.myrtle.GetComponent<AIPath>().enabled);
 		Assert.True(l.myrtle.GetComponent<FinalChaseEXTENDED>().canCount);
 		Assert.Contains("scream", Host.animations);
+		Assert.True(l.exitZone.GetComponent<WinGameEXTENDED>().canWin);
+		Host.Seconds(6);
+		Assert.Contains("her_words", Host.played);
 	}
 }

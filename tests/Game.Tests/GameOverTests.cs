@@ -53,6 +53,19 @@ public class GameOverTests : Play
 	}
 
 	[Fact]
+	public void A_story_death_loads_the_story_game_over_where_yes_brings_back_the_save()
+	{
+		new GameObject("Checkpoint").AddComponent<SaveGame>().SaveParameters("scene_2_extended", 12);
+		scenes["scene_2_extended"] = () => Level.Build(true).myrtle.transform.position = new Vector3(0, 1, 4);
+		scenes["gameover_extended"] = () => GameOver(true, false);
+		Host.Load("scene_2_extended");
+		Assert.True(Host.Until(() => Application.loadedLevelName == "gameover_extended", 10));
+		Host.Seconds(5.6f);
+		Assert.True(Host.Click("Yes"));
+		Assert.Equal("scene_2_extended", Application.loadedLevelName);
+	}
+
+	[Fact]
 	public void A_scene_fades_in_from_black()
 	{
 		GameObject cam = new GameObject("Camera", typeof(FadeInOut), typeof(FadeInTime));

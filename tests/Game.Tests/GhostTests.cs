@@ -5,7 +5,6 @@ public class GhostTests : Play
 {
 	Level Meet(bool story, float distance)
 	{
-		scenes["gameover"] = () => new GameObject("Controls", typeof(GUIText));
 		Level l = Level.Build(story);
 		l.myrtle.transform.position = new Vector3(0, 1, distance);
 		l.myrtle.transform.LookAt(l.player.transform.position);
@@ -66,7 +65,7 @@ public class GhostTests : Play
 		Assert.Contains("peek", Host.animations);
 		Assert.Contains("reverse", Host.played);
 		Host.Seconds(7);
-		Assert.Equal("gameover", Application.loadedLevelName);
+		Assert.Equal(story ? "gameover_extended" : "gameover", Application.loadedLevelName);
 	}
 
 	[Fact]

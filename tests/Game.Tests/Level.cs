@@ -109,12 +109,12 @@ public class Level
 			"chaseMusic", l.chaseMusic, "scoreGUI", l.scoreGUI, "rightEyeGlow", rightEye, "leftEyeGlow", leftEye, "eyeContactLoop", eyeLoop,
 			"flashlight", story ? (object)l.flashlight.GetComponent<Light>() : l.flashlight, "finalRam", finalRam, "killDist", 1,
 			"myrtleScream", new AudioClip("scream", 2), "stinger", new AudioClip("stinger", 2), "reverse", new AudioClip("reverse", 1));
-		if (story) new GameObject("Controls", typeof(GUIText));
 		Set(l.exitZone.AddComponent("WinGame" + twin), "player", l.player, "myrtle", l.myrtle, "chaseMusic", l.chaseMusic);
 		if (story)
 		{
 			l.exitZone.GetComponent<WinGameEXTENDED>().flashlight = l.flashlight;
 			l.player.AddComponent<ScoreCalculator>().chaser = l.myrtle.transform;
+			l.cam.GetComponent<SeeMyrtleEXTENDED>().gameOverScene = "gameover_extended";
 		}
 		return l;
 	}

@@ -90,10 +90,12 @@ public class PauseTests : Play
 		Assert.Equal(6f, Camera.main.GetComponent<MouseLook>().sensitivityX);
 	}
 
-	[Fact]
-	public void Quit_yes_loads_the_menu_with_time_running()
+	[Theory]
+	[InlineData(false)]
+	[InlineData(true)]
+	public void Quit_yes_loads_the_menu_with_time_running_and_the_level_kept_objects_gone(bool story)
 	{
-		scenes["scene_1"] = () => Level.Build(false);
+		scenes["scene_1"] = () => Level.Build(story);
 		Host.Load("scene_1");
 		Host.Step(2);
 		Host.Tap(KeyCode.Tab);
@@ -106,5 +108,8 @@ public class PauseTests : Play
 		Assert.Equal("menu", Application.loadedLevelName);
 		Assert.Equal(1, Time.timeScale);
 		Assert.False(AudioListener.pause);
+		Host.Step();
+		Assert.Null(GameObject.Find("Exit Zone"));
+		Assert.Null(GameObject.Find("Kongregate API"));
 	}
 }

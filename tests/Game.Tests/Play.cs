@@ -4,19 +4,17 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using Xunit;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
 public abstract class Play : IDisposable
 {
 	protected readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
-	/// <summary>Where a test's scene lacks what a surviving script looks for, as the real one may.</summary>
-	protected bool errorsExpected;
-
 	// Unity logs a script's exception and goes on; a test fails on any it did not expect.
 	public void Dispose()
 	{
-		if (!errorsExpected) Xunit.Assert.Empty(Host.Errors);
+		Assert.Empty(Host.Errors);
 	}
 
 	protected Play()
@@ -28,16 +26,45 @@ public abstract class Play : IDisposable
 		SceneManager.sceneLoaded += (scene, mode) => { if (scenes.TryGetValue(scene.name, out Action build)) build(); };
 	}
 
-	/// <summary>The "results" scene: the texts the win scripts write and the submit buttons.</summary>
-	protected static void ResultsScene()
+	// The "results" scene: the score text, the Submit? choice, the name and token fields and the
+	// messages, each button a GUIText with its SubmitScore.
+	protected static void ResultsScene(bool kong)
 	{
-		foreach (string name in new[] { "Results", "Controls", "Submit?", "Yes", "No", "BACK TO MENU" })
+		GUIText Text(string name, bool on = false)
 		{
-			GUIText text = new GameObject(name, typeof(AudioSource)).AddComponent<GUIText>();
-			text.text = name;
-			text.enabled = name == "Results";
-			if (name == "Yes" || name == "No" || name == "BACK TO MENU") text.gameObject.AddComponent<SubmitScore>();
+			GUIText t = new GameObject(name, typeof(AudioSource)).AddComponent<GUIText>();
+			t.text = name; t.enabled = on;
+			return t;
 		}
+		Text("Results", true); Text("Controls"); Text("Submit?");
+		GUIText yes = Text("Yes"), no = Text("No"), back = Text("BACK TO MENU"), submit = Text("Submit"), cancel = Text("Cancel");
+		GUIText verify = Text("Could not verify"), sent = Text("Score sent!"), notSent = Text("Could not send"), score = Text("Your score", true);
+		foreach (GUIText b in new[] { yes, no, back, submit, cancel })
+		{
+			SubmitScore s = b.gameObject.AddComponent<SubmitScore>();
+			s.isKong = kong; s.isGameJolt = !kong;
+			s.otherButton = b == yes ? no : b == no ? yes : b == submit ? yes : yes;
+			s.submitButtonText = submit; s.cancelButtonText = cancel; s.couldNotVerifyText = verify; s.scoreSentText = sent;
+			s.couldNotSendText = notSent; s.scoreText = score; s.submitScoreQuestion = GameObject.Find("Submit?").GetComponent<GUIText>();
+		}
+		yes.GetComponent<SubmitScore>().yesButton = true;
+		no.GetComponent<SubmitScore>().noButton = back.GetComponent<SubmitScore>().noButton = true;
+		submit.GetComponent<SubmitScore>().submitButton = true;
+		submit.GetComponent<SubmitScore>().canSubmit = true;
+		submit.gameObject.AddComponent<CallScoreScript>();
+		cancel.GetComponent<SubmitScore>().cancelButton = true;
+		cancel.GetComponent<SubmitScore>().canLeave = true;
+	}
+
+	// Yes, then the name and token typed into the fields it shows, then Submit.
+	protected static void Submit(string token)
+	{
+		Host.ClickObject(GameObject.Find("Yes"));
+		Assert.True(Host.Shows("Username:"));
+		Host.TypeInto(0, "Linda");
+		Host.TypeInto(1, token);
+		Host.Step();
+		Host.ClickObject(GameObject.Find("Submit"));
 	}
 
 	/// <summary>

@@ -63,7 +63,7 @@ public class PromptTests : Play
 	public void The_locked_chest_explains_itself_and_the_potion_ends_the_timed_game()
 	{
 		scenes["scene_1"] = () => { };
-		scenes["results"] = ResultsScene;
+		scenes["results"] = () => ResultsScene(false);
 		Host.Load("scene_1");
 		Level l = Level.Build(false);
 		WoodenChest chest = Zone("Chest", l.player.transform.position).AddComponent<WoodenChest>();

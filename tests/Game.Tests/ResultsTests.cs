@@ -6,39 +6,9 @@ public class ResultsTests : Play
 {
 	GameObject manager;
 
-	// The "results" scene: the score text, the Submit? choice, the name and token fields and the
-	// messages, each button a GUIText with its SubmitScore.
-	void Results(bool kong)
-	{
-		GUIText Text(string name, bool on = false)
-		{
-			GUIText t = new GameObject(name, typeof(AudioSource)).AddComponent<GUIText>();
-			t.text = name; t.enabled = on;
-			return t;
-		}
-		Text("Results", true); Text("Controls"); Text("Submit?");
-		GUIText yes = Text("Yes"), no = Text("No"), back = Text("BACK TO MENU"), submit = Text("Submit"), cancel = Text("Cancel");
-		GUIText verify = Text("Could not verify"), sent = Text("Score sent!"), notSent = Text("Could not send"), score = Text("Your score", true);
-		foreach (GUIText b in new[] { yes, no, back, submit, cancel })
-		{
-			SubmitScore s = b.gameObject.AddComponent<SubmitScore>();
-			s.isKong = kong; s.isGameJolt = !kong;
-			s.otherButton = b == yes ? no : b == no ? yes : b == submit ? yes : yes;
-			s.submitButtonText = submit; s.cancelButtonText = cancel; s.couldNotVerifyText = verify; s.scoreSentText = sent;
-			s.couldNotSendText = notSent; s.scoreText = score; s.submitScoreQuestion = GameObject.Find("Submit?").GetComponent<GUIText>();
-		}
-		yes.GetComponent<SubmitScore>().yesButton = true;
-		no.GetComponent<SubmitScore>().noButton = back.GetComponent<SubmitScore>().noButton = true;
-		submit.GetComponent<SubmitScore>().submitButton = true;
-		submit.GetComponent<SubmitScore>().canSubmit = true;
-		submit.gameObject.AddComponent<CallScoreScript>();
-		cancel.GetComponent<SubmitScore>().cancelButton = true;
-		cancel.GetComponent<SubmitScore>().canLeave = true;
-	}
-
 	Level Escape(bool kong, bool standalone = false)
 	{
-		scenes["results"] = () => Results(kong);
+		scenes["results"] = () => ResultsScene(kong);
 		Level l = Level.Build(false);
 		manager = new GameObject("._GameJoltAPIManager", typeof(GameJoltAPIManager));
 		WinGame win = l.exitZone.GetComponent<WinGame>();
@@ -54,17 +24,6 @@ public class ResultsTests : Play
 		Host.Seconds(2.2f);
 		Assert.Equal("results", Application.loadedLevelName);
 		return l;
-	}
-
-	// Yes, then the name and token typed into the fields it shows, then Submit.
-	static void Submit(string token)
-	{
-		Host.ClickObject(GameObject.Find("Yes"));
-		Assert.True(Host.Shows("Username:"));
-		Host.TypeInto(0, "Linda");
-		Host.TypeInto(1, token);
-		Host.Step();
-		Host.ClickObject(GameObject.Find("Submit"));
 	}
 
 	[Fact]

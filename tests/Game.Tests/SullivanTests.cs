@@ -80,7 +80,6 @@ public class SullivanTests : Play
 	[Fact]
 	public void J16_leaving_the_v_room_he_chases_paced_by_distance_and_catches_the_player()
 	{
-		scenes["gameover"] = () => new GameObject("Controls", typeof(GUIText));
 		Level l = VRoom(10, 400);
 		Host.Step(2);
 		Assert.False(note.GetComponent<HaspsPrompt>().enabled);
@@ -128,7 +127,6 @@ public class SullivanTests : Play
 	[Fact]
 	public void On_the_ladder_his_catch_switches_to_the_ladder_camera_and_freezes_the_player()
 	{
-		scenes["gameover"] = () => new GameObject("Controls", typeof(GUIText));
 		Level l = VRoom(10, 400);
 		kill.ladderSullivan = true;
 		kill.mainCam = l.cam;

@@ -78,7 +78,6 @@ public class TouchTests : Play
 		WinGameAndroid win = l.exitZone.AddComponent<WinGameAndroid>();
 		win.myrtle = l.myrtle; win.chaseMusic = l.chaseMusic; win.finalSound = Clip("final");
 		win.canWin = true;
-		new GameObject("Controls", typeof(GUIText));
 		scenes["results"] = () => { new GameObject("Controls", typeof(GUIText)); new GameObject("Results", typeof(GUIText)); };
 		scenes["menu"] = () => { };
 		Camera.main.GetComponent<SeeMyrtle>().closeFloat = 120;
