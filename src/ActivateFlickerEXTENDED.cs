@@ -80,11 +80,13 @@ public class ActivateFlickerEXTENDED : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// After 2 seconds, player one gets 0 on the left motor and 0.4 on the right. The vibration
-	/// stays on until something else changes it.
+	/// After 2 seconds, the flashlight's rumble gets 0 on the left motor and 0.4 on the right,
+	/// which its XInputTestCS hands to player one's pad while vibration is on. The vibration stays
+	/// on until something else changes it.
 	/// </summary>
 	public virtual IEnumerator  Delay (){
 		yield return new WaitForSeconds (2);
-		GamePad.SetVibration(PlayerIndex.One, 0, 0.4f);
+		((XInputTestCS)flashlight.GetComponent(typeof(XInputTestCS))).leftMotor = 0;
+		((XInputTestCS)flashlight.GetComponent(typeof(XInputTestCS))).rightMotor = 0.4f;
 	}
 }

@@ -22,7 +22,7 @@ public class Potion : MonoBehaviour
 	public AudioSource farLoop;
 	public GUISkin mainSkin;
 	
-	private bool canPressA = false;
+	private bool canPressA = true;
 	
 	public void Start()
 	{
@@ -35,8 +35,8 @@ public class Potion : MonoBehaviour
 	{
 		bool tr = true;
 		
-		// Gamepad "Drink". Requires canPressA, which only PressADelay sets true, 0.06 s after an A
-		// press opens the prompt.
+		// Gamepad "Drink". Requires canPressA, which starts true and is set again by PressADelay
+		// 0.06 s after an A press opens the prompt, so that press does not also drink.
 		if (collided == tr && canPressA == tr && Input.GetButtonDown("360_AButton"))
 		{
 			canPressA = false;

@@ -46,7 +46,24 @@ public class StartLadderScene : MonoBehaviour {
 		if(other.CompareTag("Sight")) enter = false;
 	}
 	
+	/// <summary>
+	/// The ladder scene takes over the chase: the screen fades in from black on the ladder camera,
+	/// the ladder music replaces the chase music and Sullivan follows the player up the ladder,
+	/// where his catch takes SullivanGameOver's ladder path.
+	/// </summary>
 	IEnumerator Delay() {
+		blackFadeIn.enabled = true;
+		normalChaseMusic.Stop();
+		ladderMusic.Play();
 		yield return new WaitForSeconds(0);
+		sullivanNormal.SetActive(false);
+		sullivanNormalKillZone.SetActive(false);
+		mainCam.SetActive(false);
+		bloodCam.SetActive(false);
+		flashlight.SetActive(false);
+		ladderCamera.SetActive(true);
+		ladderObject.SetActive(true);
+		player.transform.position = ladderObject.transform.position;
+		sullivanOnLadder.SetActive(true);
 	}
 }

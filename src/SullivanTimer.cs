@@ -120,16 +120,17 @@ public class SullivanTimer : MonoBehaviour
 			
 			
 			
-			// While charging, a far player gets maxChargeSpeed (8.3) and a near one regChargeSpeed
-			// (6.2). This overrides the speed Charge() sets on the next frame.
-			if (startedCharge == check &&
+			// From the speed-up on, after the charge sound's warning, a far player gets
+			// maxChargeSpeed (8.3) and a near one regChargeSpeed (6.2). This overrides the speed
+			// Charge() sets on the next frame.
+			if (charging == check &&
 			    player.GetComponent<ScoreCalculator>().distance >= 4 &&
 			    GetComponent<NavMeshAgent>().speed != maxChargeSpeed)
 			{
 				GetComponent<NavMeshAgent>().speed = maxChargeSpeed;
 			}
 			
-			if (startedCharge == check &&
+			if (charging == check &&
 					player.GetComponent<ScoreCalculator>().distance < 4 &&
 					GetComponent<NavMeshAgent>().speed != regChargeSpeed)
 			{
@@ -302,6 +303,7 @@ public class SullivanTimer : MonoBehaviour
 	}
 	
 	bool startedCharge;
+	bool charging;
 	
 	Component[] renderers;
 	
@@ -319,6 +321,7 @@ public class SullivanTimer : MonoBehaviour
 		GetComponent<NavMeshAgent>().speed = regChargeSpeed;	
 		GetComponent<NavMeshAgent>().angularSpeed = 380;
 		GetComponent<NavMeshAgent>().acceleration = 17;
+		charging = true;
 		
 		if (firstChase == check)
 		{
@@ -336,6 +339,7 @@ public class SullivanTimer : MonoBehaviour
 		GetComponent<Animation>().CrossFade("sullivan_drift");
 		chargeTimer = 0;
 		startedCharge = false;
+		charging = false;
 	}
 	
 

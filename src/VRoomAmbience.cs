@@ -32,6 +32,27 @@ public class VRoomAmbience : MonoBehaviour
 		yield return new WaitForSeconds(3f);
 		(GetComponent("UseLightmap") as UseLightmap).Change(0);
 	}
+	/// <summary>
+	/// The zone entered last, inner or outer, tells whether the player is in the room; in the
+	/// doorway, inside both, it stays as it was. The room's ambience fades toward innerAmbVol inside
+	/// and the hall's toward outerAmbVol outside, each to 0 on the other side, at audioFadeSpeed;
+	/// turned down, the room's goes to vol1. In the climax the static rises at climaxStaticFadeSpeed.
+	/// </summary>
+	public virtual void Update()
+	{
+		if (enteredIn && !enteredOut) inRoom = true;
+		if (enteredOut && !enteredIn) inRoom = false;
+		inDoorway = enteredIn && enteredOut;
+		float insideTarget = turnDownVRoomAmbience ? vol1 : inRoom ? innerAmbVol : 0;
+		insideAmbience.volume = Mathf.MoveTowards(insideAmbience.volume, insideTarget, audioFadeSpeed * Time.deltaTime);
+		outsideAmbience.volume = Mathf.MoveTowards(outsideAmbience.volume, inRoom ? 0 : outerAmbVol, audioFadeSpeed * Time.deltaTime);
+		if (climaxScene)
+		{
+			staticSequenceObj.SetActive(true);
+			staticValue = Mathf.MoveTowards(staticValue, 1, climaxStaticFadeSpeed * Time.deltaTime);
+			staticSequenceHUD.color = new Color(staticSequenceHUD.color.r, staticSequenceHUD.color.g, staticSequenceHUD.color.b, staticValue);
+		}
+	}
 	public virtual void Main()
 	{
 	}

@@ -59,8 +59,10 @@ public class PromptTests : Play
 		Assert.True(l.player.GetComponent<LindaControls1>().canControl);
 	}
 
-	[Fact]
-	public void The_locked_chest_explains_itself_and_the_potion_ends_the_timed_game()
+	[Theory]
+	[InlineData(false)]
+	[InlineData(true)]
+	public void The_locked_chest_explains_itself_and_the_potion_ends_the_timed_game(bool pad)
 	{
 		scenes["scene_1"] = () => { };
 		scenes["results"] = () => ResultsScene(false);
@@ -79,10 +81,11 @@ public class PromptTests : Play
 		Host.Step();
 		Assert.True(chest == null);
 
-		Host.Tap("mouse0");
+		Host.Tap(pad ? "360_AButton" : "mouse0");
 		Assert.True(Camera.main.GetComponent<SeeMyrtle>().clickedAtPotion);
 		Assert.True(Host.Shows("purple fluid"));
-		Assert.True(Host.Click("Drink It"));
+		if (pad) { Host.Seconds(0.1f); Host.Tap("360_AButton"); }
+		else Assert.True(Host.Click("Drink It"));
 		Assert.True(l.exitZone.GetComponent<WinGame>().lastResort);
 		Host.Seconds(6);
 		Assert.Contains("gulp", Host.played);

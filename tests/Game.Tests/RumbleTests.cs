@@ -37,18 +37,21 @@ public class RumbleTests : Play
 		Assert.Equal(0, GamePad.RightMotor);
 	}
 
-	[Fact]
-	public void Flickering_rumbles_the_pad_after_two_seconds()
+	[Theory]
+	[InlineData(1)]
+	[InlineData(0)]
+	public void Flickering_rumbles_the_pad_after_two_seconds_only_while_vibration_is_on(int vibration)
 	{
+		PlayerPrefs.SetInt("Vibration", vibration);
 		Level l = Level.Build(true);
 		l.myrtle.SetActive(false);
-		Object.Destroy(l.flashlight.GetComponent<XInputTestCS>());
 		Host.Step(2);
 		l.flashlight.GetComponent<ActivateFlickerEXTENDED>().flicker = true;
 		Host.Seconds(1.9f);
 		Assert.Equal(0, GamePad.RightMotor);
-		Host.Seconds(0.2f);
-		Assert.Equal(0.4f, GamePad.RightMotor);
+		float most = 0;
+		for (int frame = 0; frame < 12; frame++) { Host.Step(); most = System.Math.Max(most, GamePad.RightMotor); }
+		Assert.Equal(0.4f * vibration, most);
 	}
 
 	[Fact]

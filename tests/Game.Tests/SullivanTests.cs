@@ -125,20 +125,82 @@ public class SullivanTests : Play
 	}
 
 	[Fact]
-	public void On_the_ladder_his_catch_switches_to_the_ladder_camera_and_freezes_the_player()
+	public void Clicking_the_ladder_starts_the_ladder_scene_where_his_catch_takes_the_ladder_path()
 	{
 		Level l = VRoom(10, 400);
-		kill.ladderSullivan = true;
-		kill.mainCam = l.cam;
-		kill.killPositionLadder = new GameObject("Ladder Spot").transform;
-		kill.ladderCamera = new GameObject("Ladder Camera"); kill.ladderCamera.SetActive(false);
-		kill.ladderObject = new GameObject("Ladder"); kill.ladderObject.SetActive(false);
+		GameObject ladder = Ahead("Ladder");
+		StartLadderScene scene = ladder.AddComponent<StartLadderScene>();
+		scene.ladderObject = ladder; scene.player = l.player; scene.mainCam = l.cam; scene.flashlight = l.flashlight;
+		scene.sullivanNormal = sullivan; scene.sullivanNormalKillZone = kill.gameObject;
+		scene.blackFadeIn = Make("Black Fade In").AddComponent<GUITexture>();
+		scene.sullivanOnLadder = Zone("Sullivan On Ladder", ladder.transform.position);
+		SullivanGameOver onLadder = scene.sullivanOnLadder.AddComponent<SullivanGameOver>();
+		onLadder.ladderSullivan = true; onLadder.player = l.player; onLadder.sullivan = scene.sullivanOnLadder; onLadder.mainCam = l.cam;
+		onLadder.flashlight = l.flashlight; onLadder.bloodCamera = kill.bloodCamera; onLadder.gameOverScene = "gameover";
+		scene.sullivanOnLadder.SetActive(false);
+		Wire(scene);
+		scene.ladderCamera.SetActive(false);
+		Wire(onLadder);
+		onLadder.ladderCamera = scene.ladderCamera;
+		Host.Step(2);
+		Host.Tap("mouse0");
+		Host.Step();
+		Assert.Contains("ladderMusic", Host.played);
+		Assert.True(scene.blackFadeIn.enabled && scene.ladderCamera.activeSelf);
+		Assert.False(sullivan.activeSelf || l.cam.activeSelf);
 		LindaControls1 controls = l.player.GetComponent<LindaControls1>();
 		DynamicCharController fit = l.player.GetComponent<DynamicCharController>();
 		Assert.True(Host.Until(() => Application.loadedLevelName == "gameover", 10));
-		Assert.Equal("SullivanLadder", kill.diedOn);
+		Assert.Equal("SullivanLadder", onLadder.diedOn);
 		Assert.False(controls.enabled || fit.enabled);
-		Assert.True(kill.ladderCamera.activeSelf);
+	}
+
+	[Fact]
+	public void His_charge_sounds_its_warning_before_he_speeds_up()
+	{
+		VRoom(60, 400);
+		timer.chargeInterval = 1; timer.chargeSound = Clip("charge", 3);
+		Assert.True(Host.Until(() => Host.played.Contains("charge"), 4));
+		Host.Seconds(1.5f);
+		Assert.Equal(3.6f, sullivan.GetComponent<NavMeshAgent>().speed);
+		Host.Seconds(2);
+		Assert.Equal(timer.maxChargeSpeed, sullivan.GetComponent<NavMeshAgent>().speed);
+	}
+
+	[Fact]
+	public void The_v_room_ambience_follows_the_player_in_and_out_turns_down_and_the_climax_static_rises()
+	{
+		Level l = Level.Build(true);
+		l.myrtle.SetActive(false);
+		VRoomAmbience amb = Make("V Room Ambience").AddComponent<VRoomAmbience>();
+		Wire(amb);
+		UseLightmap maps = amb.gameObject.AddComponent<UseLightmap>();
+		maps.lightmapsFar = maps.lightmapsNear = new[] { new Texture2D(1, 1) };
+		amb.staticSequenceHUD = Make("Static").AddComponent<GUITexture>();
+		amb.staticSequenceObj.SetActive(false);
+		amb.innerAmbVol = 0.9f; amb.outerAmbVol = 0.6f; amb.audioFadeSpeed = 1; amb.climaxStaticFadeSpeed = 0.5f;
+		amb.insideAmbience.volume = 0; amb.outsideAmbience.volume = 0.6f;
+		foreach (bool inner in new[] { true, false })
+		{
+			VRoomTrigger zone = Zone(inner ? "Inner" : "Outer", new Vector3(0, 1, inner ? 10 : 5)).AddComponent<VRoomTrigger>();
+			zone.inTrigger = inner; zone.outTrigger = !inner; zone.ambCtrlr = amb.gameObject;
+		}
+		Host.Step(2);
+		Assert.Equal(0, amb.insideAmbience.volume);
+		l.player.transform.position = new Vector3(0, 1, 10);
+		Host.Seconds(1);
+		Assert.Equal(0.9f, amb.insideAmbience.volume);
+		Assert.Equal(0, amb.outsideAmbience.volume);
+		amb.turnDownVRoomAmbience = true; amb.vol1 = 0.2f;
+		Host.Seconds(1);
+		Assert.Equal(0.2f, amb.insideAmbience.volume, 0.001);
+		l.player.transform.position = new Vector3(0, 1, 5);
+		Host.Seconds(1);
+		Assert.Equal(0.6f, amb.outsideAmbience.volume);
+		amb.climaxScene = true;
+		Host.Seconds(1);
+		Assert.True(amb.staticSequenceObj.activeSelf);
+		Assert.InRange(amb.staticSequenceHUD.color.a, 0.4f, 0.6f);
 	}
 
 	[Fact]
@@ -146,6 +208,7 @@ public class SullivanTests : Play
 	{
 		Level l = VRoom(30, 400);
 		GameObject amb = Make("V Room Ambience", typeof(VRoomAmbience));
+		Wire(amb.GetComponent<VRoomAmbience>());
 		UseLightmap lightmaps = amb.AddComponent<UseLightmap>();
 		lightmaps.lightmapsFar = new[] { new Texture2D(1, 1) { name = "v_room_far" } };
 		lightmaps.lightmapsNear = new[] { new Texture2D(1, 1) { name = "v_room_near" } };
