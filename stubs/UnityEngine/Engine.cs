@@ -1,5 +1,6 @@
-// Stand-in for Unity's player loop: Awake/OnEnable/Start, FixedUpdate, trigger messages, Update,
-// coroutines, Invoke, LateUpdate, OnGUI, OnPostRender, end-of-frame destruction and level loading.
+// Stand-in for Unity's player loop: Awake/OnEnable, a UnityScript's Main (its code outside
+// functions) then Start, FixedUpdate, trigger messages, Update, coroutines, Invoke, LateUpdate,
+// OnGUI, OnPostRender, end-of-frame destruction and level loading.
 // Messages are found by name, public or private, as Unity does; one returning IEnumerator runs as
 // a coroutine.
 using System;
@@ -122,7 +123,7 @@ namespace UnityEngine
 			Time.BeginFrame();
 			Input.BeginFrame();
 			foreach (MonoBehaviour mb in Live().ToArray())
-				if (!mb.started && mb.enabled && !mb.destroyed && mb.go.activeInHierarchy) { mb.started = true; Call(mb, "Start"); }
+				if (!mb.started && mb.enabled && !mb.destroyed && mb.go.activeInHierarchy) { mb.started = true; Call(mb, "Main"); Call(mb, "Start"); }
 			Each("FixedUpdate");
 			Physics.Step();
 			Each("Update");

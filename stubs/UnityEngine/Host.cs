@@ -57,18 +57,22 @@ namespace UnityEngine
 		/// <summary>Types into the index-th text field of the next OnGUI pass (applied on the next frame).</summary>
 		public static void TypeInto(int index, string text) => GUI.fieldValues[index] = text;
 
-		/// <summary>Clicks the object as the mouse would: OnMouseDown, then OnMouseUp and OnMouseUpAsButton.</summary>
+		/// <summary>
+		/// Clicks the object as the mouse would: OnMouseDown, then OnMouseUp and OnMouseUpAsButton.
+		/// As in Unity, a hidden GUI element or an inactive object gets none of them.
+		/// </summary>
 		public static void ClickObject(GameObject target)
 		{
 			GUIElement el = target.GetComponent<GUIElement>();
 			if (el != null) { Rect r = el.ScreenRect(); MoveMouse(r.center.x, Screen.height - r.center.y); }
+			bool hit = target.activeInHierarchy && (el == null || el.enabled);
 			// Unity sends the mouse messages before the frame's Updates.
 			Press("mouse0");
-			target.SendMessage("OnMouseDown", SendMessageOptions.DontRequireReceiver);
+			if (hit) target.SendMessage("OnMouseDown", SendMessageOptions.DontRequireReceiver);
 			Engine.Frame();
 			Release("mouse0");
-			target.SendMessage("OnMouseUp", SendMessageOptions.DontRequireReceiver);
-			target.SendMessage("OnMouseUpAsButton", SendMessageOptions.DontRequireReceiver);
+			if (hit) target.SendMessage("OnMouseUp", SendMessageOptions.DontRequireReceiver);
+			if (hit) target.SendMessage("OnMouseUpAsButton", SendMessageOptions.DontRequireReceiver);
 			Engine.Frame();
 		}
 

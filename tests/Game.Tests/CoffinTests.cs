@@ -108,6 +108,7 @@ public class CoffinTests : Play
 		open.coffinLid = new GameObject("Lid").transform;
 		open.coffinKey = new GameObject("Coffin Key"); open.coffinKey.SetActive(false);
 		CoffinShootScene shoot = room.AddComponent<CoffinShootScene>();
+		shoot.coffin = new GameObject("Coffin", typeof(Animation));
 		shoot.flashlight = l.flashlight.GetComponent<Light>(); shoot.blueLight = new GameObject("Blue Light"); shoot.blueLight.SetActive(false);
 		Host.Step(2);
 		l.player.transform.position = room.transform.position;

@@ -52,6 +52,9 @@ public class ResultsTests : Play
 		ScoreServer.AddUser("linda", "t0ken");
 		Escape(false);
 		Host.Until(() => GameObject.Find("Yes").GetComponent<GUIText>().enabled, 90);
+		Host.ClickObject(GameObject.Find("Submit")); // still hidden: it takes no click
+		Host.Seconds(0.3f);
+		Assert.False(GameObject.Find("Could not verify").GetComponent<GUIText>().enabled);
 		Submit("guess");
 		Host.Seconds(0.3f);
 		Assert.True(GameObject.Find("Could not verify").GetComponent<GUIText>().enabled);

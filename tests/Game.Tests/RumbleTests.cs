@@ -77,6 +77,7 @@ public class RumbleTests : Play
 		l.player.transform.position = zone.transform.position;
 		Host.Seconds(0.4f);
 		Assert.Contains("door_slam", Host.animations);
+		Assert.Equal(1.4f, slam.door.GetComponent<Animation>()["door_slam"].speed);
 		Assert.Equal(0.2f, GamePad.LeftMotor);
 		Assert.Equal(0.2f, GamePad.RightMotor);
 		Host.Seconds(0.6f);

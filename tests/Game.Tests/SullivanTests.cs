@@ -261,5 +261,8 @@ public class SullivanTests : Play
 		Assert.True(vDoor.GetComponent<LockedDoor1EXTENDED>().hasKey);
 		Assert.False(key.GetComponent<Renderer>().enabled);
 		Assert.Equal(3, sullivan.GetComponent<Animation>()["sullivan_walk_2"].speed);
+		Assert.Equal(1.2f, sullivan.GetComponent<Animation>()["sullivan_drift"].speed);
+		Assert.Equal(1.4f, sullivan.GetComponent<Animation>()["sullivan_charge"].speed);
+		Assert.Equal(4, sullivan.GetComponent<Animation>()["sullivan_kill"].layer);
 	}
 }
