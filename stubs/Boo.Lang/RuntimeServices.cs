@@ -79,16 +79,9 @@ namespace Boo.Lang.Runtime
 
 		public static float UnboxSingle(object o) => Convert.ToSingle(o, CultureInfo.InvariantCulture);
 
-		// UnityScript's +: strings join, numbers add.
+		// UnityScript's + on a string: the other side joins it as text.
 		public static string op_Addition(string a, object b) => a + Str(b);
-		public static string op_Addition(object a, string b) => Str(a) + b;
 		public static string op_Addition(string a, string b) => a + b;
-		public static object op_Addition(object a, object b)
-		{
-			if (a is string || b is string) return Str(a) + Str(b);
-			if (a is int x && b is int y) return x + y;
-			return Convert.ToDouble(a) + Convert.ToDouble(b);
-		}
 		static string Str(object o) => o is float f ? f.ToString(CultureInfo.InvariantCulture) : o is double d ? d.ToString(CultureInfo.InvariantCulture) : o?.ToString() ?? "";
 	}
 }

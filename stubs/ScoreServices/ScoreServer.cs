@@ -6,8 +6,7 @@ namespace ScoreServices
 {
 	public class Score
 	{
-		public string user, text;
-		public int sort, table;
+		public int sort;
 	}
 
 	public class ScoreServer
@@ -24,7 +23,7 @@ namespace ScoreServices
 		public bool AddScore(string name, string token, string text, int sort, int table)
 		{
 			if (!VerifyUser(name, token)) return false;
-			scores.Add(new Score { user = name, text = text, sort = sort, table = table });
+			scores.Add(new Score { sort = sort });
 			return true;
 		}
 	}

@@ -1,5 +1,5 @@
-// Stand-in for Unity's SceneManager: the loaded scene and the sceneLoaded event that the host
-// answers by building the scene's objects.
+// Stand-in for Unity's SceneManager: the loaded scene and the sceneLoaded event (a UnityAction)
+// that the host answers by building the scene's objects.
 using UnityEngine;
 
 namespace UnityEngine.SceneManagement
@@ -8,7 +8,7 @@ namespace UnityEngine.SceneManagement
 	{
 		public string name;
 	}
-	public enum LoadSceneMode { Single, Additive }
+	public enum LoadSceneMode { Single }
 
 	public static class SceneManager
 	{

@@ -4,7 +4,6 @@
 // was dragged to, a text field what was typed into it.
 using System;
 using System.Collections.Generic;
-using System.Linq;
 
 namespace UnityEngine
 {
@@ -12,7 +11,6 @@ namespace UnityEngine
 	{
 		public string kind, text;
 		public Rect rect;
-		public override string ToString() => kind + " \"" + text + "\" " + rect;
 	}
 
 	public enum EventType { Repaint }
@@ -26,7 +24,7 @@ namespace UnityEngine
 
 	public class RectOffset { public int top, bottom; }
 	public class GUIStyleState { public Color textColor = Color.white; }
-	public enum TextAnchor { UpperLeft, UpperCenter }
+	public enum TextAnchor { UpperCenter }
 
 	[Serializable]
 	public class GUIStyle
@@ -41,8 +39,7 @@ namespace UnityEngine
 	public class GUISkin : Object
 	{
 		public GUIStyle scrollView = new GUIStyle();
-		public GUIStyle[] customStyles = new GUIStyle[0];
-		public GUIStyle GetStyle(string name) => customStyles.FirstOrDefault(s => s.name == name) ?? new GUIStyle { name = name };
+		public GUIStyle GetStyle(string name) => new GUIStyle { name = name };
 	}
 
 	public class GUILayoutOption { }

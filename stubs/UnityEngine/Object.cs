@@ -1,5 +1,5 @@
 // Stand-in for Unity's object model: Object (destroyed objects compare equal to null), GameObject,
-// Component, Behaviour and Transform, with the members the game calls.
+// Component, Behaviour, Transform and SendMessageOptions, with the members the game calls.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -124,14 +124,12 @@ namespace UnityEngine
 		public GameObject gameObject => go;
 		public Transform transform => go?.transform;
 		public override string name { get => go.name; set => go.name = value; }
-		public string tag { get => go.tag; set => go.tag = value; }
+		public string tag => go.tag;
 		public bool CompareTag(string t) => go.tag == t;
 
 		public Component GetComponent(Type t) => go.GetComponent(t);
 		public T GetComponent<T>() => go.GetComponent<T>();
 		public Component GetComponent(string type) => go.GetComponent(type);
-		public Component[] GetComponents(Type t) => go.GetComponents(t);
-		public T[] GetComponents<T>() => go.GetComponents<T>();
 		public Component[] GetComponentsInChildren(Type t, bool includeInactive = false) =>
 			Engine.Descendants(transform, includeInactive).SelectMany(x => x.go.components).Where(c => !c.destroyed && t.IsInstanceOfType(c)).ToArray();
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) => GetComponentsInChildren(typeof(T), includeInactive).Cast<T>().ToArray();
@@ -208,8 +206,6 @@ namespace UnityEngine
 		public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
 		public Vector3 localEulerAngles { get => localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
 		public Vector3 forward => rotation * Vector3.forward;
-		public Vector3 right => rotation * Vector3.right;
-		public Vector3 up => rotation * Vector3.up;
 
 		internal Vector3 TransformPoint(Vector3 p) => rotation * Vector3.Scale(p, lossyScale) + position;
 		internal Vector3 InverseTransformPoint(Vector3 p)

@@ -9,7 +9,7 @@ namespace UnityEngine
 {
 	public class Camera : Behaviour
 	{
-		public float fieldOfView = 60, depth;
+		public float fieldOfView = 60;
 		public int cullingMask = -1;
 		public static Camera main => Engine.objects.Where(g => g.tag == "MainCamera" && g.activeInHierarchy)
 			.Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c != null && c.enabled);
@@ -38,7 +38,7 @@ namespace UnityEngine
 		public bool enabled = true;
 		Material[] mats = { new Material() };
 		public Material material { get => mats[0]; set => mats[0] = value; }
-		public Material sharedMaterial { get => mats[0]; set => mats[0] = value; }
+		public Material sharedMaterial => mats[0];
 		public Material[] materials { get => mats; set => mats = value; }
 	}
 	public class MeshRenderer : Renderer { }
@@ -89,27 +89,18 @@ namespace UnityEngine
 	}
 
 	public enum WrapMode { Once = 1, Loop = 2, PingPong = 4, Default = 0, ClampForever = 8 }
-	public enum PlayMode { StopSameLayer, StopAll }
 
 	public class AnimationState
 	{
 		public float length = 1, speed = 1;
 		public int layer;
 		public WrapMode wrapMode;
-		internal float startedAt = -1;
-		internal bool Playing(WrapMode fallback)
-		{
-			if (startedAt < 0) return false;
-			WrapMode w = wrapMode == WrapMode.Default ? fallback : wrapMode;
-			return w == WrapMode.Loop || w == WrapMode.PingPong || w == WrapMode.ClampForever || (Time.time - startedAt) * speed < length;
-		}
 	}
 
-	// Legacy Animation: a state per clip name, made on first use; a state plays for its length.
+	// Legacy Animation: a state per clip name, made on first use; the clips played are recorded.
 	public class Animation : Behaviour
 	{
 		readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
-		public WrapMode wrapMode;
 		public AnimationState this[string name]
 		{
 			get
@@ -118,19 +109,14 @@ namespace UnityEngine
 				return s;
 			}
 		}
-		public bool isPlaying => states.Values.Any(s => s.Playing(wrapMode));
-		public bool Play(string name) => Play(name, PlayMode.StopSameLayer);
-		public bool Play(string name, PlayMode mode)
+		public bool Play(string name)
 		{
-			AnimationState s = this[name];
-			foreach (AnimationState o in states.Values) if (o != s && (mode == PlayMode.StopAll || o.layer == s.layer)) o.startedAt = -1;
-			s.startedAt = Time.time;
 			Host.animations.Add(name);
 			return true;
 		}
 		public void CrossFade(string name) => Play(name);
 		public void CrossFade(string name, float fade) => Play(name);
-		public void Stop(string name) { this[name].startedAt = -1; }
+		public void Stop(string name) { }
 	}
 
 	public struct LayerMask

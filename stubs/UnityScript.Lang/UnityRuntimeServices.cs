@@ -18,9 +18,7 @@ namespace UnityScript.Lang
 	public class Array : IEnumerable
 	{
 		readonly ArrayList items = new ArrayList();
-		public int length => items.Count;
 		public void Add(object o) => items.Add(o);
-		public object this[int i] { get => items[i]; set => items[i] = value; }
 		public IEnumerator GetEnumerator() => items.GetEnumerator();
 	}
 }
