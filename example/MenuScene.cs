@@ -43,10 +43,10 @@ public static class MenuScene
 		menu.donationLink.text = "Donate";
 		menu.blackScreen = new GameObject("Black Screen").AddComponent<GUITexture>();
 		menu.blackScreen.enabled = false;
-		menu.backButton = Button("Back Button", "Back", 0.1f).gameObject;
+		menu.backButton = Text("Back Button", "Back", 0.1f, true).gameObject;
 		menu.backButton.AddComponent<BackButton>();
 		menu.backButton.SetActive(false);
-		ClearGameData clear = Button("Clear Button", "Clear Save Data", 0.2f).gameObject.AddComponent<ClearGameData>();
+		ClearGameData clear = Text("Clear Button", "Clear Save Data", 0.2f, true).gameObject.AddComponent<ClearGameData>();
 		clear.checkpointText = menu.checkpointText;
 		clear.scoreText = menu.scoreText;
 		menu.clearButton = clear.gameObject;
@@ -54,20 +54,13 @@ public static class MenuScene
 		return cam;
 	}
 
-	public static GUIText Text(string name, string text, float height)
+	// A text starts hidden unless shown: the menu's button texts stay on and come and go with their object.
+	public static GUIText Text(string name, string text, float height, bool shown = false)
 	{
 		GUIText t = new GameObject(name).AddComponent<GUIText>();
 		t.transform.position = new Vector3(0.5f, height, 0);
 		t.text = text;
-		t.enabled = false;
-		return t;
-	}
-
-	// A clickable text: shown and hidden by its object, as the menu does.
-	static GUIText Button(string name, string text, float height)
-	{
-		GUIText t = Text(name, text, height);
-		t.enabled = true;
+		t.enabled = shown;
 		return t;
 	}
 }

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using XInputDotNetPure;
 
 public class ActivateFlickerEXTENDED : MonoBehaviour
 {

@@ -125,8 +125,8 @@ namespace UnityEngine
 		static int horizontal;
 		static Rect Next()
 		{
-			last = horizontal > 0 ? new Rect(Area.x + x, Area.y + y, cellWidth, rowHeight) : new Rect(Area.x, Area.y + y, Area.width, rowHeight);
-			if (horizontal > 0) x += cellWidth; else y += rowHeight;
+			if (horizontal > 0) { last = new Rect(Area.x + x, Area.y + y, cellWidth, rowHeight); x += cellWidth; }
+			else { last = new Rect(Area.x, Area.y + y, Area.width, rowHeight); y += rowHeight; }
 			return last;
 		}
 

@@ -43,7 +43,7 @@ public abstract class Play : IDisposable
 		{
 			SubmitScore s = b.gameObject.AddComponent<SubmitScore>();
 			s.isKong = kong; s.isGameJolt = !kong;
-			s.otherButton = b == yes ? no : b == no ? yes : b == submit ? yes : yes;
+			s.otherButton = b == yes ? no : yes;
 			s.submitButtonText = submit; s.cancelButtonText = cancel; s.couldNotVerifyText = verify; s.scoreSentText = sent;
 			s.couldNotSendText = notSent; s.scoreText = score; s.submitScoreQuestion = GameObject.Find("Submit?").GetComponent<GUIText>();
 		}
