@@ -65,6 +65,9 @@ public class AndroidFPSMovement : MonoBehaviour
 	// Update is called once per frame
 	public virtual void  Update (){		
 		float diff;
+		// The look input is this frame's drag only, so a finger held still or moved into the left
+		// half stops the turn.
+		rightFingerInput = new Vector2(0,0);
 		foreach(Touch myTouch in Input.touches){
 			//Register the initial touch on the screen
 			if(myTouch.phase == TouchPhase.Began){
@@ -156,7 +159,7 @@ public class AndroidFPSMovement : MonoBehaviour
 		
 		// Each frame closes 10% of the remaining angle, which eases the turn.
 		transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.Euler(0, originalRotation + rotationX, 0), 0.1f);
-		cameraPivot.localRotation = Quaternion.Slerp(cameraPivot.localRotation, Quaternion.Euler(cameraPivot.localRotation.x-rotationY, 0, 0), 0.1f);
+		cameraPivot.localRotation = Quaternion.Slerp(cameraPivot.localRotation, Quaternion.Euler(-rotationY, 0, 0), 0.1f);
 		
 		
 		moveDirection = thisTransform.TransformDirection(new Vector3( leftFingerInput.x, 0, leftFingerInput.y));

@@ -216,6 +216,7 @@ public class Barrier : UnityEngine.MonoBehaviour {
         // restore paths.
         player.GetComponent<LindaControls1>().enabled = true;
         player.GetComponent<UnityEngine.AudioSource>().mute = false;
+        player.GetComponent<PauseMenu>().canPause = true;
         UnityEngine.Object.Destroy(this);
     }
 }

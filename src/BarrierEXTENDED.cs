@@ -164,6 +164,12 @@ public class BarrierEXTENDED : MonoBehaviour
 					((AudioSource)this.player.GetComponent(typeof(AudioSource))).mute = false;
 					Screen.lockCursor = true;
 					((PauseMenuEXTENDED)this.player.GetComponent(typeof(PauseMenuEXTENDED))).canPause = true;
+					if (this.firstChaseEnd == theBoolean0)
+					{
+						((HaspsPrompt)this.haspsPromptObj.GetComponent(typeof(HaspsPrompt))).isVRoom = false;
+						((HaspsPrompt)this.haspsPromptObj.GetComponent(typeof(HaspsPrompt))).iDontWantToGoBack = true;
+						((Behaviour)((HaspsPrompt)this.haspsPromptObj.GetComponent(typeof(HaspsPrompt)))).enabled = true;
+					}
 				}
 				this.collided = false;
 				if (this.newspaperPrompt == theBoolean0)

@@ -86,8 +86,9 @@ public class CameraShake2 : MonoBehaviour
     public void Shake ()
     {
         shakeTime = true;
-        shake_intensity = 0.1f;
+        // StopShake first ends a constant shake, and it zeroes the intensity, so it comes before.
         StopShake();
+        shake_intensity = 0.1f;
          
 
     }

@@ -47,7 +47,7 @@ public class ImageSequence2 : MonoBehaviour
         return a.name.CompareTo(b.name);
     }
 
-    public virtual void FixedUpdate ()
+    public virtual void Update ()
     {
         bool boolean1 = true;
      
@@ -64,7 +64,7 @@ public class ImageSequence2 : MonoBehaviour
             
         if(playing==boolean1 && index2 < frames.Length)
         {
-            int index0 = (int)(Time.time * framesPerSecond);
+            int index0 = (int)(Time.timeSinceLevelLoad * framesPerSecond);
             index2 = index0;
  
             //play audio once
@@ -79,8 +79,8 @@ public class ImageSequence2 : MonoBehaviour
             theScreen.texture = frames[index0];
         }
     
-        // Ends once the raw index reaches the frame count, e.g. 100 frames at 10 fps after about
-        // 10 s of Time.time.
+        // Ends once the raw index reaches the frame count, e.g. 100 frames at 10 fps about 10 s
+        // after this scene loaded.
         if(playing==boolean1 && index2 >= frames.Length && loadingLevel==false)
         {
             loadingLevel = true;

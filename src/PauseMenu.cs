@@ -161,21 +161,25 @@ public class PauseMenu : UnityEngine.MonoBehaviour
 			{
 				areYouSure = false;
 			}
-			if (UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Tab) && settings == true || UnityEngine.Input.GetButtonDown("360_Start") && settings == true)
+			else if (UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Tab) && settings == true || UnityEngine.Input.GetButtonDown("360_Start") && settings == true)
 			{
 				settings = false;
 			}
-			if (UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Tab) && howToPlay == true || UnityEngine.Input.GetButtonDown("360_Start") && howToPlay == true)
+			else if (UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Tab) && howToPlay == true || UnityEngine.Input.GetButtonDown("360_Start") && howToPlay == true)
 			{
 				howToPlay = false;
 			}
-			if (UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Tab) && !howToPlay && !settings && !areYouSure && paused == true || UnityEngine.Input.GetButtonDown("360_Start") && !howToPlay && !settings && !areYouSure && paused == true)
+			else if (UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Tab) && !howToPlay && !settings && !areYouSure && paused == true || UnityEngine.Input.GetButtonDown("360_Start") && !howToPlay && !settings && !areYouSure && paused == true)
 			{
 				// Time scale goes back to 1 before the coroutine starts because WaitForSeconds
 				// counts scaled time. At a time scale of 0 the wait inside Unpause would never
 				// end.
 				UnityEngine.Time.timeScale = 1.0F;
 				StartCoroutine(Unpause());
+				if (pausedGUI)
+				{
+					pausedGUI.enabled = false;
+				}
 			}
 		}
 		if (UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Tab) && !areYouSure && canPause == true && !paused || UnityEngine.Input.GetButtonDown("360_Start") && !areYouSure && canPause == true && !paused)

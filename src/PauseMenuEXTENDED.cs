@@ -211,11 +211,11 @@ public class PauseMenuEXTENDED : MonoBehaviour
         {
             if ((Input.GetKeyDown(KeyCode.Tab) && this.areYouSure == includeInactive) || Input.GetButtonDown("360_Start") && this.areYouSure == includeInactive)
                 this.areYouSure = false;
-            if ((Input.GetKeyDown(KeyCode.Tab) && this.settings == includeInactive) || Input.GetButtonDown("360_Start") && this.settings == includeInactive)
+            else if ((Input.GetKeyDown(KeyCode.Tab) && this.settings == includeInactive) || Input.GetButtonDown("360_Start") && this.settings == includeInactive)
                 this.settings = false;
-            if ((Input.GetKeyDown(KeyCode.Tab) && this.howToPlay == includeInactive) || Input.GetButtonDown("360_Start") && this.howToPlay == includeInactive)
+            else if ((Input.GetKeyDown(KeyCode.Tab) && this.howToPlay == includeInactive) || Input.GetButtonDown("360_Start") && this.howToPlay == includeInactive)
                 this.howToPlay = false;
-            if (((((((Input.GetKeyDown(KeyCode.Tab) && this.howToPlay == false) && this.settings == false) && this.areYouSure == false) 
+            else if (((((((Input.GetKeyDown(KeyCode.Tab) && this.howToPlay == false) && this.settings == false) && this.areYouSure == false) 
                         && this.paused == includeInactive) || 
                             (Input.GetButtonDown("360_Start") && this.howToPlay == false) && this.settings == false) && this.areYouSure == false) 
                         && this.paused == includeInactive)
@@ -224,6 +224,8 @@ public class PauseMenuEXTENDED : MonoBehaviour
                 // never finishes while time is stopped.
                 Time.timeScale = 1f;
                 this.StartCoroutine_Auto(this.Unpause());
+                if ((bool)this.pausedGUI)
+                    this.pausedGUI.enabled = false;
             }
         }
 

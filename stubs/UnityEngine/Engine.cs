@@ -185,6 +185,7 @@ namespace UnityEngine
 			foreach (GameObject g in objects.ToArray().Where(g => g.transform.parent == null && !g.keep)) DestroyNow(g);
 			coroutines.RemoveAll(c => c.owner.destroyed);
 			Application.loadedLevelName = level;
+			Time.levelLoadedAt = Time.time;
 			building = new List<Component>();
 			try { SceneManagement.SceneManager.RaiseLoaded(level); }
 			finally

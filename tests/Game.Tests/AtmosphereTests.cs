@@ -154,6 +154,10 @@ public class AtmosphereTests : Play
 		Host.Seconds(1);
 		Assert.True(shake.shake_intensity <= 0);
 		Assert.True(hint.color.a < 0.1f);
+		shake.SendMessage("Shake");
+		still = l.cam.transform.localRotation;
+		Host.Step();
+		Assert.NotEqual(still, l.cam.transform.localRotation);
 		Host.Seconds(1.2f);
 		Assert.False(hint.enabled);
 	}

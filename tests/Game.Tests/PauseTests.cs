@@ -33,6 +33,21 @@ public class PauseTests : Play
 		Assert.Equal(1, Time.timeScale);
 		Assert.True(Camera.main.GetComponent<MouseLook>().enabled);
 		Assert.True(pause.GetComponent<LindaControls1>().canControl);
+
+		GUITexture overlay = Make("Paused Overlay").AddComponent<GUITexture>();
+		overlay.enabled = false;
+		Boo.Lang.Runtime.RuntimeServices.SetProperty(pause, "pausedGUI", overlay);
+		Host.Tap(KeyCode.Tab);
+		Host.Step(2);
+		Assert.True(overlay.enabled);
+		Assert.True(Host.Click("Settings"));
+		Host.Tap(KeyCode.Tab); // leaves the settings page only
+		Assert.Equal(true, Boo.Lang.Runtime.RuntimeServices.GetProperty(pause, "paused"));
+		Assert.True(Host.Shows("Continue"));
+		Host.Tap(KeyCode.Tab);
+		Host.Step(3);
+		Assert.Equal(false, Boo.Lang.Runtime.RuntimeServices.GetProperty(pause, "paused"));
+		Assert.False(overlay.enabled);
 	}
 
 	[Fact]

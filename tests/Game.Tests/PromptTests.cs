@@ -22,6 +22,17 @@ public class PromptTests : Play
 		Assert.True(l.player.GetComponent<LindaControls1>().canControl);
 		Assert.True(barrier.objectToActivate.activeSelf);
 		Assert.True(barrier == null);
+
+		l.myrtle.SetActive(false); // with her about, her gaze check gives pausing back
+		Barrier table = Zone("Key Under Table", l.player.transform.position).AddComponent<Barrier>();
+		table.player = l.player; table.keyUnderTablePrompt = true; table.theMessage = "A key under the table.";
+		table.key = Make("Key"); table.keyTakeSound = Clip("key_take");
+		Assert.True(Host.Until(() => Host.Shows("A key under the table."), 3));
+		Assert.False(l.player.GetComponent<PauseMenu>().canPause);
+		Assert.True(Host.Click("Take It"));
+		Host.Seconds(1.1f); // the stand-up clip
+		Assert.True(l.player.GetComponent<LindaControls1>().canControl);
+		Assert.True(l.player.GetComponent<PauseMenu>().canPause);
 	}
 
 	[Fact]

@@ -33,13 +33,15 @@ public class ScreenTests : Play
 		scenes["menu"] = () => { };
 
 		Host.Load("attention");
+		Host.Seconds(31); // longer than the intro, which counts from its own load
 		Host.Tap(KeyCode.Space);
 		Host.Step();
 		Assert.Equal("loader", Application.loadedLevelName);
 		Host.Seconds(1.1f);
 		Assert.Equal("intro", Application.loadedLevelName);
 		Host.Step(3);
-		Assert.Equal("frame" + ((int)(Time.time * 10) % 300).ToString("000"), Object.FindObjectOfType<ImageSequence2>().theScreen.texture.name);
+		Assert.Equal("intro", Application.loadedLevelName);
+		Assert.Equal("frame" + ((int)(Time.timeSinceLevelLoad * 10) % 300).ToString("000"), Object.FindObjectOfType<ImageSequence2>().theScreen.texture.name);
 		Assert.Contains("intro_voice", Host.played);
 		Host.Tap(KeyCode.Space);
 		Assert.Equal("menu", Application.loadedLevelName);

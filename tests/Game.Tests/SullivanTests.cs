@@ -121,7 +121,15 @@ public class SullivanTests : Play
 		Assert.False(sullivan.activeSelf);
 		Assert.True(timer.enabled);
 		Host.Seconds(3);
-		Assert.True(l.player.GetComponent<SullivanFirstChaseEnd>().promptObject.GetComponent<BarrierEXTENDED>().collided);
+		BarrierEXTENDED prompt = l.player.GetComponent<SullivanFirstChaseEnd>().promptObject.GetComponent<BarrierEXTENDED>();
+		Assert.True(prompt.collided);
+		prompt.player = l.player; prompt.firstChaseEnd = true; prompt.pressedA = true;
+		prompt.haspsPromptObj = new GameObject("Hasps", typeof(HaspsPrompt));
+		prompt.haspsPromptObj.GetComponent<HaspsPrompt>().enabled = false;
+		prompt.enabled = true;
+		Host.Tap("360_AButton");
+		Assert.True(prompt.haspsPromptObj.GetComponent<HaspsPrompt>().enabled);
+		Assert.True(prompt.haspsPromptObj.GetComponent<HaspsPrompt>().iDontWantToGoBack);
 	}
 
 	[Fact]

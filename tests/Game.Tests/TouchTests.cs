@@ -36,6 +36,10 @@ public class TouchTests : Play
 		Host.Step();
 		Host.Touch(Finger(2, TouchPhase.Moved, 1030, 400, 30, 0));
 		Host.Step();
+		float turned = touch.rotationX;
+		Host.Touch(Finger(2, TouchPhase.Stationary, 1030, 400));
+		Host.Step(10);
+		Assert.Equal(turned, touch.rotationX); // a finger held still stops the turn
 		Host.Touch(Finger(2, TouchPhase.Ended, 1030, 400));
 		Host.Seconds(1);
 		Assert.Equal(touch.rotationX, player.transform.eulerAngles.y, 1.0);
