@@ -35,6 +35,8 @@ public class CombineMeshes : MonoBehaviour
 			((Renderer)filters[index].GetComponent(typeof(Renderer))).enabled = false;
 			index++;
 		}
+		// Only the filled entries are combined.
+		System.Array.Resize(ref combine, i);
 		((MeshFilter)this.GetComponent(typeof(MeshFilter))).mesh = new Mesh();
 		((MeshFilter)this.GetComponent(typeof(MeshFilter))).mesh.CombineMeshes(combine);
 		((Renderer)this.GetComponent(typeof(Renderer))).material = ((Renderer)filters[1].GetComponent(typeof(Renderer))).sharedMaterial;

@@ -43,10 +43,10 @@ public class FadeOutChaseMusic : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// fadeValue is not reset here. A second call after a finished fade jumps both volumes straight
-	/// to 0.
+	/// Each call fades from the current volumes, so a second fade takes as long as the first.
 	/// </summary>
 	public virtual void FadeOut () {
+		fadeValue = 0 ;
 		prevChase = chaseMusic.volume ;
 		prevTrains = chaseTrains.volume ;
 		fadeTime = true ;

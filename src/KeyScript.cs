@@ -30,17 +30,16 @@ public class KeyScript : MonoBehaviour
 
     public virtual void OnTriggerEnter(Collider other)
     {
-        // Any collider entering sets this, not only the player.
-        inZone = true;
+        // Only the player counts, so another collider coming or going leaves it as it is.
+        if (other.CompareTag("Player")) inZone = true;
     }
 
     public virtual void OnTriggerExit(Collider other)
     {
-        // Any collider leaving clears this, even while another collider is still inside.
-        inZone = false;
+        if (other.CompareTag("Player")) inZone = false;
     }
 
-    public virtual void FixedUpdate()
+    public virtual void Update()
     {
         var required = true;
 

@@ -75,9 +75,8 @@ public class KneelDown : MonoBehaviour {
 		if(other.CompareTag("Player")){
 			steppedInRange = false;
 		}
-		// Any exit clears enter, even one by an unrelated collider, while the two flags keep their
-		// own state.
-		enter = false;
+		// Either of the two leaving clears enter; an unrelated collider leaving does not.
+		enter = looking && steppedInRange;
 	}
 	
 	/// <summary>

@@ -33,10 +33,11 @@ public Renderer display;
 /// </summary>
 public void OnPostRender () {
 if(grab){
-// A new full-screen texture is made on every capture.
+// A new full-screen texture is made on every capture, and the last one is let go.
 Texture2D screenTex = new Texture2D (Screen.width,Screen.height);
 screenTex.ReadPixels(new Rect(0, 0, Screen.width, Screen.height), 0, 0);
 screenTex.Apply();
+Destroy(damnTexture);
 damnTexture = screenTex;
 Delay();
 grab=false;

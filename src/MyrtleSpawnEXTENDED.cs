@@ -44,10 +44,11 @@ public class MyrtleSpawnEXTENDED : MonoBehaviour
 	void ScanForTarget (){
 	    if (gameObject.active == true){
 	        target = GetNearestTaggedObject();
-	        if (target)
+	        if (target) {
 	            StartCoroutine(GoToDistant());
 	            StartCoroutine(KillDelay());
 	            appeared = false;
+	        }
 	    }
 	}
 	

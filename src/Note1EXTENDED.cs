@@ -370,9 +370,8 @@ public class Note1EXTENDED : MonoBehaviour
 			{
 				playerInRange = false;
 			}
-			// Leaving with either collider ends interaction, even if the other one is still
-			// inside.
-			enter = false;
+			// Leaving with either collider ends interaction; another collider leaving does not.
+			enter = sightInRange && playerInRange;
 		}
 	}
 

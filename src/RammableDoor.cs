@@ -89,7 +89,7 @@ public class RammableDoor : MonoBehaviour {
 		if(lookAtDoor == _true){//This will force the player to stop looking around for a second.
 				// Only the camera's yaw is kept, so the view eases toward level at a rate of 6 per
 				// second while lookAtDoor is set.
-				Quaternion newRotation = Quaternion.Euler(0,Camera.main.transform.localRotation.y,0);
+				Quaternion newRotation = Quaternion.Euler(0,Camera.main.transform.localEulerAngles.y,0);
 				Camera.main.transform.localRotation = Quaternion.Slerp(Camera.main.transform.localRotation, newRotation, Time.deltaTime*6);
 		}
 		

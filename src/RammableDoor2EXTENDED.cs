@@ -96,7 +96,7 @@ public class RammableDoor2EXTENDED : MonoBehaviour
 			GetComponent<AudioSource>().PlayOneShot(breakSound);
 		}
 		if(lookAtDoor == _true){
-			Quaternion newRotation = Quaternion.Euler(0,Camera.main.transform.localRotation.y,0);
+			Quaternion newRotation = Quaternion.Euler(0,Camera.main.transform.localEulerAngles.y,0);
 			Camera.main.transform.localRotation = Quaternion.Slerp(Camera.main.transform.localRotation, newRotation, Time.deltaTime*6);
 		}
 		if(ramTime == _true){

@@ -117,7 +117,7 @@ public class RammableDoorEXTENDED : MonoBehaviour
 		}
 		if (lookAtDoor == flag)
 		{
-			Quaternion quaternion = Quaternion.Euler(0, ((Transform)Camera.main.transform).localRotation.y, 0f);
+			Quaternion quaternion = Quaternion.Euler(0, ((Transform)Camera.main.transform).localEulerAngles.y, 0f);
 			((Transform)Camera.main.transform).localRotation = Quaternion.Slerp(((Transform)Camera.main.transform).localRotation, quaternion, Time.deltaTime * 6);
 		}
 		// For the first second after the prompt closes, the player is pulled to ramStart before

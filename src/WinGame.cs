@@ -70,13 +70,13 @@ public class WinGame : MonoBehaviour
 			StartCoroutine(Delay());
 			(GetComponent(typeof(AudioSource)) as AudioSource).PlayOneShot(breakSound);
 		}
-		// Rolls seconds into minutes and minutes into hours. Seconds wrap once past 59, so a
-		// frame's overshoot is dropped.
+		// Rolls seconds into minutes and minutes into hours. Seconds wrap at 60, and a frame's
+		// overshoot is dropped.
 		if (minutes > 59) {
 			minutes = 0;
 			hours++;
 		}
-		if (!(gameTimer <= 59)) {
+		if (!(gameTimer < 60)) {
 			gameTimer = 0;
 			minutes++;
 		}

@@ -74,9 +74,9 @@ hours += 1;
 }
 
 
-// gameTimer holds only the seconds of the current minute and resets each time it passes 59.
+// gameTimer holds only the seconds of the current minute and resets each time it reaches 60.
 // gameTime keeps the unbroken total used for the time bonus.
-if (gameTimer > 59)
+if (gameTimer >= 60)
 {
 gameTimer = 0;
 minutes += 1;

@@ -87,7 +87,7 @@ public void Update()
 		}
 
 
-		if (gameTimer > 59)
+		if (gameTimer >= 60)
 		{
 			gameTimer = 0;
 			minutes += 1;
@@ -156,13 +156,14 @@ player.GetComponent<PauseMenuEXTENDED>().canPause = false;
 player.GetComponent<PauseMenuEXTENDED>().paused = false;
 		
 Camera.main.GetComponent<FadeInOut>().fadeOut();
-gameObject.GetComponent<AudioSource>().volume = 0;
 		
 
 CalculateScore();
 
 
 yield return new WaitForSeconds(2);
+// Silenced only once the break sound, played on this source at the click, has been heard.
+gameObject.GetComponent<AudioSource>().volume = 0;
 
 player.GetComponent<PauseMenuEXTENDED>().paused = false;
 

@@ -72,6 +72,7 @@ public class AtmosphereTests : Play
 		Assert.Contains("see_ghost_in", Host.animations);
 		Assert.True(blur.apply);
 		Assert.Equal(0.7f, blur.theGUITex.color.a, 0.05);
+		Texture2D first = blur.damnTexture;
 		Assert.True(mourners.mournersObj.activeSelf);
 		Assert.True(staticFx.enabled && mourners.staticHUD.enabled);
 		Assert.Equal("static", staticFx.theScreen.texture.name);
@@ -80,6 +81,7 @@ public class AtmosphereTests : Play
 		Assert.True(blur.theGUITex.color.a < 0.5f);
 		Assert.False(staticFx.enabled);
 		Host.Seconds(2.5f);
+		Assert.True(first == null && blur.theGUITex.texture != null); // each new capture lets the last go
 		Assert.False(mourners.mournersObj.activeSelf);
 		Assert.True(l.player.GetComponent<LindaControls1>().canControl);
 		Assert.True(mourners == null);

@@ -18,6 +18,7 @@ public class ChaseEndTests : Play
 			win.screeching = screeching = new GameObject("Screeching").AddComponent<AudioSource>();
 			win.earthquakeLoop = new GameObject("Earthquake").AddComponent<AudioSource>();
 			win.finalMonitorMessage = Clip("monitor_message", 4); win.finalSound = Clip("final"); win.countSound = Clip("tick", 0.05f);
+			win.breakSound = Clip("break", 1.5f);
 			win.canWin = true;
 			new GameObject("Point") { tag = "Point" };
 			UnlockLock.currentLockPicks = 3;
@@ -30,6 +31,8 @@ public class ChaseEndTests : Play
 		GameObject.Find("Linda").transform.position = zone.transform.position;
 		Host.Step(2);
 		Host.Tap("mouse0");
+		Assert.Contains("break", Host.played);
+		Assert.Equal(1, zone.GetComponent<AudioSource>().volume); // while the break sounds
 		Host.Seconds(2.1f);
 		Assert.True(Host.Shows("You survived the chase!"));
 		Assert.Null(GameObject.FindWithTag("Point"));
