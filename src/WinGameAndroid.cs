@@ -158,7 +158,7 @@ public void CalculateScore()
 int roundGameTimer = Mathf.RoundToInt(gameTimer);
 
 
-// gameTimer never exceeds 59 here, so this clamp only touches seconds.
+// gameTimer stays under 60 here, so this clamp only touches seconds.
 if (gameTimer > tempScore) gameTimer = tempScore;
 
 	if (hours < 10) hUnder10 = true;
