@@ -176,10 +176,6 @@ public class PauseMenu : UnityEngine.MonoBehaviour
 				// end.
 				UnityEngine.Time.timeScale = 1.0F;
 				StartCoroutine(Unpause());
-				if (pausedGUI)
-				{
-					pausedGUI.enabled = false;
-				}
 			}
 		}
 		if (UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Tab) && !areYouSure && canPause == true && !paused || UnityEngine.Input.GetButtonDown("360_Start") && !areYouSure && canPause == true && !paused)
@@ -479,6 +475,11 @@ public class PauseMenu : UnityEngine.MonoBehaviour
 		var myrtleScript = (Myrtle)myrtle.GetComponent(typeof(Myrtle));
 		myrtleScript.paused = false;
 		pausedText.enabled = false;
+		// Every resume path hides the overlay that PauseDelay showed.
+		if (pausedGUI)
+		{
+			pausedGUI.enabled = false;
+		}
 		UnityEngine.Cursor.visible = false;
 		UnityEngine.Screen.lockCursor = true;
 		var winGame = (WinGame)exitZone.GetComponent(typeof(WinGame));

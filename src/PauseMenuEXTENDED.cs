@@ -224,8 +224,6 @@ public class PauseMenuEXTENDED : MonoBehaviour
                 // never finishes while time is stopped.
                 Time.timeScale = 1f;
                 this.StartCoroutine_Auto(this.Unpause());
-                if ((bool)this.pausedGUI)
-                    this.pausedGUI.enabled = false;
             }
         }
 
@@ -512,6 +510,9 @@ public class PauseMenuEXTENDED : MonoBehaviour
         if (this.myrtle != null)
             ((MyrtleEXTENDED)this.myrtle.GetComponent(typeof(MyrtleEXTENDED))).paused = false;
         this.pausedText.enabled = false;
+        // Every resume path hides the overlay that PauseDelay showed.
+        if ((bool)this.pausedGUI)
+            this.pausedGUI.enabled = false;
         Cursor.visible = false;
         Screen.lockCursor = true;
         if (exitZone != null)
