@@ -22,8 +22,6 @@ public class ActivateBlocker : MonoBehaviour
 	}
 	
 	public virtual void  OnTriggerEnter ( Collider other  ){
-		bool  t = true;
-
 		// done makes this fire once, and only for the Player tag.
 		if(other.CompareTag("Player")&&!done){
 			done = true;
@@ -36,11 +34,11 @@ public class ActivateBlocker : MonoBehaviour
 			}
 			// If both flags are set, BlurLoop1 is started and then stopped in the same call.
 			// Stopping by name only affects coroutines started by name.
-			if(changeEffects1 == t){
+			if(changeEffects1){
 			    ((Animation)Camera.main.GetComponent(typeof(Animation))).Play("decrease_effects_1");
 			    ((MemoryBlur)Camera.main.GetComponent(typeof(MemoryBlur))).StartCoroutine("BlurLoop1");
 			}
-			if(changeEffects2 == t){
+			if(changeEffects2){
 				((Animation)Camera.main.GetComponent(typeof(Animation))).Play("decrease_effects_2");
 				((MemoryBlur)Camera.main.GetComponent(typeof(MemoryBlur))).StopCoroutine("BlurLoop1");
 				((MemoryBlur)Camera.main.GetComponent(typeof(MemoryBlur))).StartCoroutine("BlurLoop2");

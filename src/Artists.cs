@@ -20,12 +20,10 @@ public class Artists : MonoBehaviour {
 	}
 	
 	public void Update () {
-		bool rightSong = true;
-		
 		// Each block compares currentSong with one fixed index, so artistList and songList must
 		// each hold at least 31 entries or this throws IndexOutOfRangeException; entries past
 		// index 30 never play.
-		if (currentSong == artistList[0] && playSong == rightSong) {
+		if (currentSong == artistList[0] && playSong) {
 			// Clearing the flag first makes a button press start its clip once, instead of
 			// restarting it every frame.
 			playSong = false;
@@ -35,181 +33,181 @@ public class Artists : MonoBehaviour {
 		
 		// If two artists share a name, the first block clears playSong, so only the lower index
 		// ever plays.
-		if (currentSong == artistList[1] && playSong == rightSong) {
+		if (currentSong == artistList[1] && playSong) {
 			playSong = false;
 			speaker.GetComponent<AudioSource>().clip = songList[1];
 			speaker.GetComponent<AudioSource>().Play();
 		}
 		
-		if (currentSong == artistList[2] && playSong == rightSong) {
+		if (currentSong == artistList[2] && playSong) {
 			playSong = false;
 			speaker.GetComponent<AudioSource>().clip = songList[2];
 			speaker.GetComponent<AudioSource>().Play();
 		}
 		
-		if (currentSong == artistList[3] && playSong == rightSong) {
+		if (currentSong == artistList[3] && playSong) {
 			playSong = false;
 			speaker.GetComponent<AudioSource>().clip = songList[3];
 			speaker.GetComponent<AudioSource>().Play();
 		}
 		
-		if (currentSong == artistList[4] && playSong == rightSong) {
+		if (currentSong == artistList[4] && playSong) {
 			playSong = false;
 			speaker.GetComponent<AudioSource>().clip = songList[4];
 			speaker.GetComponent<AudioSource>().Play();
 		}
 		
-		if (currentSong == artistList[5] && playSong == rightSong) {
+		if (currentSong == artistList[5] && playSong) {
 			playSong = false;
 			speaker.GetComponent<AudioSource>().clip = songList[5];
 			speaker.GetComponent<AudioSource>().Play();
 		}
 		
-		if (currentSong == artistList[6] && playSong == rightSong) {
+		if (currentSong == artistList[6] && playSong) {
 			playSong = false;
 			speaker.GetComponent<AudioSource>().clip = songList[6];
 			speaker.GetComponent<AudioSource>().Play();
 		}
 		
-		if (currentSong == artistList[7] && playSong == rightSong) {
+		if (currentSong == artistList[7] && playSong) {
 			playSong = false;
 			speaker.GetComponent<AudioSource>().clip = songList[7];
 			speaker.GetComponent<AudioSource>().Play();
 		}
 		
-		if (currentSong == artistList[8] && playSong == rightSong) {
+		if (currentSong == artistList[8] && playSong) {
 			playSong = false;
 			speaker.GetComponent<AudioSource>().clip = songList[8];
 			speaker.GetComponent<AudioSource>().Play();
 		}
 		
-		if (currentSong == artistList[9] && playSong == rightSong) {
+		if (currentSong == artistList[9] && playSong) {
 			playSong = false;
 			speaker.GetComponent<AudioSource>().clip = songList[9];
 			speaker.GetComponent<AudioSource>().Play();
 		}
 		
-		if (currentSong == artistList[10] && playSong == rightSong) {
+		if (currentSong == artistList[10] && playSong) {
 			playSong = false;
 			speaker.GetComponent<AudioSource>().clip = songList[10];
 			speaker.GetComponent<AudioSource>().Play();
 		}
 		
-		if (currentSong == artistList[11] && playSong == rightSong) {
+		if (currentSong == artistList[11] && playSong) {
 			playSong = false;
 			speaker.GetComponent<AudioSource>().clip = songList[11];
 			speaker.GetComponent<AudioSource>().Play();
 		}
 		
-		if (currentSong == artistList[12] && playSong == rightSong) {
+		if (currentSong == artistList[12] && playSong) {
 			playSong = false;
 			speaker.GetComponent<AudioSource>().clip = songList[12];
 			speaker.GetComponent<AudioSource>().Play();
 		}
 		
-		if (currentSong == artistList[13] && playSong == rightSong) {
+		if (currentSong == artistList[13] && playSong) {
 			playSong = false;
 			speaker.GetComponent<AudioSource>().clip = songList[13];
 			speaker.GetComponent<AudioSource>().Play();
 		}
 		
-		if (currentSong == artistList[14] && playSong == rightSong) {
+		if (currentSong == artistList[14] && playSong) {
 			playSong = false;
 			speaker.GetComponent<AudioSource>().clip = songList[14];
 			speaker.GetComponent<AudioSource>().Play();
 		}
 		
-		if (currentSong == artistList[15] && playSong == rightSong) {
+		if (currentSong == artistList[15] && playSong) {
 			playSong = false;
 			speaker.GetComponent<AudioSource>().clip = songList[15];
 			speaker.GetComponent<AudioSource>().Play();
 		}
 		
-		if (currentSong == artistList[16] && playSong == rightSong) {
+		if (currentSong == artistList[16] && playSong) {
 			playSong = false;
 			speaker.GetComponent<AudioSource>().clip = songList[16];
 			speaker.GetComponent<AudioSource>().Play();
 		}
 		
-		if (currentSong == artistList[17] && playSong == rightSong) {
+		if (currentSong == artistList[17] && playSong) {
 			playSong = false;
 			speaker.GetComponent<AudioSource>().clip = songList[17];
 			speaker.GetComponent<AudioSource>().Play();
 		}
 		
-		if (currentSong == artistList[18] && playSong == rightSong) {
+		if (currentSong == artistList[18] && playSong) {
 			playSong = false;
 			speaker.GetComponent<AudioSource>().clip = songList[18];
 			speaker.GetComponent<AudioSource>().Play();
 		}
 		
-		if (currentSong == artistList[19] && playSong == rightSong) {
+		if (currentSong == artistList[19] && playSong) {
 			playSong = false;
 			speaker.GetComponent<AudioSource>().clip = songList[19];
 			speaker.GetComponent<AudioSource>().Play();
 		}
 		
-		if (currentSong == artistList[20] && playSong == rightSong) {
+		if (currentSong == artistList[20] && playSong) {
 			playSong = false;
 			speaker.GetComponent<AudioSource>().clip = songList[20];
 			speaker.GetComponent<AudioSource>().Play();
 		}
 		
-		if (currentSong == artistList[21] && playSong == rightSong) {
+		if (currentSong == artistList[21] && playSong) {
 			playSong = false;
 			speaker.GetComponent<AudioSource>().clip = songList[21];
 			speaker.GetComponent<AudioSource>().Play();
 		}
 		
-		if (currentSong == artistList[22] && playSong == rightSong) {
+		if (currentSong == artistList[22] && playSong) {
 			playSong = false;
 			speaker.GetComponent<AudioSource>().clip = songList[22];
 			speaker.GetComponent<AudioSource>().Play();
 		}
 		
-		if (currentSong == artistList[23] && playSong == rightSong) {
+		if (currentSong == artistList[23] && playSong) {
 			playSong = false;
 			speaker.GetComponent<AudioSource>().clip = songList[23];
 			speaker.GetComponent<AudioSource>().Play();
 		}
 		
-		if (currentSong == artistList[24] && playSong == rightSong) {
+		if (currentSong == artistList[24] && playSong) {
 			playSong = false;
 			speaker.GetComponent<AudioSource>().clip = songList[24];
 			speaker.GetComponent<AudioSource>().Play();
 		}
 		
-		if (currentSong == artistList[25] && playSong == rightSong) {
+		if (currentSong == artistList[25] && playSong) {
 			playSong = false;
 			speaker.GetComponent<AudioSource>().clip = songList[25];
 			speaker.GetComponent<AudioSource>().Play();
 		}
 		
-		if (currentSong == artistList[26] && playSong == rightSong) {
+		if (currentSong == artistList[26] && playSong) {
 			playSong = false;
 			speaker.GetComponent<AudioSource>().clip = songList[26];
 			speaker.GetComponent<AudioSource>().Play();
 		}
 		
-		if (currentSong == artistList[27] && playSong == rightSong) {
+		if (currentSong == artistList[27] && playSong) {
 			playSong = false;
 			speaker.GetComponent<AudioSource>().clip = songList[27];
 			speaker.GetComponent<AudioSource>().Play();
 		}
 		
-		if (currentSong == artistList[28] && playSong == rightSong) {
+		if (currentSong == artistList[28] && playSong) {
 			playSong = false;
 			speaker.GetComponent<AudioSource>().clip = songList[28];
 			speaker.GetComponent<AudioSource>().Play();
 		}
 		
-		if (currentSong == artistList[29] && playSong == rightSong) {
+		if (currentSong == artistList[29] && playSong) {
 			playSong = false;
 			speaker.GetComponent<AudioSource>().clip = songList[29];
 			speaker.GetComponent<AudioSource>().Play();
 		}	
 		
-		if (currentSong == artistList[30] && playSong == rightSong) {
+		if (currentSong == artistList[30] && playSong) {
 			playSong = false;
 			speaker.GetComponent<AudioSource>().clip = songList[30];
 			speaker.GetComponent<AudioSource>().Play();

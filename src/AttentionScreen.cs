@@ -16,17 +16,14 @@ public class AttentionScreen : MonoBehaviour {
 	}
 	
 	public void Update () {
-   		bool trueBool = true;
-   		if (canLoad == trueBool) {
+   		if (canLoad) {
   			if (Input.GetKeyDown("space"))
 			   	LoadScene(1);
 		}
 	}
 	
 	public void LoadScene(int theInt) {
-		bool trueBool = true;
-   		
-   		if(canLoad == trueBool) {
+   		if(canLoad) {
    			// Cleared before loading so a second press cannot start another load.
    			canLoad = false;
    			GetComponent<GUITexture>().enabled = false;

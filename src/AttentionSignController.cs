@@ -29,8 +29,6 @@ public class AttentionSignController : MonoBehaviour {
 	}
 
 	public void Update () {
-		bool trueBool = true;
-	
 		if (door1Script.open == false && door2Script.open == false && door3Script.open == false && door4Script.open == false &&
 			door5Script.open == false && door6Script.open == true) {
 			// Checks the current state first so SetActive is called only on a change.
@@ -38,7 +36,7 @@ public class AttentionSignController : MonoBehaviour {
 				sign.SetActive(true);
 			}
 		} else {
-			if(sign.active == trueBool) {
+			if(sign.active) {
 				sign.SetActive(false);
 			}
 		}

@@ -33,7 +33,6 @@ public class CameraShake2 : MonoBehaviour
 
     public void Update()
     {
-        bool isTrue = true;
         originPosition = camPos.position;
         originRotation = camPos.localRotation;
        
@@ -48,7 +47,7 @@ public class CameraShake2 : MonoBehaviour
                 originRotation.y + Random.Range(-shake_intensity, shake_intensity) * .2f,
                 originRotation.z + Random.Range(-shake_intensity, shake_intensity) * .2f,
                 originRotation.w + Random.Range(-shake_intensity, shake_intensity) * .2f);
-            if (canDecay == isTrue)
+            if (canDecay)
             {
 
                 // Per-frame, not per-second: 0.1 lasts about 10 frames. It can end slightly below
@@ -58,7 +57,7 @@ public class CameraShake2 : MonoBehaviour
 				
         }
        
-        if (canDecay == isTrue)
+        if (canDecay)
         {
             if (mainCam.GetComponent<Camera>().fieldOfView > 60)
             {
@@ -67,7 +66,7 @@ public class CameraShake2 : MonoBehaviour
         }
 
         
-            if (fovUp == isTrue)
+            if (fovUp)
             {
                 // fovValue is the Lerp t, which Unity clamps to 1. At speed 0.4 the FOV reaches
                 // its target after about 2.5 seconds.
@@ -75,7 +74,7 @@ public class CameraShake2 : MonoBehaviour
                 mainCam.GetComponent<Camera>().fieldOfView = Mathf.Lerp(mainCam.GetComponent<Camera>().fieldOfView, 80, fovValue);
             }
 
-            if (fovDown == isTrue)
+            if (fovDown)
             {
                 fovValue += Time.deltaTime * fovSpeed2;
                 mainCam.GetComponent<Camera>().fieldOfView = Mathf.Lerp(mainCam.GetComponent<Camera>().fieldOfView, 60, fovValue);

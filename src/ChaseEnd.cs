@@ -28,8 +28,7 @@ public class ChaseEnd : UnityEngine.MonoBehaviour
     }
     public virtual void Update()
     {
-        bool active = true;
-        if (this.fadeOutTime == active)
+        if (this.fadeOutTime)
         {
             this.chaseVol += UnityEngine.Time.deltaTime * this.chaseFadeOutSpeed;
             // Lerp clamps t to 0..1, so once chaseVol passes 1 the volume stays at 0 even though

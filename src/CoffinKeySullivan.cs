@@ -10,10 +10,9 @@ public class CoffinKeySullivan : UnityEngine.MonoBehaviour
     }
     public virtual void Update()
     {
-        bool active = true;
         // The mouse and the gamepad A button act the same; pickup only works while the Sight
         // collider overlaps.
-        if ((this.entered == active && UnityEngine.Input.GetMouseButtonDown(0) && !this.done) || (this.entered == active && UnityEngine.Input.GetButtonDown("360_AButton") && !this.done))
+        if ((this.entered && UnityEngine.Input.GetMouseButtonDown(0) && !this.done) || (this.entered && UnityEngine.Input.GetButtonDown("360_AButton") && !this.done))
         {
             // done is set first, so the key is only ever taken once even though the component
             // stays on the object.

@@ -79,20 +79,19 @@ public class CoffinLock : MonoBehaviour
 
 		public virtual void Update()
 		{
-			bool flag = true;
 			// Controller path: collided alone is not enough, because pressedA is set only after
 			// PressedADelay, so the A press that opened the prompt cannot also confirm it.
-			if (collided == flag && pressedA == flag && !talking2 && Input.GetButtonDown("360_AButton"))
+			if (collided && pressedA && !talking2 && Input.GetButtonDown("360_AButton"))
 			{
 				StartCoroutine(this.Delay1());
 			}
 
-			if (talking2 == flag && Input.GetButtonDown("360_AButton"))
+			if (talking2 && Input.GetButtonDown("360_AButton"))
 			{
 				StartCoroutine(this.Delay2());
 			}
 
-			if (bangTime == flag)
+			if (bangTime)
 			{
 				((MouseLook)Camera.main.GetComponent(typeof(MouseLook))).enabled = false;
 				((MouseLook)player.GetComponent(typeof(MouseLook))).enabled = false;
@@ -103,7 +102,7 @@ public class CoffinLock : MonoBehaviour
 
 			// Mouse path: a click while inside the trigger opens the lock prompt. The guards stop
 			// it reopening during the key prompt, after locking, or while paused.
-			if (enter == flag && Input.GetMouseButtonDown(0) && !collided && !talking2 && !doneTalking1 && !((PauseMenu)player.GetComponent(typeof(PauseMenu))).paused)
+			if (enter && Input.GetMouseButtonDown(0) && !collided && !talking2 && !doneTalking1 && !((PauseMenu)player.GetComponent(typeof(PauseMenu))).paused)
 			{
 				collided = true;
 				// The cursor is freed so the Lock It button can be clicked; CoffinShake locks it
@@ -115,7 +114,7 @@ public class CoffinLock : MonoBehaviour
 
 			// Controller path: the same prompt opens on A, and PressedADelay arms the confirm step
 			// only after 0.06 seconds.
-			if (enter == flag && Input.GetButtonDown("360_AButton") && !collided && !talking2 && !doneTalking1 && !((PauseMenu)player.GetComponent(typeof(PauseMenu))).paused && !pressedA)
+			if (enter && Input.GetButtonDown("360_AButton") && !collided && !talking2 && !doneTalking1 && !((PauseMenu)player.GetComponent(typeof(PauseMenu))).paused && !pressedA)
 			{
 				collided = true;
 				StartCoroutine(this.PressedADelay());
@@ -141,12 +140,11 @@ public class CoffinLock : MonoBehaviour
 
 		public virtual void OnGUI()
 		{
-			bool flag = true;
 			GUI.skin = mainSkin;
 			GUIStyle gUIStyle = "box";
 			// The controls are disabled here every GUI call while the prompt shows, not just once,
 			// so other scripts cannot turn them back on meanwhile.
-			if (collided == flag)
+			if (collided)
 			{
 				((MouseLook)Camera.main.GetComponent(typeof(MouseLook))).enabled = false;
 				((MouseLook)player.GetComponent(typeof(MouseLook))).enabled = false;
@@ -169,7 +167,7 @@ public class CoffinLock : MonoBehaviour
 				GUILayout.EndArea();
 			}
 
-			if (talking2 == flag)
+			if (talking2)
 			{
 				((MouseLook)Camera.main.GetComponent(typeof(MouseLook))).enabled = false;
 				((MouseLook)player.GetComponent(typeof(MouseLook))).enabled = false;

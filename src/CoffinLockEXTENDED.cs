@@ -63,18 +63,15 @@ public class CoffinLockEXTENDED : UnityEngine.MonoBehaviour
 	
 	public virtual void Update ()
 	{
-		// Boolean flags are compared against this local rather than tested directly. It behaves
-		// the same as testing them directly.
-		var c0 = true;
 		//"Lock it" GUI delay
-		if (this.collided == c0 && this.pressedA == c0 && !this.talking2 && UnityEngine.Input.GetButtonDown("360_AButton")) {
+		if (this.collided && this.pressedA && !this.talking2 && UnityEngine.Input.GetButtonDown("360_AButton")) {
 			this.StartCoroutine(Delay1());
 		}
 		//"Open coffin and take key" GUI delay
-		if (this.talking2 == c0 && UnityEngine.Input.GetButtonDown("360_AButton")) this.StartCoroutine(Delay2());
+		if (this.talking2 && UnityEngine.Input.GetButtonDown("360_AButton")) this.StartCoroutine(Delay2());
 		// Player input stays disabled for every frame while bangTime is set. This overrides
 		// anything else that re-enables it, until CoffinShake clears the flag.
-		if (this.bangTime == c0) {
+		if (this.bangTime) {
 			((UnityEngine.Behaviour)(MouseLook)((UnityEngine.Component)UnityEngine.Camera.main).GetComponent(typeof(MouseLook))).enabled = false;
 			((UnityEngine.Behaviour)(MouseLook)((UnityEngine.Component)this.player).GetComponent(typeof(MouseLook))).enabled = false;
 			((UnityEngine.Behaviour)(CameraBob1)((UnityEngine.Component)UnityEngine.Camera.main).GetComponent(typeof(CameraBob1))).enabled = false;
@@ -85,7 +82,7 @@ public class CoffinLockEXTENDED : UnityEngine.MonoBehaviour
 		// Mouse path into the lock prompt. It needs the player inside the trigger, no prompt
 		// already showing, the coffin not yet locked and the game not paused. The cursor is freed
 		// so the GUI button can be clicked.
-		if (this.enter == c0 && UnityEngine.Input.GetMouseButtonDown(0) && !this.collided && !this.talking2 && !this.doneTalking1 && !((PauseMenuEXTENDED)((UnityEngine.Component)this.player).GetComponent(typeof(PauseMenuEXTENDED))).paused) {
+		if (this.enter && UnityEngine.Input.GetMouseButtonDown(0) && !this.collided && !this.talking2 && !this.doneTalking1 && !((PauseMenuEXTENDED)((UnityEngine.Component)this.player).GetComponent(typeof(PauseMenuEXTENDED))).paused) {
 			this.collided = true;
 			UnityEngine.Cursor.visible = true;
 			UnityEngine.Screen.lockCursor = false;
@@ -93,7 +90,7 @@ public class CoffinLockEXTENDED : UnityEngine.MonoBehaviour
 		}
 		// Controller path into the same prompt. The cursor stays locked here, and pressedA is only
 		// armed after PressedADelay.
-		if (this.enter == c0 && UnityEngine.Input.GetButtonDown("360_AButton") && !this.collided && !this.talking2 && !this.doneTalking1 && !((PauseMenuEXTENDED)((UnityEngine.Component)this.player).GetComponent(typeof(PauseMenuEXTENDED))).paused && !this.pressedA) {
+		if (this.enter && UnityEngine.Input.GetButtonDown("360_AButton") && !this.collided && !this.talking2 && !this.doneTalking1 && !((PauseMenuEXTENDED)((UnityEngine.Component)this.player).GetComponent(typeof(PauseMenuEXTENDED))).paused && !this.pressedA) {
 			this.collided = true;
 			this.StartCoroutine(this.PressedADelay());
 			((PauseMenuEXTENDED)((UnityEngine.Component)this.player).GetComponent(typeof(PauseMenuEXTENDED))).canPause = false;
@@ -123,10 +120,9 @@ public class CoffinLockEXTENDED : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual void OnGUI ()
 	{
-		var c0 = true;
 		UnityEngine.GUI.skin = this.mainSkin;
 		UnityEngine.GUIStyle c1 = "box";
-		if (this.collided == c0) {
+		if (this.collided) {
 			((UnityEngine.Behaviour)(MouseLook)((UnityEngine.Component)UnityEngine.Camera.main).GetComponent(typeof(MouseLook))).enabled = false;
 			((UnityEngine.Behaviour)(MouseLook)((UnityEngine.Component)this.player).GetComponent(typeof(MouseLook))).enabled = false;
 			((UnityEngine.Behaviour)(CameraBob1)((UnityEngine.Component)UnityEngine.Camera.main).GetComponent(typeof(CameraBob1))).enabled = false;
@@ -147,7 +143,7 @@ public class CoffinLockEXTENDED : UnityEngine.MonoBehaviour
 			UnityEngine.GUILayout.EndVertical();
 			UnityEngine.GUILayout.EndArea();
 		}
-		if (this.talking2 == c0) {
+		if (this.talking2) {
 			((UnityEngine.Behaviour)(MouseLook)((UnityEngine.Component)UnityEngine.Camera.main).GetComponent(typeof(MouseLook))).enabled = false;
 			((UnityEngine.Behaviour)(MouseLook)((UnityEngine.Component)this.player).GetComponent(typeof(MouseLook))).enabled = false;
 			((UnityEngine.Behaviour)(CameraBob1)((UnityEngine.Component)UnityEngine.Camera.main).GetComponent(typeof(CameraBob1))).enabled = false;

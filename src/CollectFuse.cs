@@ -11,10 +11,9 @@ public class CollectFuse : MonoBehaviour
 	}
     public virtual void Update()
 	{
-		bool vrai = true;
 		// Pickup needs the "Sight" trigger overlap, an unused pickup and FinalScene allowing
 		// fuses; mouse and gamepad A share the same conditions.
-		if(enter == vrai && Input.GetMouseButtonDown(0) && done == false && (((FinalScene)finalSceneObject.GetComponent(typeof(FinalScene))) as FinalScene).canPickupFuses == vrai || enter == vrai && Input.GetButtonDown("360_AButton") && done == false && (((FinalScene)finalSceneObject.GetComponent(typeof(FinalScene))) as FinalScene).canPickupFuses == vrai)
+		if(enter && Input.GetMouseButtonDown(0) && done == false && (((FinalScene)finalSceneObject.GetComponent(typeof(FinalScene))) as FinalScene).canPickupFuses || enter && Input.GetButtonDown("360_AButton") && done == false && (((FinalScene)finalSceneObject.GetComponent(typeof(FinalScene))) as FinalScene).canPickupFuses)
 		{
 			// Set before hiding so the pickup can never start a second CollectFuse coroutine.
 			done = true;

@@ -26,7 +26,6 @@ public class ContinueScreen : MonoBehaviour
 	}
 	public virtual void OnGUI()
 	{
-		bool vrai = true;
 		GUI.skin = mainSkin;
 		GUIStyle myStyle = "box";
 		// GUI is laid out at 960x540 and scaled; at 1920x1080 scale is 2,2.
@@ -36,7 +35,7 @@ public class ContinueScreen : MonoBehaviour
 		Matrix4x4 svMat = GUI.matrix;
 		GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, scale);
 		// Input is only read while collided is set; clearing it first makes each choice fire once.
-		if(collided == vrai)
+		if(collided)
 		{
 			if(Input.GetButtonDown("360_XButton"))
 			{
@@ -67,10 +66,9 @@ public class ContinueScreen : MonoBehaviour
     /// </summary>
     public virtual void Delay(int theInt)
 	{
-		bool vrai = true;
 		continueText.enabled = false;
 		gameOverText.enabled = false;
-		if(extended == vrai && firstExt == false)
+		if(extended && firstExt == false)
 		{
 			if(theInt == 1)
 			{
@@ -97,7 +95,7 @@ public class ContinueScreen : MonoBehaviour
 				Application.LoadLevel("menu");
 			}
 		}
-		if(extended == false && firstExt == vrai)
+		if(extended == false && firstExt)
 		{
 			if(theInt == 1)
 			{

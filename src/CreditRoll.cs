@@ -16,9 +16,8 @@ public class CreditRoll : MonoBehaviour
 	}
     public virtual void Update()
 	{
-		bool vrai = true;
 		// Any of the four inputs skips, but only after canExit is set.
-		if(Input.GetKeyDown("space") && canExit == vrai || Input.GetKeyDown("escape") && canExit == vrai || Input.GetButtonDown("360_AButton") && canExit == vrai || Input.GetButtonDown("360_Start") && canExit == vrai)
+		if(Input.GetKeyDown("space") && canExit || Input.GetKeyDown("escape") && canExit || Input.GetButtonDown("360_AButton") && canExit || Input.GetButtonDown("360_Start") && canExit)
 		{
 			// Cleared so Delay does not also load a scene after a skip.
 			canExit = false;
@@ -27,14 +26,13 @@ public class CreditRoll : MonoBehaviour
 	}
     public virtual IEnumerator Delay()
 	{
-		bool vrai = true;
 		// A one-second grace stops a held button from skipping instantly.
 		yield return new WaitForSeconds(1.0f);
 		canExit = true;
 		// Total wait is secondsUntilExit, 60 by default, counting the first second.
 		yield return new WaitForSeconds(secondsUntilExit - 1);
 		// False here means the player already skipped.
-		if(canExit == vrai)
+		if(canExit)
 		{
 			if(isExtended == false && fromMenu == false)
 			{
@@ -45,7 +43,7 @@ public class CreditRoll : MonoBehaviour
 				yield return new WaitForSeconds(0.1f);
 				Application.LoadLevel("results");
 			}
-			if(isExtended == vrai && fromMenu == false)
+			if(isExtended && fromMenu == false)
 			{
 				canExit = false;
 				blackTex.enabled = true;
@@ -54,7 +52,7 @@ public class CreditRoll : MonoBehaviour
 				Application.LoadLevel("results_extended");
 			}
 			// fromMenu wins over isExtended and always returns to menu.
-			if(fromMenu == vrai)
+			if(fromMenu)
 			{
 				canExit = false;
 				blackTex.enabled = true;
@@ -66,7 +64,6 @@ public class CreditRoll : MonoBehaviour
 	}
     public virtual IEnumerator Delay2()
 	{
-		bool vrai = true;
 		if(isExtended == false && fromMenu == false)
 		{
 			blackTex.enabled = true;
@@ -74,14 +71,14 @@ public class CreditRoll : MonoBehaviour
 			yield return new WaitForSeconds(0.1f);
 			Application.LoadLevel("results");
 		}
-		if(isExtended == vrai && fromMenu == false)
+		if(isExtended && fromMenu == false)
 		{
 			blackTex.enabled = true;
 			audioSourceToMute.mute = true;
 			yield return new WaitForSeconds(0.1f);
 			Application.LoadLevel("results_extended");
 		}
-		if(fromMenu == vrai)
+		if(fromMenu)
 		{
 			blackTex.enabled = true;
 			audioSourceToMute.mute = true;

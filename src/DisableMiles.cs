@@ -17,11 +17,10 @@ public class DisableMiles : MonoBehaviour
 	}
     public virtual IEnumerator OnTriggerEnter(Collider other)
 	{
-		bool vrai = true;
 		if(other.CompareTag("Miles Walk Past") || other.CompareTag("Miles Walk Past 2"))
 		{
 			// Only the second trigger plays the static flash and returns control to the player.
-			if(secondTrigger == vrai)
+			if(secondTrigger)
 			{
 				((AudioSource)this.GetComponent(typeof(AudioSource))).volume = 0.48f;
 				staticHUD.enabled = true;

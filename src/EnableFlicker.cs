@@ -46,9 +46,8 @@ public class EnableFlicker : MonoBehaviour {
 	
 		// Each flag is checked on its own. When several camera flags are on, later blocks lerp
 		// from the rotation earlier blocks just wrote, so the last one dominates.
-		bool ye = true;
 		
-		if( rotateTime == ye ) {
+		if( rotateTime ) {
 			
 			Quaternion newQ = Quaternion.LookRotation(newPlayerRot.position - player.transform.position);
 			
@@ -66,10 +65,10 @@ public class EnableFlicker : MonoBehaviour {
 		}
 		// Clearing gotPrevious once rotateTime2 is off makes the next rotateTime2 capture the
 		// camera rotation again.
-		if( !rotateTime2 && gotPrevious == ye ) {
+		if( !rotateTime2 && gotPrevious ) {
 			gotPrevious = false ;
 		}
-		if( rotateTime2 == ye ) {
+		if( rotateTime2 ) {
 			
 			if( !gotPrevious ) {
 				gotPrevious = true ;
@@ -80,15 +79,15 @@ public class EnableFlicker : MonoBehaviour {
 			
 			mainCam.localRotation = Quaternion.Lerp(mainCam.localRotation, newCameraRot2,1*Time.deltaTime);
 		}
-		if( rotateTime3 == ye ) {
+		if( rotateTime3 ) {
 			mainCam.localRotation = Quaternion.Lerp(mainCam.localRotation, previousRot,4*Time.deltaTime);
 		}
-		if( rotateTime4 == ye ) {
+		if( rotateTime4 ) {
 			mainCam.localRotation = Quaternion.Lerp(mainCam.localRotation, newCameraRot,0.1f*Time.deltaTime);
 		}
 		
 		//player is facing, camera is letting go
-		if( rotateTime6 == ye ) {
+		if( rotateTime6 ) {
 			
 			Quaternion newQ2 = Quaternion.LookRotation(newPlayerRot.position - player.transform.position);
 			
@@ -102,12 +101,12 @@ public class EnableFlicker : MonoBehaviour {
 		
 		}
 		//cam rotate after time
-		if( rotateTime7 == ye ) {
+		if( rotateTime7 ) {
 			
 			mainCam.localRotation = Quaternion.Lerp(mainCam.localRotation, newCameraRot3,2*Time.deltaTime);
 		
 		}
-		if( rotateTime8 == ye ) {
+		if( rotateTime8 ) {
 			
 			// This turns the player toward newPlayerRot2 and leaves the camera alone.
 			Quaternion newQ3 = Quaternion.LookRotation(newPlayerRot2.position - player.transform.position);

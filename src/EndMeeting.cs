@@ -52,15 +52,14 @@ public class EndMeeting : MonoBehaviour {
 	// Update is called once per frame
 	public virtual void Update () {
 	
-		bool yes = true;
 		// The crossfade is issued every frame while faintTime is set, which keeps the camera
 		// animation heading to "faint".
-		if( faintTime == yes ) {
+		if( faintTime ) {
 			Camera.main.GetComponent<Animation>().CrossFade("faint", 0.6f);
 		}
 		// This is re-applied every frame, so sullivanIdle stays pinned to sullivanNewPos over
 		// anything else moving it.
-		if( testPos == yes ) {
+		if( testPos ) {
 			sullivanIdle.transform.position = sullivanNewPos.position ;
 			sullivanIdle.transform.rotation = sullivanNewPos.rotation ;
 		}

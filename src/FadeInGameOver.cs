@@ -19,13 +19,12 @@ public class FadeInGameOver : MonoBehaviour {
 	// Use this for initialization
 	public virtual IEnumerator Start () {
 		
-		bool yes = true;
 		
 		// After 2.4 s the FadeInOut overlay starts fading in, since its direction defaults to -1.
 		yield return new WaitForSeconds(2.4f);
 		GetComponent<FadeInOut> ().fadeTime = true;
 		
-		if( loadMenuAutomatically == yes ) {
+		if( loadMenuAutomatically ) {
 			
 			yield return new WaitForSeconds(7);
 			

@@ -34,10 +34,9 @@ public class FadeInNewMusic : MonoBehaviour {
 	
 	// Update is called once per frame
 	public virtual void Update () {
-		bool yes = true;
 		// The crossfade needs the player inside the trigger and a left click. done keeps it from
 		// starting twice.
-		if( entered == yes && Input.GetMouseButtonDown(0) && !done ) {
+		if( entered && Input.GetMouseButtonDown(0) && !done ) {
 			done = true ;
 			fadeTime = true ;
 			newMusic.Play();
@@ -47,7 +46,7 @@ public class FadeInNewMusic : MonoBehaviour {
 			oldVol2 = oldMusic2.volume ;
 			StartCoroutine_Auto(Delay());
 		}
-		if( fadeTime == yes ) {
+		if( fadeTime ) {
 			// Mathf.Lerp clamps t to 0..1, so at speed 1 the crossfade ends after 1 s. Below 0.25
 			// it is cut off at 4 s by Delay, leaving newMusic part-way.
 			fadeValue += Time.deltaTime * musicFadeSpeed ;

@@ -15,7 +15,6 @@ public class FadeInOut : MonoBehaviour {
 
 	public virtual void OnGUI() {
 		
-		bool yes = true ;
 		
 		// The overlay is drawn on every GUI pass, even before fadeTime, so the screen stays
 		// covered at the current alpha.
@@ -23,7 +22,7 @@ public class FadeInOut : MonoBehaviour {
 		
 		GUI.DrawTexture(new Rect(0,0, Screen.width, Screen.height), fadeOutTexture);
 		
-		if( fadeTime == yes ) { 
+		if( fadeTime ) { 
 			alpha += fadeDir * fadeSpeed * Time.deltaTime;
 			alpha = Mathf.Clamp01(alpha);
 		

@@ -29,8 +29,7 @@ public class FadeMusic : MonoBehaviour {
 	
 	// Update is called once per frame
 	public virtual void Update () {
-		bool yes = true;
-		if( fadeInTime == yes ) {
+		if( fadeInTime ) {
 			fadeValue += Time.deltaTime * fadeInSpeed ;
 			musicToFade.volume = Mathf.Lerp(prevVol, newVolume, fadeValue) ;
 			// This stops only when the volume equals newVolume exactly. AudioSource volume stays
@@ -39,7 +38,7 @@ public class FadeMusic : MonoBehaviour {
 				fadeInTime = false ;
 			}
 		}
-		if( fadeOutTime == yes ) {
+		if( fadeOutTime ) {
 			fadeValue += Time.deltaTime * fadeOutSpeed ;
 			musicToFade.volume = Mathf.Lerp(prevVol, 0f, fadeValue) ;
 			if( musicToFade.volume == 0 ) {

@@ -28,9 +28,8 @@ public class FadeOutChaseMusic : MonoBehaviour {
 	// Update is called once per frame
 	public virtual void Update () {
 	
-		bool yes = true;
 		
-		if( fadeTime == yes ) {
+		if( fadeTime ) {
 			// With fadeSpeed 0.4 both sources reach 0 after 2.5 s, then the flag clears.
 			fadeValue += Time.deltaTime*fadeSpeed ;
 			chaseMusic.volume = Mathf.Lerp(prevChase, 0f, fadeValue);

@@ -31,8 +31,7 @@ public class FadeOutText
     // Update is called once per frame
     public virtual void Update()
     {
-        bool boo = true;
-        if (fadeOutTime == boo)
+        if (fadeOutTime)
         {
             // The coroutine starts once per fade; Delay clears startedFade so the next time
             // fadeOutTime is set, a new fade begins.

@@ -24,10 +24,9 @@ public class FinalChase
     // Update is called once per frame
     public virtual void Update()
     {
-        bool boo = true;
         // The timer stops at 122 and does not advance while paused or raging, so every later step
         // holds its last speed.
-        if (timer < 122 && raging == false && canCount == boo)
+        if (timer < 122 && raging == false && canCount)
             if (!((PauseMenu)player.GetComponent(typeof(PauseMenu))).paused)
                 timer += 1 * Time.deltaTime;
 

@@ -25,10 +25,9 @@ public class FinalChaseEXTENDED
     // Update is called once per frame
     public virtual void Update()
     {
-        bool boo = true;
         // The timer stops at 122 and does not advance while paused or raging, so every later step
         // holds its last speed.
-        if (timer < 122 && raging == false && canCount == boo)
+        if (timer < 122 && raging == false && canCount)
             if (!((PauseMenuEXTENDED)player.GetComponent(typeof(PauseMenuEXTENDED))).paused)
                 timer += 1 * Time.deltaTime;
 

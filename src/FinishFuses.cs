@@ -26,10 +26,9 @@ public class FinishFuses : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool flag = true;
 		// Fires only while the trigger is entered and only once; done blocks repeats from either
 		// mouse or pad.
-		if ((bool)(enter == flag && Input.GetMouseButtonDown(0) && !done) || (bool)(enter == flag && Input.GetButtonDown("360_AButton") && !done))
+		if ((bool)(enter && Input.GetMouseButtonDown(0) && !done) || (bool)(enter && Input.GetButtonDown("360_AButton") && !done))
 		{
 			done = true;
 			((AudioSource)GetComponent(typeof(AudioSource))).PlayOneShot(fusesReplaceSound);

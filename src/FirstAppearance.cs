@@ -50,15 +50,14 @@ public class FirstAppearance : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool flag = true;
 		Quaternion quaternion = Quaternion.Euler(0f, 0f, 0f);
 		// Fades at one volume unit per second, so a full-volume loop (1.0) reaches zero in about
 		// one second.
-		if ((bool)(fadeOut == flag && !(eerieLoop.volume <= 0f)))
+		if ((bool)(fadeOut && !(eerieLoop.volume <= 0f)))
 		{
 			eerieLoop.volume = eerieLoop.volume - 1f * Time.deltaTime;
 		}
-		if (lookBehind == flag)
+		if (lookBehind)
 		{
 			Quaternion quaternion2;
 			// Zeroing x and z leaves only yaw, so the body turns around the vertical axis without
@@ -70,7 +69,7 @@ public class FirstAppearance : MonoBehaviour
 			player.transform.rotation = Quaternion.Slerp(player.transform.rotation, quaternion2, Time.deltaTime * 4f);
 			((Camera.main != null) ? Camera.main : (Camera)null).transform.localRotation = Quaternion.Slerp(((Camera.main != null) ? Camera.main : (Camera)null).transform.localRotation, quaternion, Time.deltaTime * 4f);
 		}
-		if (lookForward == flag)
+		if (lookForward)
 		{
 			Quaternion quaternion3;
 			Quaternion rotation2 = Quaternion.LookRotation(forwardObject.transform.position - player.transform.position, Vector3.forward);

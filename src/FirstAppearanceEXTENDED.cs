@@ -54,17 +54,16 @@ public class FirstAppearanceEXTENDED : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool flag = true;
 		// Identity rotation; the camera's local rotation eases toward it so the view levels out
 		// while the body turns.
 		Quaternion quaternion = Quaternion.Euler((float)0f, (float)0f, (float)0f);
 		// Volume drops by 1 per second, so a full-volume loop is silent about one second after
 		// fadeOut is set.
-		if (fadeOut == flag && eerieLoop.volume > 0)
+		if (fadeOut && eerieLoop.volume > 0)
 		{
 			eerieLoop.volume = eerieLoop.volume - 1f * Time.deltaTime;
 		}
-		if (lookBehind == flag)
+		if (lookBehind)
 		{
 			// Only the y and w parts are kept so the body turns about the vertical axis and never
 			// pitches or rolls.
@@ -76,7 +75,7 @@ public class FirstAppearanceEXTENDED : MonoBehaviour
 			player.transform.rotation = Quaternion.Slerp(player.transform.rotation, quaternion2, Time.deltaTime * 4f);
 			Camera.main.transform.localRotation = Quaternion.Slerp(Camera.main.transform.localRotation, quaternion, Time.deltaTime * 4f);
 		}
-		if (lookForward == flag)
+		if (lookForward)
 		{
 			Quaternion quaternion3 = Quaternion.LookRotation(forwardObject.transform.position - player.transform.position, Vector3.forward);
 			quaternion3.x = (float)0;

@@ -18,17 +18,15 @@ public class FluidCheat : MonoBehaviour {
 	}
 	
 	public void Update () {
-		bool trueBool = true;	
-	
-		if (usedCheat == false && canUse == trueBool) {
+		if (usedCheat == false && canUse) {
 			// Each correct letter gives 2 seconds to type the next one.
-			if (startedTyping == trueBool && letterTimer > 0) {
+			if (startedTyping && letterTimer > 0) {
 				letterTimer -= 1 * Time.deltaTime;
 			}
 			
 			// Exact zero is reached only through the clamp below or a wrong letter, so the reset
 			// happens one frame after the timer runs out.
-			if (letterTimer == 0 && startedTyping == trueBool) {
+			if (letterTimer == 0 && startedTyping) {
 				letterCounter = 0;
 				startedTyping = false;
 			}
@@ -106,10 +104,8 @@ public class FluidCheat : MonoBehaviour {
 	}
 	
 	public void CheckLetter(string letter, int curNumber) {
-		bool trueBool = true;
-		
 		// Comparison is case-sensitive, so an upper-case letter restarts the sequence.
-		if (letterCounter < 11 && typedLetter == trueBool) {
+		if (letterCounter < 11 && typedLetter) {
 		    if (currentLetter != letter) {
 				typedLetter = false;
 				letterCounter = 0;
@@ -123,7 +119,7 @@ public class FluidCheat : MonoBehaviour {
 		}
 		
 		// Index 11 is the last letter; a mismatch here also clears currentLetter.
-		if (letterCounter == 11 && typedLetter == trueBool) {
+		if (letterCounter == 11 && typedLetter) {
 		    if (currentLetter != letter) {
 				typedLetter = false;
 				letterCounter = 0;

@@ -107,31 +107,30 @@ public class Footsteps1 : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool flag = true;
 		CharacterController characterController = (CharacterController)GetComponent(typeof(CharacterController));
 		float magnitude = characterController.velocity.magnitude;
 		float num = minInterval * (maxVelocity + bias) / (magnitude + bias);
-		if (running == flag && !playingSound2)
+		if (running && !playingSound2)
 		{
 			canDecrease = false;
 			canIncrease = true;
 		}
-		if (running == flag && playingSound == flag)
+		if (running && playingSound)
 		{
 			canDecrease = false;
 			canIncrease = true;
 		}
-		if (running == flag && !playingSound2)
+		if (running && !playingSound2)
 		{
 			canIncrease = false;
 			canDecrease = true;
 		}
 		// timer moves in seconds according to the flags and is reset to 0 whenever not running.
-		if (canIncrease == flag)
+		if (canIncrease)
 		{
 			timer += 1f * Time.deltaTime;
 		}
-		if (canDecrease == flag)
+		if (canDecrease)
 		{
 			timer -= 1f * Time.deltaTime;
 		}

@@ -86,7 +86,6 @@ public class HaspsPrompt : MonoBehaviour
     /// </summary>
     public virtual void Update() //Function Update
     {
-        bool b = true;
         if (!morgueDoor)
         {
             //Condition 1
@@ -94,7 +93,7 @@ public class HaspsPrompt : MonoBehaviour
             {
                 // enter comes from the "Sight" trigger. Clicks only count while the player is
                 // looking at the door.
-                if (enter == b)
+                if (enter)
                 {
                     if (Input.GetMouseButtonDown(0))
                     {
@@ -108,7 +107,7 @@ public class HaspsPrompt : MonoBehaviour
                             // The first padlock is already off and the second key is not held. The
                             // trigger is released so the player can click again later, because no
                             // coroutine started on this click will clear it.
-                            if (hasKey1 == b && unlocked1 == b && !hasKey2 && !unlocked2)
+                            if (hasKey1 && unlocked1 && !hasKey2 && !unlocked2)
                             {
                                 triggered = false;
                             }
@@ -128,7 +127,7 @@ public class HaspsPrompt : MonoBehaviour
                             // Order matters. unlocked1 is set before the both-unlocked check
                             // below. That way a click that removes the last padlock also starts
                             // Delay2 in the same frame.
-                            if (hasKey1 == b && unlocked1 == false)
+                            if (hasKey1 && unlocked1 == false)
                             {
                                 unlocked1 = true;
                                 ((TriggerObjects)milesTriggerToNotify.GetComponent(typeof(TriggerObjects))).unlockedPadlock = true;
@@ -143,7 +142,7 @@ public class HaspsPrompt : MonoBehaviour
                                 // back after about 0.98 s.
                                 StartCoroutine_Auto(Delay1(1));
                             }
-                            if (hasKey2 == b && unlocked2 == false)
+                            if (hasKey2 && unlocked2 == false)
                             {
                                 unlocked2 = true;
                                 ((MouseLook)Camera.main.GetComponent(typeof(MouseLook))).enabled = false;
@@ -157,7 +156,7 @@ public class HaspsPrompt : MonoBehaviour
                             }
                             // Both padlocks are off. Delay2 enables the door's opening script 1 s
                             // later and turns this component off for good.
-                            if (unlocked1 == b && unlocked2 == b)
+                            if (unlocked1 && unlocked2)
                             {
                                 StartCoroutine_Auto(Delay2());
                             }
@@ -170,25 +169,25 @@ public class HaspsPrompt : MonoBehaviour
                             // For exitPrompt, Delay3 plays the scared sound on the first click and
                             // only releases the trigger on later ones. The message itself comes
                             // from PromptDelay, which is not started here.
-                            if (exitPrompt == b)
+                            if (exitPrompt)
                             {
                                 StartCoroutine_Auto(Delay3());
                             }
-                            if (morgueDoor == b)
+                            if (morgueDoor)
                             {
                                 StartCoroutine_Auto(Delay4());
                             }
                             // This starts the same PromptDelay as above. If iDontWantToGoBack is
                             // set, the condition above is false, so PromptDelay runs only once per
                             // click.
-                            if (iDontWantToGoBack == b)
+                            if (iDontWantToGoBack)
                             {
                                 StartCoroutine_Auto(PromptDelay());
                             }
                             // Pausing is blocked while the interaction runs, so the pause menu
                             // cannot open over a frozen player. Delay and the Delay1 to Delay4
                             // coroutines turn it back on.
-                            if (triggered == b)
+                            if (triggered)
                             {
                                 ((PauseMenuEXTENDED)player.GetComponent(typeof(PauseMenuEXTENDED))).canPause = false;
                             }
@@ -197,7 +196,7 @@ public class HaspsPrompt : MonoBehaviour
                 }
                 // This repeats the mouse block for the "360_AButton" gamepad button. The only
                 // difference is that the cursor is left locked.
-                if (enter == b)
+                if (enter)
                 {
                     if (Input.GetButtonDown("360_AButton"))
                     {
@@ -206,7 +205,7 @@ public class HaspsPrompt : MonoBehaviour
                             triggered = true;
                             ((AudioSource)GetComponent(typeof(AudioSource))).clip = lockedSound;
                             ((AudioSource)GetComponent(typeof(AudioSource))).Play();
-                            if (hasKey1 == b && unlocked1 == b && !hasKey2 && !unlocked2)
+                            if (hasKey1 && unlocked1 && !hasKey2 && !unlocked2)
                             {
                                 triggered = false;
                             }
@@ -218,7 +217,7 @@ public class HaspsPrompt : MonoBehaviour
                                 ((LindaControls1)player.GetComponent(typeof(LindaControls1))).canControl = false;
                                 ((AudioSource)player.GetComponent(typeof(AudioSource))).mute = true;
                             }
-                            if (hasKey1 == b && unlocked1 == false)
+                            if (hasKey1 && unlocked1 == false)
                             {
                                 unlocked1 = true;
                                 ((TriggerObjects)milesTriggerToNotify.GetComponent(typeof(TriggerObjects))).unlockedPadlock = true;
@@ -231,7 +230,7 @@ public class HaspsPrompt : MonoBehaviour
                                 ((AudioSource)GetComponent(typeof(AudioSource))).Play();
                                 StartCoroutine_Auto(Delay1(1));
                             }
-                            if (hasKey2 == b && unlocked2 == false)
+                            if (hasKey2 && unlocked2 == false)
                             {
                                 unlocked2 = true;
                                 ((MouseLook)Camera.main.GetComponent(typeof(MouseLook))).enabled = false;
@@ -243,7 +242,7 @@ public class HaspsPrompt : MonoBehaviour
                                 ((AudioSource)GetComponent(typeof(AudioSource))).Play();
                                 StartCoroutine_Auto(Delay1(2));
                             }
-                            if (unlocked1 == b && unlocked2 == b)
+                            if (unlocked1 && unlocked2)
                             {
                                 StartCoroutine_Auto(Delay2());
                             }
@@ -251,19 +250,19 @@ public class HaspsPrompt : MonoBehaviour
                             {
                                 StartCoroutine_Auto(PromptDelay());
                             }
-                            if (exitPrompt == b)
+                            if (exitPrompt)
                             {
                                 StartCoroutine_Auto(Delay3());
                             }
-                            if (morgueDoor == b)
+                            if (morgueDoor)
                             {
                                 StartCoroutine_Auto(Delay4());
                             }
-                            if (iDontWantToGoBack == b)
+                            if (iDontWantToGoBack)
                             {
                                 StartCoroutine_Auto(PromptDelay());
                             }
-                            if (triggered == b)
+                            if (triggered)
                             {
                                 ((PauseMenuEXTENDED)player.GetComponent(typeof(PauseMenuEXTENDED))).canPause = false;
                             }
@@ -274,7 +273,7 @@ public class HaspsPrompt : MonoBehaviour
             else
             {
                 //Condition 2
-                if (enter == b)
+                if (enter)
                 {
                     // In "scene_1" only the plain locked-door message exists. This scene uses the
                     // PauseMenu component instead of PauseMenuEXTENDED.
@@ -299,14 +298,14 @@ public class HaspsPrompt : MonoBehaviour
                             {
                                 StartCoroutine_Auto(PromptDelay());
                             }
-                            if (triggered == b)
+                            if (triggered)
                             {
                                 ((PauseMenu)player.GetComponent(typeof(PauseMenu))).canPause = false;
                             }
                         }
                     }
                 }
-                if (enter == b)
+                if (enter)
                 {
                     if (Input.GetButtonDown("360_AButton"))
                     {
@@ -327,7 +326,7 @@ public class HaspsPrompt : MonoBehaviour
                             {
                                 StartCoroutine_Auto(PromptDelay());
                             }
-                            if (triggered == b)
+                            if (triggered)
                             {
                                 ((PauseMenu)player.GetComponent(typeof(PauseMenu))).canPause = false;
                             }
@@ -336,10 +335,10 @@ public class HaspsPrompt : MonoBehaviour
                 }
             }
         }
-        if (morgueDoor == b)
+        if (morgueDoor)
         {
             //Condition 3
-            if (enter == b)
+            if (enter)
             {
                 if (Input.GetMouseButtonDown(0))
                 {
@@ -352,7 +351,7 @@ public class HaspsPrompt : MonoBehaviour
                         ((PauseMenuEXTENDED)player.GetComponent(typeof(PauseMenuEXTENDED))).canPause = false;
                         ((AudioSource)GetComponent(typeof(AudioSource))).clip = lockedSound;
                         ((AudioSource)GetComponent(typeof(AudioSource))).Play();
-                        if (hasKey1 == b && unlocked1 == b && !hasKey2 && !unlocked2)
+                        if (hasKey1 && unlocked1 && !hasKey2 && !unlocked2)
                         {
                             triggered = false;
                         }
@@ -368,7 +367,7 @@ public class HaspsPrompt : MonoBehaviour
                             ((LindaControls1)player.GetComponent(typeof(LindaControls1))).canControl = false;
                             ((AudioSource)player.GetComponent(typeof(AudioSource))).mute = true;
                         }
-                        if (hasKey1 == b && unlocked1 == false)
+                        if (hasKey1 && unlocked1 == false)
                         {
                             unlocked1 = true;
                             ((TriggerObjects)milesTriggerToNotify.GetComponent(typeof(TriggerObjects))).unlockedPadlock = true;
@@ -381,7 +380,7 @@ public class HaspsPrompt : MonoBehaviour
                             ((AudioSource)GetComponent(typeof(AudioSource))).Play();
                             StartCoroutine_Auto(Delay1(1));
                         }
-                        if (hasKey2 == b && unlocked2 == false)
+                        if (hasKey2 && unlocked2 == false)
                         {
                             unlocked2 = true;
                             ((MouseLook)Camera.main.GetComponent(typeof(MouseLook))).enabled = false;
@@ -393,7 +392,7 @@ public class HaspsPrompt : MonoBehaviour
                             ((AudioSource)GetComponent(typeof(AudioSource))).Play();
                             StartCoroutine_Auto(Delay1(2));
                         }
-                        if (unlocked1 == b && unlocked2 == b)
+                        if (unlocked1 && unlocked2)
                         {
                             StartCoroutine_Auto(Delay2());
                         }
@@ -401,22 +400,22 @@ public class HaspsPrompt : MonoBehaviour
                         {
                             StartCoroutine_Auto(PromptDelay());
                         }
-                        if (exitPrompt == b)
+                        if (exitPrompt)
                         {
                             StartCoroutine_Auto(Delay3());
                         }
-                        if (morgueDoor == b)
+                        if (morgueDoor)
                         {
                             StartCoroutine_Auto(Delay4());
                         }
-                        if (iDontWantToGoBack == b)
+                        if (iDontWantToGoBack)
                         {
                             StartCoroutine_Auto(PromptDelay());
                         }
                     }
                 }
             }
-            if (enter == b)
+            if (enter)
             {
                 if (Input.GetButtonDown("360_AButton"))
                 {
@@ -426,7 +425,7 @@ public class HaspsPrompt : MonoBehaviour
                         ((PauseMenuEXTENDED)player.GetComponent(typeof(PauseMenuEXTENDED))).canPause = false;
                         ((AudioSource)GetComponent(typeof(AudioSource))).clip = lockedSound;
                         ((AudioSource)GetComponent(typeof(AudioSource))).Play();
-                        if (hasKey1 == b && unlocked1 == b && !hasKey2 && !unlocked2)
+                        if (hasKey1 && unlocked1 && !hasKey2 && !unlocked2)
                         {
                             triggered = false;
                         }
@@ -438,7 +437,7 @@ public class HaspsPrompt : MonoBehaviour
                             ((LindaControls1)player.GetComponent(typeof(LindaControls1))).canControl = false;
                             ((AudioSource)player.GetComponent(typeof(AudioSource))).mute = true;
                         }
-                        if (hasKey1 == b && unlocked1 == false)
+                        if (hasKey1 && unlocked1 == false)
                         {
                             unlocked1 = true;
                             ((TriggerObjects)milesTriggerToNotify.GetComponent(typeof(TriggerObjects))).unlockedPadlock = true;
@@ -451,7 +450,7 @@ public class HaspsPrompt : MonoBehaviour
                             ((AudioSource)GetComponent(typeof(AudioSource))).Play();
                             StartCoroutine_Auto(Delay1(1));
                         }
-                        if (hasKey2 == b && unlocked2 == false)
+                        if (hasKey2 && unlocked2 == false)
                         {
                             unlocked2 = true;
                             ((MouseLook)Camera.main.GetComponent(typeof(MouseLook))).enabled = false;
@@ -463,7 +462,7 @@ public class HaspsPrompt : MonoBehaviour
                             ((AudioSource)GetComponent(typeof(AudioSource))).Play();
                             StartCoroutine_Auto(Delay1(2));
                         }
-                        if (unlocked1 == b && unlocked2 == b)
+                        if (unlocked1 && unlocked2)
                         {
                             StartCoroutine_Auto(Delay2());
                         }
@@ -471,15 +470,15 @@ public class HaspsPrompt : MonoBehaviour
                         {
                             StartCoroutine_Auto(PromptDelay());
                         }
-                        if (exitPrompt == b)
+                        if (exitPrompt)
                         {
                             StartCoroutine_Auto(Delay3());
                         }
-                        if (morgueDoor == b)
+                        if (morgueDoor)
                         {
                             StartCoroutine_Auto(Delay4());
                         }
-                        if (iDontWantToGoBack == b)
+                        if (iDontWantToGoBack)
                         {
                             StartCoroutine_Auto(PromptDelay());
                         }
@@ -489,7 +488,7 @@ public class HaspsPrompt : MonoBehaviour
         }
         // The gamepad equivalent of the GUI buttons in OnGUI. Each message case resumes control
         // and calls Delay. The key pickup case only calls Delay, because control stays as it was.
-        if (collided == b)
+        if (collided)
         {
             //Condition 4
             if (!exitPrompt && !familyroom && !iDontWantToGoBack && !controlRoomKeyPrompt)
@@ -507,7 +506,7 @@ public class HaspsPrompt : MonoBehaviour
                     StartCoroutine_Auto(Delay());
                 }
             }
-            if (exitPrompt == b && !familyroom)
+            if (exitPrompt && !familyroom)
             {
                 if (Input.GetButtonDown("360_AButton"))
                 {
@@ -521,7 +520,7 @@ public class HaspsPrompt : MonoBehaviour
                     StartCoroutine_Auto(Delay());
                 }
             }
-            if (familyroom == b)
+            if (familyroom)
             {
                 if (Input.GetButtonDown("360_AButton"))
                 {
@@ -535,7 +534,7 @@ public class HaspsPrompt : MonoBehaviour
                     StartCoroutine_Auto(Delay());
                 }
             }
-            if (iDontWantToGoBack == b)
+            if (iDontWantToGoBack)
             {
                 if (Input.GetButtonDown("360_AButton"))
                 {
@@ -549,7 +548,7 @@ public class HaspsPrompt : MonoBehaviour
                     StartCoroutine_Auto(Delay());
                 }
             }
-            if (controlRoomKeyPrompt == b)
+            if (controlRoomKeyPrompt)
             {
                 if (Input.GetButtonDown("360_AButton"))
                 {
@@ -587,11 +586,10 @@ public class HaspsPrompt : MonoBehaviour
     /// </summary>
     public virtual void OnGUI() //Function OnGUI
     {
-        bool b = true;
         GUI.skin = mainSkin;
         // The skin's "box" style is used as the area background.
         GUIStyle a = (GUIStyle)"box";
-        if (collided == b)
+        if (collided)
         {
             //Condition 1
             GUILayout.BeginArea(new Rect((float)(Screen.width / 2 - 300), (float)(Screen.height / 1 - 240), (float)600, (float)300), a);
@@ -614,7 +612,7 @@ public class HaspsPrompt : MonoBehaviour
                 }
             }
             //Condition 1/2
-            if (exitPrompt == b && !familyroom)
+            if (exitPrompt && !familyroom)
             {
                 GUILayout.Label("What?! Did she do this?!", messageStyle, new GUILayoutOption[0]);
                 if (GUILayout.Button("Continue", new GUILayoutOption[0]))
@@ -630,7 +628,7 @@ public class HaspsPrompt : MonoBehaviour
                 }
             }
             //Condition 1/3
-            if (familyroom == b)
+            if (familyroom)
             {
                 GUILayout.Label("This door is warped pretty badly. I don't\nthink I'd be able to get it open.", messageStyle, new GUILayoutOption[0]);
                 if (GUILayout.Button("Continue", new GUILayoutOption[0]))
@@ -646,7 +644,7 @@ public class HaspsPrompt : MonoBehaviour
                 }
             }
             //Condition 1/4
-            if (iDontWantToGoBack == b)
+            if (iDontWantToGoBack)
             {
                 GUILayout.Label("No need to go back in there. I'd rather not, anyway.", messageStyle, new GUILayoutOption[0]);
                 if (GUILayout.Button("Continue", new GUILayoutOption[0]))
@@ -662,7 +660,7 @@ public class HaspsPrompt : MonoBehaviour
                 }
             }
             //Condition 1/5
-            if (controlRoomKeyPrompt == b)
+            if (controlRoomKeyPrompt)
             {
                 GUILayout.Label("There's a key under this chair. It's labeled 'Sys. Lock'.", messageStyle, new GUILayoutOption[0]);
                 if (GUILayout.Button("Take It", new GUILayoutOption[0]))
@@ -683,14 +681,13 @@ public class HaspsPrompt : MonoBehaviour
     /// </summary>
     public virtual IEnumerator PromptDelay()
     {
-        bool b = true;
         //Condition 1
         if (!alreadyDoneOnce)
         {
             yield return new WaitForSeconds(delaySeconds);
             collided = true;
             //Condition 1/1
-            if (promptOnlyOnce == b)
+            if (promptOnlyOnce)
             {
                 alreadyDoneOnce = true;
             }
@@ -708,7 +705,6 @@ public class HaspsPrompt : MonoBehaviour
     /// </summary>
     public virtual IEnumerator Delay()
     {
-        bool b = true;
         //Condition 1
         if (!alreadyDoneOnce && !familyroom)
         {
@@ -726,7 +722,7 @@ public class HaspsPrompt : MonoBehaviour
             ((PauseMenu)player.GetComponent(typeof(PauseMenu))).canPause = true;
         }
         //Condition 2
-        if (controlRoomKeyPrompt == b)
+        if (controlRoomKeyPrompt)
         {
             ((AudioSource)GetComponent(typeof(AudioSource))).PlayOneShot(takeKeySound);
             // The pause lets the pickup sound start before the other prompt shows and this

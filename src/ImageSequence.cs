@@ -43,9 +43,7 @@ public class ImageSequence : MonoBehaviour
 
     public virtual void Update ()
     {
-        bool boolean1 = true;
-            
-        if(playing==boolean1 && index2 < frames.Length)
+        if(playing && index2 < frames.Length)
         {
             // Index comes from time since startup, not since playing began; at 10 fps, Time.time
             // 2.35 gives 23.

@@ -49,8 +49,6 @@ public class ImageSequence2 : MonoBehaviour
 
     public virtual void Update ()
     {
-        bool boolean1 = true;
-     
         if(Input.GetKeyDown("space") && loadingLevel==false)
         {
             // Shared flag lets only one of skip, sequence end or timeout load the level.
@@ -62,7 +60,7 @@ public class ImageSequence2 : MonoBehaviour
             Application.LoadLevel(levelToLoad);  
         }
             
-        if(playing==boolean1 && index2 < frames.Length)
+        if(playing && index2 < frames.Length)
         {
             int index0 = (int)(Time.timeSinceLevelLoad * framesPerSecond);
             index2 = index0;
@@ -81,7 +79,7 @@ public class ImageSequence2 : MonoBehaviour
     
         // Ends once the raw index reaches the frame count, e.g. 100 frames at 10 fps about 10 s
         // after this scene loaded.
-        if(playing==boolean1 && index2 >= frames.Length && loadingLevel==false)
+        if(playing && index2 >= frames.Length && loadingLevel==false)
         {
             loadingLevel = true;
             playing = false;

@@ -19,10 +19,9 @@ public class Initiation2 : MonoBehaviour
     
     public void Start()
     {
-        bool flag = true;
         // Only an instance with firstScene set survives scene loads. Any other is destroyed along
         // with its scene.
-        if (firstScene == flag)
+        if (firstScene)
             DontDestroyOnLoad(gameObject);
     }
 

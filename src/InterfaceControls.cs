@@ -14,7 +14,6 @@ public class InterfaceControls : MonoBehaviour
 
     public void Update()
     {
-        bool flag = true;
         // Both branches test the same key press. Setting changingFullscreen here stops the second
         // branch from reversing this toggle in the same frame.
         if (Input.GetKeyDown("f") && !isFullscreen && !changingFullscreen)
@@ -24,7 +23,7 @@ public class InterfaceControls : MonoBehaviour
             StartCoroutine(ChangeFromFullscreen());
             Screen.SetResolution(Screen.currentResolution.width, Screen.currentResolution.height, true);
         }
-        if (Input.GetKeyDown("f") && isFullscreen == flag && !changingFullscreen)
+        if (Input.GetKeyDown("f") && isFullscreen && !changingFullscreen)
         {
             isFullscreen = false;
             changingFullscreen = true;
@@ -32,7 +31,7 @@ public class InterfaceControls : MonoBehaviour
             Screen.SetResolution(960, 600, false);
         }
         // Escape only resets the flag, so the next F press switches to full screen again.
-        if (Input.GetKeyDown(KeyCode.Escape) && isFullscreen == flag)
+        if (Input.GetKeyDown(KeyCode.Escape) && isFullscreen)
             isFullscreen = false;
     }
 

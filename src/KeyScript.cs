@@ -41,9 +41,7 @@ public class KeyScript : MonoBehaviour
 
     public virtual void Update()
     {
-        var required = true;
-
-        if (inZone == required && Input.GetKeyDown("return"))
+        if (inZone && Input.GetKeyDown("return"))
         {
             // The door is told about the key before this object is removed.
             print("Picked Up Key");

@@ -23,12 +23,11 @@ public class Map : MonoBehaviour {
 	}
 	
 	public void Update () {
-		bool canPlay=true;
 		if(showingMap==false && Input.GetKeyDown("m"))
 		StartCoroutine(ShowMap());
 		// Both checks read showingMap in the same frame, but ShowMap only sets it after its 0.4 s
 		// wait, so one key press starts just one coroutine.
-		if(showingMap==canPlay && Input.GetKeyDown("m"))
+		if(showingMap && Input.GetKeyDown("m"))
 		StartCoroutine(PutAwayMap());
 		
 	}
@@ -37,8 +36,7 @@ public class Map : MonoBehaviour {
 	/// so 0.5 width means half the screen.
 	/// </summary>
 	public void OnGUI(){
-		bool canPlay=true;
-		if(showMap==canPlay)
+		if(showMap)
 		GUI.DrawTexture(new Rect(Screen.width*xPosition ,Screen.height*yPosition ,Screen.width*widthMultiply ,Screen.height*heightMultiply ),forestMap);
 		else
 		GUI.DrawTexture(new Rect(Screen.width*xPosition2 ,Screen.height*yPosition2 ,Screen.width*widthMultiply2 ,Screen.height*heightMultiply2 ),mButton);

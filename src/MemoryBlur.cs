@@ -70,8 +70,7 @@ theGUITex.color = texColor;
 
 public void Update () {
 
-bool canPlay = true;
-if(testPulse==canPlay){
+if(testPulse){
 testPulse=false;
 StartCoroutine(Pulse());
 }

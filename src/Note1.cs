@@ -57,10 +57,9 @@ public class Note1 : MonoBehaviour
 	}
 	public virtual void Update()
 	{
-		bool flag = true;
 		// The note opens only while a Sight trigger overlaps it, with the game unpaused, the
 		// myrtle object inactive and the note not already opened.
-		if (enter == flag && Input.GetButtonDown("Left Click") && !collided && !((PauseMenu)player.GetComponent(typeof(PauseMenu))).paused && !myrtle.activeInHierarchy && !clicked)
+		if (enter && Input.GetButtonDown("Left Click") && !collided && !((PauseMenu)player.GetComponent(typeof(PauseMenu))).paused && !myrtle.activeInHierarchy && !clicked)
 		{
 			clicked = true;
 			StartCoroutine_Auto(PressADelay());
@@ -76,7 +75,7 @@ public class Note1 : MonoBehaviour
 			collided = true;
 			((AudioSource)((Component)this).GetComponent(typeof(AudioSource))).PlayOneShot(paperSound1);
 			// playedSequenceOnce keeps the tension music from starting a second time.
-			if (newspaperClipping == flag && !playedSequenceOnce)
+			if (newspaperClipping && !playedSequenceOnce)
 			{
 				playedSequenceOnce = true;
 				StartCoroutine_Auto(MusicDelay());
@@ -84,7 +83,7 @@ public class Note1 : MonoBehaviour
 		}
 		// The gamepad path does not touch the cursor, so the cursor stays hidden and locked while
 		// reading with a pad. It is unlocked only on a mouse open.
-		if (enter == flag && Input.GetButtonDown("360_AButton") && !collided && !((PauseMenu)player.GetComponent(typeof(PauseMenu))).paused && !myrtle.activeInHierarchy && !clicked)
+		if (enter && Input.GetButtonDown("360_AButton") && !collided && !((PauseMenu)player.GetComponent(typeof(PauseMenu))).paused && !myrtle.activeInHierarchy && !clicked)
 		{
 			clicked = true;
 			StartCoroutine_Auto(PressADelay());
@@ -97,7 +96,7 @@ public class Note1 : MonoBehaviour
 			noteHUD.enabled = true;
 			collided = true;
 			((AudioSource)((Component)this).GetComponent(typeof(AudioSource))).PlayOneShot(paperSound1);
-			if (newspaperClipping == flag && !playedSequenceOnce)
+			if (newspaperClipping && !playedSequenceOnce)
 			{
 				playedSequenceOnce = true;
 				StartCoroutine_Auto(MusicDelay());
@@ -105,7 +104,7 @@ public class Note1 : MonoBehaviour
 		}
 		// canPressA is set only by PressADelay, 0.06 s after opening or turning a page. This keeps
 		// the same A press from opening the note and closing it, or from skipping both pages.
-		if (collided == flag && canPressA == flag)
+		if (collided && canPressA)
 		{
 			if (!twoNotes)
 			{
@@ -141,7 +140,7 @@ public class Note1 : MonoBehaviour
 		}
 		// The second page shown by a two-note read always gives back full control, whatever
 		// keepControlsLockedAfter is set to.
-		if (collided2 == flag && canPressA == flag && Input.GetButtonDown("360_AButton"))
+		if (collided2 && canPressA && Input.GetButtonDown("360_AButton"))
 		{
 			canPressA = false;
 			collided2 = false;
@@ -155,7 +154,7 @@ public class Note1 : MonoBehaviour
 			noteHUD2.enabled = false;
 			StartCoroutine_Auto(Delay());
 		}
-		if (turnUpNervousBass == flag)
+		if (turnUpNervousBass)
 		{
 			// One fadeTime is shared by all three fades. Each fade resets it to 0 before it
 			// starts, or the Lerp would begin part way through.
@@ -164,12 +163,12 @@ public class Note1 : MonoBehaviour
 			// With a speed of 1 this takes about one second.
 			nervousBass.volume = Mathf.Lerp(nervousBassPrevVol, 0.26f, fadeTime);
 		}
-		if (turnUpReadMusic == flag)
+		if (turnUpReadMusic)
 		{
 			fadeTime += Time.deltaTime * readMusicFadeSpeed;
 			nervousPulseMusic.volume = Mathf.Lerp(readMusicPrevVol, 0.48f, fadeTime);
 		}
-		if (turnDownReadMusic == flag)
+		if (turnDownReadMusic)
 		{
 			fadeTime += Time.deltaTime * readMusicFadeSpeed;
 			nervousPulseMusic.volume = Mathf.Lerp(readMusicPrevVol, 0, fadeTime);
@@ -195,7 +194,6 @@ public class Note1 : MonoBehaviour
 	}
 	public virtual void OnGUI()
 	{
-		bool flag = true;
 		GUI.skin = mainSkin;
 		// OnGUI works in a fixed 960x540 layout scaled to the screen; at 1920x1080 the scale is 2,
 		// so the button at x 743 draws at x 1486.
@@ -203,7 +201,7 @@ public class Note1 : MonoBehaviour
 		scale.y = Screen.height / originalHeight;
 		scale.z = 1;
 		GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, scale);
-		if (collided == flag)
+		if (collided)
 		{
 			if (!twoNotes)
 			{
@@ -235,7 +233,7 @@ public class Note1 : MonoBehaviour
 				StartCoroutine_Auto(PressADelay());
 			}
 		}
-		if (collided2 == flag)
+		if (collided2)
 		{
 			if (GUI.Button(new Rect(743, 267.5f, 110, 21.8f), "continue"))
 			{
@@ -255,7 +253,6 @@ public class Note1 : MonoBehaviour
 	}
 	public virtual IEnumerator Delay()
 	{
-		bool flag = true;
 		((AudioSource)((Component)this).GetComponent(typeof(AudioSource))).PlayOneShot(paperSound2);
 		// The 0.06 s wait comes before collided and collided2 are cleared, so a button press in
 		// the same frame that closed the note can't reopen it at once.
@@ -270,7 +267,7 @@ public class Note1 : MonoBehaviour
 		}
 		// alreadyBumped makes the table bump play only on the first close, even when the note is
 		// reread.
-		if (isTableScene == flag && !alreadyBumped)
+		if (isTableScene && !alreadyBumped)
 		{
 			alreadyBumped = true;
 			yield return new WaitForSeconds(0.4f);
@@ -287,12 +284,12 @@ public class Note1 : MonoBehaviour
 			yield return new WaitForSeconds(2);
 			StartCoroutine_Auto(Delay2());
 		}
-		if (notifyTrigger == flag)
+		if (notifyTrigger)
 		{
 			notifyTrigger = false;
 			((TriggerObjects)milesTriggerToNotify.GetComponent(typeof(TriggerObjects))).readNote = true;
 		}
-		if (triggerObjectsAfter == flag)
+		if (triggerObjectsAfter)
 		{
 			triggerObjectsAfter = false;
 			objectToTrigger1.SetActive(true);
@@ -304,7 +301,7 @@ public class Note1 : MonoBehaviour
 			{
 				objectToTrigger3.SetActive(true);
 			}
-			if (newspaperClipping == flag)
+			if (newspaperClipping)
 			{
 				((Barrier)objectToTrigger2.GetComponent(typeof(Barrier))).collided = true;
 				// The fade-out starts from the current music volume, so a note closed before the
@@ -317,7 +314,7 @@ public class Note1 : MonoBehaviour
 				// 0 first, so the music would be cut off at some volume.
 				StartCoroutine_Auto(Delay3());
 			}
-			if (onlyTriggerOnce == flag)
+			if (onlyTriggerOnce)
 			{
 				triggerObjectsAfter = false;
 			}

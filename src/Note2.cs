@@ -29,8 +29,7 @@ public class Note2 : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool flag = true;
-		if (enter == flag && Input.GetMouseButtonDown(0) && !collided && ((PauseMenu)player.GetComponent(typeof(PauseMenu))).paused == false && !myrtle.activeInHierarchy)
+		if (enter && Input.GetMouseButtonDown(0) && !collided && ((PauseMenu)player.GetComponent(typeof(PauseMenu))).paused == false && !myrtle.activeInHierarchy)
 		{
 			Cursor.visible = true;
 			Screen.lockCursor = false;
@@ -63,10 +62,9 @@ public class Note2 : MonoBehaviour
 
 	public virtual void OnGUI()
 	{
-		bool flag = true;
 		GUI.skin = mainSkin;
 		GUIStyle val = "box";
-		if (collided == flag)
+		if (collided)
 		{
 			GUILayout.BeginArea(new Rect((float)(Screen.width / 2 - 250), (float)(Screen.height / 2 - 300), 500f, 2000f), val);
 			GUILayout.BeginVertical(new GUILayoutOption[0]);

@@ -104,7 +104,6 @@ public class OpenableDoor : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool flag = true;
 		if (((Component)this).transform.localEulerAngles.z <= DoorCloseAngle + 20f)
 		{
 		}
@@ -121,13 +120,13 @@ public class OpenableDoor : MonoBehaviour
 		}
 		if (((Component)this).transform.localEulerAngles.z <= DoorCloseAngle + 20f || !(((Component)this).transform.localEulerAngles.z < DoorOpenAngle - 20f))
 		{
-			if (ignoring == flag)
+			if (ignoring)
 			{
 				ignoring = false;
 				((Collider)theDoor.GetComponent(typeof(Collider))).enabled = true;
 			}
 		}
-		if (open == flag && timeToSound == flag)
+		if (open && timeToSound)
 		{
 			Quaternion val = Quaternion.Euler(0f, 0f, DoorOpenAngle);
 			((Component)this).transform.localRotation = Quaternion.Slerp(((Component)this).transform.localRotation, val, Time.deltaTime * smooth);
@@ -136,7 +135,7 @@ public class OpenableDoor : MonoBehaviour
 			hasPlayedOpen = true;
 			hasPlayedClose = false;
 		}
-		if (close == flag && timeToSound == flag)
+		if (close && timeToSound)
 		{
 			Quaternion val2 = Quaternion.Euler(0f, DoorCloseAngle, 0f);
 			((Component)this).transform.localRotation = Quaternion.Lerp(((Component)this).transform.localRotation, val2, Time.deltaTime * smooth2);
@@ -145,7 +144,7 @@ public class OpenableDoor : MonoBehaviour
 			hasPlayedClose = true;
 			hasPlayedOpen = false;
 		}
-		if (!open && timeToSound == flag)
+		if (!open && timeToSound)
 		{
 			Quaternion val3 = Quaternion.Euler(0f, DoorCloseAngle, 0f);
 			((Component)this).transform.localRotation = Quaternion.Lerp(((Component)this).transform.localRotation, val3, Time.deltaTime * smooth2);
@@ -154,15 +153,15 @@ public class OpenableDoor : MonoBehaviour
 			hasPlayedClose = true;
 			hasPlayedOpen = false;
 		}
-		if (motherEnter == flag && !open)
+		if (motherEnter && !open)
 		{
 			open = true;
 			HASOPENED = true;
 			timeToSound = true;
 		}
-		if (enter == flag)
+		if (enter)
 		{
-			if (!(Input.GetMouseButtonDown(0) && canClose == flag && ((PauseMenu)player.GetComponent(typeof(PauseMenu))).paused == false || Input.GetButtonDown("360_AButton") && canClose == flag && ((PauseMenu)player.GetComponent(typeof(PauseMenu))).paused == false))
+			if (!(Input.GetMouseButtonDown(0) && canClose && ((PauseMenu)player.GetComponent(typeof(PauseMenu))).paused == false || Input.GetButtonDown("360_AButton") && canClose && ((PauseMenu)player.GetComponent(typeof(PauseMenu))).paused == false))
 			{
 			}
 			else

@@ -111,7 +111,6 @@ public class OpenableDoor2 : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool flag = true;
 		if (((Component)this).transform.localEulerAngles.z <= DoorCloseAngle + 20f)
 		{
 		}
@@ -128,13 +127,13 @@ public class OpenableDoor2 : MonoBehaviour
 		}
 		if (((Component)this).transform.localEulerAngles.z <= DoorCloseAngle + 20f || !(((Component)this).transform.localEulerAngles.z < DoorOpenAngle - 20f))
 		{
-			if (ignoring == flag)
+			if (ignoring)
 			{
 				ignoring = false;
 				((Collider)theDoor.GetComponent(typeof(Collider))).enabled = true;
 			}
 		}
-		if (open == flag && timeToSound == flag)
+		if (open && timeToSound)
 		{
 			Quaternion val2 = Quaternion.Euler(90f, 0f, DoorOpenAngle);
 			((Component)this).transform.localRotation = Quaternion.Slerp(((Component)this).transform.localRotation, val2, Time.deltaTime * smooth);

@@ -104,7 +104,6 @@ public class OpenableDoor3 : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool flag = true;
 		if (((Component)this).transform.localEulerAngles.z <= DoorCloseAngle + 20f)
 		{
 		}
@@ -121,13 +120,13 @@ public class OpenableDoor3 : MonoBehaviour
 		}
 		if (((Component)this).transform.localEulerAngles.z <= DoorCloseAngle + 20f || !(((Component)this).transform.localEulerAngles.z < DoorOpenAngle - 20f))
 		{
-			if (ignoring == flag)
+			if (ignoring)
 			{
 				ignoring = false;
 				((Collider)theDoor.GetComponent(typeof(Collider))).enabled = true;
 			}
 		}
-		if (open == flag && timeToSound == flag)
+		if (open && timeToSound)
 		{
 			Quaternion val = Quaternion.Euler(DoorOpenAngle, 0f, 0f);
 			((Component)this).transform.localRotation = Quaternion.Slerp(((Component)this).transform.localRotation, val, Time.deltaTime * smooth);

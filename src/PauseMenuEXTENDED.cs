@@ -100,13 +100,12 @@ public class PauseMenuEXTENDED : MonoBehaviour
     /// </summary>
     public new virtual void Start()
     {
-        bool includeInactive = true;
         Cursor.visible = false;
         Screen.lockCursor = true;
         this.settingsHolder = GameObject.Find("Settings Holder");
         // Syncs the toggle with a window that is already fullscreen; setting changedScreen too
         // stops the settings page from calling SetResolution again for the same state.
-        if ((Screen.fullScreen == includeInactive && this.fullscreenEnabled == false))
+        if ((Screen.fullScreen && this.fullscreenEnabled == false))
         {
             this.fullscreenEnabled = true;
             this.changedScreen = true;
@@ -116,7 +115,7 @@ public class PauseMenuEXTENDED : MonoBehaviour
 
         // The value is stored as a float and truncated to an int, so a saved 12.7 reads back as
         // 12.
-        if (PlayerPrefs.HasKey("Look Sensitivity") == includeInactive)
+        if (PlayerPrefs.HasKey("Look Sensitivity"))
             this.sensitivityValue = (int)PlayerPrefs.GetFloat("Look Sensitivity");
 
         // A stored 0 would leave the look frozen, so 0 is treated the same as a missing key and
@@ -131,7 +130,7 @@ public class PauseMenuEXTENDED : MonoBehaviour
         ((MouseLook)((Camera)Camera.main).GetComponent(typeof(MouseLook))).sensitivityY = this.sensitivityValue;
         ((MouseLook)this.player.GetComponent(typeof(MouseLook))).sensitivityX = this.sensitivityValue;
         ((MouseLook)this.player.GetComponent(typeof(MouseLook))).sensitivityY = this.sensitivityValue;
-        if (PlayerPrefs.HasKey("Game Volume") == includeInactive)
+        if (PlayerPrefs.HasKey("Game Volume"))
             this.hSliderValue = PlayerPrefs.GetFloat("Game Volume");
         else
         {
@@ -139,7 +138,7 @@ public class PauseMenuEXTENDED : MonoBehaviour
             PlayerPrefs.SetFloat("Game Volume", (float)1);
         }
 
-        if (PlayerPrefs.HasKey("Brightness") == includeInactive)
+        if (PlayerPrefs.HasKey("Brightness"))
         {
             this.brightnessSlider = PlayerPrefs.GetFloat("Brightness");
             // Brightness is only pushed to the camera when a saved value exists; on first run the
@@ -175,7 +174,7 @@ public class PauseMenuEXTENDED : MonoBehaviour
             RuntimeServices.SetProperty(this.flashlight.GetComponent("XInputTestCS"), "vibrationOn", false);
             // The second flashlight is only touched in the final scene; elsewhere secondFlashlight
             // may be left unassigned.
-            if (this.isFinalScene == includeInactive)
+            if (this.isFinalScene)
                 RuntimeServices.SetProperty(this.secondFlashlight.GetComponent("XInputTestCS"), "vibrationOn", false);
         }
 
@@ -183,7 +182,7 @@ public class PauseMenuEXTENDED : MonoBehaviour
         {
             this.vibrationOn = true;
             RuntimeServices.SetProperty(this.flashlight.GetComponent("XInputTestCS"), "vibrationOn", true);
-            if (this.isFinalScene == includeInactive)
+            if (this.isFinalScene)
                 RuntimeServices.SetProperty(this.secondFlashlight.GetComponent("XInputTestCS"), "vibrationOn", true);
         }
     }
@@ -194,31 +193,30 @@ public class PauseMenuEXTENDED : MonoBehaviour
     /// </summary>
     public new virtual void Update()
     {
-        bool includeInactive = true;
         if (this.cheatObject != null && ((FluidCheat)this.cheatObject.GetComponent(typeof(FluidCheat))) != null)
         {
             // canPause is false while a pause or unpause coroutine is in progress, so the cheat is
             // blocked during that window too.
-            if ((this.paused == false && this.canPause == false && ((FluidCheat)this.cheatObject.GetComponent(typeof(FluidCheat))).canUse == includeInactive))
+            if ((this.paused == false && this.canPause == false && ((FluidCheat)this.cheatObject.GetComponent(typeof(FluidCheat))).canUse))
                 ((FluidCheat)this.cheatObject.GetComponent(typeof(FluidCheat))).canUse = false;
-            if ((this.paused == false && this.canPause == includeInactive && ((FluidCheat)this.cheatObject.GetComponent(typeof(FluidCheat))).canUse == false))
+            if ((this.paused == false && this.canPause && ((FluidCheat)this.cheatObject.GetComponent(typeof(FluidCheat))).canUse == false))
                 ((FluidCheat)this.cheatObject.GetComponent(typeof(FluidCheat))).canUse = true;
         }
 
         // While paused, the pause key first closes any open sub-page; it only resumes play when
         // the main pause page is showing.
-        if (this.paused == includeInactive)
+        if (this.paused)
         {
-            if ((Input.GetKeyDown(KeyCode.Tab) && this.areYouSure == includeInactive) || Input.GetButtonDown("360_Start") && this.areYouSure == includeInactive)
+            if ((Input.GetKeyDown(KeyCode.Tab) && this.areYouSure) || Input.GetButtonDown("360_Start") && this.areYouSure)
                 this.areYouSure = false;
-            else if ((Input.GetKeyDown(KeyCode.Tab) && this.settings == includeInactive) || Input.GetButtonDown("360_Start") && this.settings == includeInactive)
+            else if ((Input.GetKeyDown(KeyCode.Tab) && this.settings) || Input.GetButtonDown("360_Start") && this.settings)
                 this.settings = false;
-            else if ((Input.GetKeyDown(KeyCode.Tab) && this.howToPlay == includeInactive) || Input.GetButtonDown("360_Start") && this.howToPlay == includeInactive)
+            else if ((Input.GetKeyDown(KeyCode.Tab) && this.howToPlay) || Input.GetButtonDown("360_Start") && this.howToPlay)
                 this.howToPlay = false;
             else if (((((((Input.GetKeyDown(KeyCode.Tab) && this.howToPlay == false) && this.settings == false) && this.areYouSure == false) 
-                        && this.paused == includeInactive) || 
+                        && this.paused) || 
                             (Input.GetButtonDown("360_Start") && this.howToPlay == false) && this.settings == false) && this.areYouSure == false) 
-                        && this.paused == includeInactive)
+                        && this.paused)
             {
                 // timeScale must be restored before starting Unpause, because its WaitForSeconds
                 // never finishes while time is stopped.
@@ -230,9 +228,9 @@ public class PauseMenuEXTENDED : MonoBehaviour
         // canPause is cleared at once so that repeated key presses cannot queue several PauseDelay
         // coroutines before paused becomes true.
         if ((
-            (Input.GetKeyDown(KeyCode.Tab) && this.areYouSure == false) && this.canPause == includeInactive) &&
+            (Input.GetKeyDown(KeyCode.Tab) && this.areYouSure == false) && this.canPause) &&
             this.paused == false || ((Input.GetButtonDown("360_Start") && this.areYouSure == false) 
-              && this.canPause == includeInactive) && this.paused == false)
+              && this.canPause) && this.paused == false)
         {
             this.canPause = false;
             this.StartCoroutine_Auto(this.PauseDelay());
@@ -245,18 +243,17 @@ public class PauseMenuEXTENDED : MonoBehaviour
     /// </summary>
     public new virtual void OnGUI()
     {
-        bool includeInactive = true;
         GUI.skin = this.mainSkin;
         GUIStyle style = "box";
         // changedInvertY and changedVibration just follow their toggles; they are mirrored again
         // on each GUI pass.
-        if (this.invertY == includeInactive && this.changedInvertY == false)
+        if (this.invertY && this.changedInvertY == false)
             this.changedInvertY = true;
-        if (this.invertY == false && this.changedInvertY == includeInactive)
+        if (this.invertY == false && this.changedInvertY)
             this.changedInvertY = false;
-        if (this.vibrationOn == includeInactive && this.changedVibration == false)
+        if (this.vibrationOn && this.changedVibration == false)
             this.changedVibration = true;
-        if (this.vibrationOn == false && this.changedVibration == includeInactive)
+        if (this.vibrationOn == false && this.changedVibration)
             this.changedVibration = false;
         if (this.paused == false)
         {
@@ -306,17 +303,17 @@ public class PauseMenuEXTENDED : MonoBehaviour
                 GUILayout.EndArea();
             }
 
-            if (this.settings == includeInactive)
+            if (this.settings)
             {
                 GUILayout.BeginArea(new Rect((float)(Screen.width / 2 - 350), (float)(Screen.height / 2 - 300), (float)700, 
                             (float)600), style);
                 GUILayout.BeginVertical(new GUILayoutOption[]{});
                 GUILayout.FlexibleSpace();
-                if (this.pausedText.enabled == includeInactive)
+                if (this.pausedText.enabled)
                     this.pausedText.enabled = false;
                 // fullscreenEnabled is the toggle's value and changedScreen is the state last
                 // applied, so SetResolution runs only once per change and not every GUI pass.
-                if ((this.fullscreenEnabled == includeInactive && this.changedScreen == false))
+                if ((this.fullscreenEnabled && this.changedScreen == false))
                 {
                     this.changedScreen = true;
                     Screen.SetResolution(Screen.currentResolution.width, Screen.currentResolution.height, true);
@@ -324,7 +321,7 @@ public class PauseMenuEXTENDED : MonoBehaviour
                         ((SettingsHolder)this.settingsHolder.GetComponent(typeof(SettingsHolder))).isFullscreen = true;
                 }
  
-                if ((this.fullscreenEnabled == false && this.changedScreen == includeInactive))
+                if ((this.fullscreenEnabled == false && this.changedScreen))
                 {
                     this.changedScreen = false;
                     // Leaving fullscreen always switches to a fixed 1138x640 window instead of
@@ -370,13 +367,13 @@ public class PauseMenuEXTENDED : MonoBehaviour
                 GUILayout.EndArea();
             }
 
-            if (this.howToPlay == includeInactive)
+            if (this.howToPlay)
             {
                 GUILayout.BeginArea(new Rect((float)(Screen.width / 2 - 350), (float)(Screen.height / 2 - 300), (float)700, 
                             (float)600), style);
                 GUILayout.BeginVertical(new GUILayoutOption[]{});
                 GUILayout.FlexibleSpace();
-                if (this.pausedText.enabled == includeInactive)
+                if (this.pausedText.enabled)
                     this.pausedText.enabled = false;
                 GUILayout.Label("HOW TO PLAY", this.titleStyle3);
                 GUILayout.Label("Your score will be based on \'Close " + "Calls\'.\n" + "Close Calls are achieved by getting close to the enemy without letting them catch you.\n" + 
@@ -395,9 +392,9 @@ public class PauseMenuEXTENDED : MonoBehaviour
                 GUILayout.EndArea();
             }
 
-            if (this.areYouSure == includeInactive)
+            if (this.areYouSure)
             {
-                if (this.pausedText.enabled == includeInactive)
+                if (this.pausedText.enabled)
                     this.pausedText.enabled = false;
                 // hasExited stops a second "Yes" click, or a later GUI pass, before the menu scene
                 // has loaded.
@@ -448,12 +445,11 @@ public class PauseMenuEXTENDED : MonoBehaviour
     /// </summary>
     public virtual IEnumerator Unpause()
     {
-        bool includeInactive = true;
         yield return new WaitForSeconds(0.01f);
         this.paused = false;
         // Sensitivity is saved only if the key exists; Start always creates it, so in practice it
         // is written on every unpause.
-        if (PlayerPrefs.HasKey("Look Sensitivity") == includeInactive)
+        if (PlayerPrefs.HasKey("Look Sensitivity"))
         {
             PlayerPrefs.SetFloat("Look Sensitivity", this.sensitivityValue);
             ((MouseLook)((Camera)Camera.main).GetComponent(typeof(MouseLook))).sensitivityX = this.sensitivityValue;
@@ -471,7 +467,7 @@ public class PauseMenuEXTENDED : MonoBehaviour
             RuntimeServices.SetProperty(((Camera)Camera.main).GetComponent("MouseLook"), "invertY", false);
         }
 
-        if ((this.invertY == includeInactive && PlayerPrefs.GetInt("Invert Y") == 0))
+        if ((this.invertY && PlayerPrefs.GetInt("Invert Y") == 0))
         {
             PlayerPrefs.SetInt("Invert Y", 1);
             RuntimeServices.SetProperty(((Camera)Camera.main).GetComponent("MouseLook"), "invertY", true);
@@ -481,15 +477,15 @@ public class PauseMenuEXTENDED : MonoBehaviour
         {
             PlayerPrefs.SetInt("Vibration", 0);
             RuntimeServices.SetProperty(this.flashlight.GetComponent("XInputTestCS"), "vibrationOn", false);
-            if (this.isFinalScene == includeInactive)
+            if (this.isFinalScene)
                 RuntimeServices.SetProperty(this.secondFlashlight.GetComponent("XInputTestCS"), "vibrationOn", false);
         }
 
-        if ((this.vibrationOn == includeInactive && PlayerPrefs.GetInt("Vibration") == 0))
+        if ((this.vibrationOn && PlayerPrefs.GetInt("Vibration") == 0))
         {
             PlayerPrefs.SetInt("Vibration", 1);
             RuntimeServices.SetProperty(this.flashlight.GetComponent("XInputTestCS"), "vibrationOn", true);
-            if (this.isFinalScene == includeInactive)
+            if (this.isFinalScene)
                 RuntimeServices.SetProperty(this.secondFlashlight.GetComponent("XInputTestCS"), "vibrationOn", true);
         }
 
@@ -497,7 +493,7 @@ public class PauseMenuEXTENDED : MonoBehaviour
         // before the pause.
         RuntimeServices.SetProperty(this.flashlight.GetComponent("XInputTestCS"), "rightMotor", this.prevRight1);
         RuntimeServices.SetProperty(this.flashlight.GetComponent("XInputTestCS"), "leftMotor", this.prevLeft1);
-        if (this.isFinalScene == includeInactive)
+        if (this.isFinalScene)
         {
             RuntimeServices.SetProperty(this.secondFlashlight.GetComponent("XInputTestCS"), "rightMotor", this.prevRight2);
             RuntimeServices.SetProperty(this.secondFlashlight.GetComponent("XInputTestCS"), "leftMotor", this.prevLeft2);
@@ -534,14 +530,13 @@ public class PauseMenuEXTENDED : MonoBehaviour
     /// </summary>
     public virtual IEnumerator PauseDelay()
     {
-        bool includeInactive = true;
         yield return new WaitForSeconds(0.01f);
         this.paused = true;
         ((CameraShake2)((Camera)Camera.main).GetComponent(typeof(CameraShake2))).enabled = false;
         if (this.gameSavedText != null)
             this.gameSavedText.enabled = false;
         this.backgroundScreen.enabled = true;
-        if (this.paused == includeInactive)
+        if (this.paused)
         {
             if (this.cheatObject != null && ((FluidCheat)this.cheatObject.GetComponent(typeof(FluidCheat))) != null)
                 ((FluidCheat)this.cheatObject.GetComponent(typeof(FluidCheat))).canUse = false;
@@ -567,7 +562,7 @@ public class PauseMenuEXTENDED : MonoBehaviour
                 ((Animation)this.flashlight.GetComponent(typeof(Animation))).enabled = false;
             RuntimeServices.SetProperty(this.flashlight.GetComponent("XInputTestCS"), "rightMotor", 0);
             RuntimeServices.SetProperty(this.flashlight.GetComponent("XInputTestCS"), "leftMotor", 0);
-            if (this.isFinalScene == includeInactive)
+            if (this.isFinalScene)
             {
                 this.prevRight2 = RuntimeServices.UnboxSingle(UnityRuntimeServices.GetProperty(this.secondFlashlight.GetComponent("XInputTestCS"), "rightMotor"));
                 this.prevLeft2 = RuntimeServices.UnboxSingle(UnityRuntimeServices.GetProperty(this.secondFlashlight.GetComponent("XInputTestCS"), "leftMotor"));
@@ -595,9 +590,8 @@ public class PauseMenuEXTENDED : MonoBehaviour
     /// </summary>
     public virtual IEnumerator Delay2()
     {
-        bool includeInactive = true;
         yield return new WaitForSeconds(0.03f);
-        if (!(Screen.fullScreen) && this.fullscreenEnabled == includeInactive)
+        if (!(Screen.fullScreen) && this.fullscreenEnabled)
         {
             this.fullscreenEnabled = false;
             this.changedScreen = false;
@@ -611,9 +605,8 @@ public class PauseMenuEXTENDED : MonoBehaviour
     /// </summary>
     public virtual IEnumerator Delay3()
     {
-        bool includeInactive = true;
         yield return new WaitForSeconds(0.03f);
-        if ((Screen.fullScreen == includeInactive && this.fullscreenEnabled == false))
+        if ((Screen.fullScreen && this.fullscreenEnabled == false))
         {
             this.fullscreenEnabled = true;
             this.changedScreen = true;

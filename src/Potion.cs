@@ -33,11 +33,9 @@ public class Potion : MonoBehaviour
 	
 	public void Update()
 	{
-		bool tr = true;
-		
 		// Gamepad "Drink". Requires canPressA, which starts true and is set again by PressADelay
 		// 0.06 s after an A press opens the prompt, so that press does not also drink.
-		if (collided == tr && canPressA == tr && Input.GetButtonDown("360_AButton"))
+		if (collided && canPressA && Input.GetButtonDown("360_AButton"))
 		{
 			canPressA = false;
 			collided = false;
@@ -54,7 +52,7 @@ public class Potion : MonoBehaviour
 		if (Application.loadedLevelName == "scene_1")
 		{
 			// !collided stops the prompt from reopening while it is shown.
-			if (enter == tr && Input.GetMouseButtonDown(0) && !collided && 
+			if (enter && Input.GetMouseButtonDown(0) && !collided && 
 				!player.GetComponent<PauseMenu>().paused && 
 				!Camera.main.GetComponent<SeeMyrtle>().gameOver)
 			{
@@ -71,10 +69,10 @@ public class Potion : MonoBehaviour
 				collided = true;
 			}
 			
-			if (enter == tr && Input.GetButtonDown("360_AButton") && !collided && 
+			if (enter && Input.GetButtonDown("360_AButton") && !collided && 
 				!player.GetComponent<PauseMenu>().paused && 
 				!Camera.main.GetComponent<SeeMyrtle>().gameOver && 
-				canPressA == tr)
+				canPressA)
 			{
 				canPressA = false;
 				StartCoroutine(PressADelay());
@@ -110,14 +108,12 @@ public class Potion : MonoBehaviour
 	
 	public void OnGUI()
 	{
-		bool tr = true;
-
 		GUI.skin = mainSkin;
 		GUIStyle box = "box";
 		
 		// Runs on every GUI event while the prompt is open, holding myrtle's path speed and walk
 		// animation at zero.
-		if (collided == tr)
+		if (collided)
 		{
 			myrtle.GetComponent<AIPath>().speed = 0;
 			myrtle.GetComponent<Animation>()["jillison_walk"].speed = 0;

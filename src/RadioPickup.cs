@@ -20,11 +20,9 @@ public class RadioPickup : MonoBehaviour
 	
 	public void Update()
 	{
-		bool tr = true;
-		
 		// pressed is set by Delay3 0.06 s after the A press that opened the prompt. Until then, A
 		// cannot also close it.
-		if (collided == tr && pressed == tr && Input.GetButtonDown("360_AButton"))
+		if (collided && pressed && Input.GetButtonDown("360_AButton"))
 		Delay2();
 	
 		// scene_1 uses PauseMenu and other scenes use PauseMenuEXTENDED, so the player must carry
@@ -32,7 +30,7 @@ public class RadioPickup : MonoBehaviour
 		if (Application.loadedLevelName == "scene_1")
 		{
 			// A mouse click frees the cursor so the on-screen button can be clicked.
-			if (enter == tr && Input.GetMouseButtonDown(0) && !collided && 
+			if (enter && Input.GetMouseButtonDown(0) && !collided && 
 			!player.GetComponent<PauseMenu>().paused)
 			{
 				Cursor.visible = true;
@@ -47,7 +45,7 @@ public class RadioPickup : MonoBehaviour
 			}
 			
 			// !pressed lets A open the prompt only until Delay3 has run.
-			if (enter == tr && Input.GetButtonDown("360_AButton") && !collided && 
+			if (enter && Input.GetButtonDown("360_AButton") && !collided && 
 				!player.GetComponent<PauseMenu>().paused && !pressed)
 			{
 				StartCoroutine(Delay3());
@@ -63,7 +61,7 @@ public class RadioPickup : MonoBehaviour
 		
 		else
 		{
-			if (enter == tr && Input.GetMouseButtonDown(0) && !collided && 
+			if (enter && Input.GetMouseButtonDown(0) && !collided && 
 			!player.GetComponent<PauseMenuEXTENDED>().paused)
 			{
 				Cursor.visible = true;
@@ -77,7 +75,7 @@ public class RadioPickup : MonoBehaviour
 				collided = true;
 			}
 			
-			if (enter == tr && Input.GetButtonDown("360_AButton") && !collided && 
+			if (enter && Input.GetButtonDown("360_AButton") && !collided && 
 				!player.GetComponent<PauseMenuEXTENDED>().paused && !pressed)
 			{
 				StartCoroutine(Delay3());
@@ -109,12 +107,10 @@ public class RadioPickup : MonoBehaviour
 	
 	public void OnGUI()
 	{
-		bool tr = true;
-
 		GUI.skin = mainSkin;
 		GUIStyle box = "box";
 		
-		if (collided == tr)
+		if (collided)
 		{
 			GUILayout.BeginArea(new Rect((Screen.width / 2) - 300, Screen.height - 240, 600, 200), box);
 			GUILayout.BeginVertical();

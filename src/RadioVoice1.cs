@@ -18,10 +18,8 @@ public class RadioVoice1 : MonoBehaviour
 	
 	public void Update()
 	{	
-		bool tr = true;
-		
 		// A closes the message the same way as the Continue button.
-		if (collided == tr && Input.GetButtonDown("360_AButton"))
+		if (collided && Input.GetButtonDown("360_AButton"))
 		Delay();
 	}
 	
@@ -49,12 +47,10 @@ public class RadioVoice1 : MonoBehaviour
 	
 	public void OnGUI()
 	{
-		bool tr = true;
-
 		GUI.skin = mainSkin;
 		GUIStyle box = "box";
 		
-		if (collided == tr)
+		if (collided)
 		{
 			GUILayout.BeginArea(new Rect((Screen.width / 2) - 300, Screen.height - 240, 600, 200), box);
 			GUILayout.BeginVertical();

@@ -22,9 +22,7 @@ public class RadioVoice1EXTENDED : MonoBehaviour
 	
 	public void Update()
 	{	
-		bool tr = true;
-		
-		if (collided == tr && Input.GetButtonDown("360_AButton"))
+		if (collided && Input.GetButtonDown("360_AButton"))
 		Delay();
 	}
 	
@@ -52,12 +50,10 @@ public class RadioVoice1EXTENDED : MonoBehaviour
 	
 	public void OnGUI()
 	{
-		bool tr = true;
-
 		GUI.skin = mainSkin;
 		GUIStyle box = "box";
 		
-		if (collided == tr)
+		if (collided)
 		{
 			GUILayout.BeginArea(new Rect((Screen.width / 2) - 300, Screen.height - 240, 600, 200), box);
 			GUILayout.BeginVertical();

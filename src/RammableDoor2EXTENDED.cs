@@ -116,12 +116,11 @@ public class RammableDoor2EXTENDED : MonoBehaviour
 
 	public virtual void OnTriggerEnter(Collider other)
 	{
-		bool flag = true;
 		if (other.CompareTag("Player"))
 		{
 			enter = true;
 		}
-		if (other.CompareTag("Player") && canRam == flag)
+		if (other.CompareTag("Player") && canRam)
 		{
 			// ramTimer is the total seconds the ram input has been held and is never reset, so
 			// each hit adds the whole running total, truncated. Timer 1.5 gives counter 1; a later
@@ -129,7 +128,7 @@ public class RammableDoor2EXTENDED : MonoBehaviour
 			ramCounter = (int)((float)ramCounter + ramTimer);
 		}
 		// The ram sound plays only on hits that leave the door shut.
-		if (other.CompareTag("Player") && canRam == flag && ramCounter < requiredForce)
+		if (other.CompareTag("Player") && canRam && ramCounter < requiredForce)
 		{
 			((AudioSource)GetComponent(typeof(AudioSource))).clip = ramSound;
 			((AudioSource)GetComponent(typeof(AudioSource))).Play();
@@ -146,10 +145,9 @@ public class RammableDoor2EXTENDED : MonoBehaviour
 
 	public virtual void OnGUI()
 	{
-		bool flag = true;
 		GUI.skin = mainSkin;
 		GUIStyle gUIStyle = (GUIStyle)"box";
-		if (collided == flag)
+		if (collided)
 		{
 			((AIPath)myrtle.GetComponent(typeof(AIPath))).speed = 0;
 			// Centred box 600 px wide whose top edge sits 240 px above the bottom of the screen.

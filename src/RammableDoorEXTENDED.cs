@@ -61,18 +61,17 @@ public class RammableDoorEXTENDED : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool flag = true;
 		// The target keeps the player's own height, so the ram lerp moves only across the floor.
 		ramEndPos.x = ramEnd.position.x;
 		ramEndPos.y = player.position.y;
 		ramEndPos.z = ramEnd.position.z;
-		if (collided == flag && Input.GetButtonDown("360_AButton"))
+		if (collided && Input.GetButtonDown("360_AButton"))
 		{
 			StartCoroutine(CloseDelay());
 		}
 		// The mouse path frees the cursor for the Continue button. The gamepad path below leaves
 		// it locked, because A closes the prompt.
-		if (enter == flag && Input.GetMouseButtonDown(0) && !collided && !((PauseMenuEXTENDED)player.GetComponent(typeof(PauseMenuEXTENDED))).paused)
+		if (enter && Input.GetMouseButtonDown(0) && !collided && !((PauseMenuEXTENDED)player.GetComponent(typeof(PauseMenuEXTENDED))).paused)
 		{
 			Cursor.visible = true;
 			Screen.lockCursor = false;
@@ -84,7 +83,7 @@ public class RammableDoorEXTENDED : MonoBehaviour
 			((AudioSource)player.GetComponent(typeof(AudioSource))).mute = true;
 			collided = true;
 		}
-		if (enter == flag && Input.GetButtonDown("360_AButton") && !collided && !((PauseMenuEXTENDED)player.GetComponent(typeof(PauseMenuEXTENDED))).paused)
+		if (enter && Input.GetButtonDown("360_AButton") && !collided && !((PauseMenuEXTENDED)player.GetComponent(typeof(PauseMenuEXTENDED))).paused)
 		{
 			((PauseMenuEXTENDED)player.GetComponent(typeof(PauseMenuEXTENDED))).canPause = false;
 			((MouseLook)Camera.main.GetComponent(typeof(MouseLook))).enabled = false;
@@ -94,7 +93,7 @@ public class RammableDoorEXTENDED : MonoBehaviour
 			((AudioSource)player.GetComponent(typeof(AudioSource))).mute = true;
 			collided = true;
 		}
-		if (ramCounter >= requiredForce && canRam == flag)
+		if (ramCounter >= requiredForce && canRam)
 		{
 			// Cleared first so the opening block runs only once.
 			canRam = false;
@@ -110,54 +109,54 @@ public class RammableDoorEXTENDED : MonoBehaviour
 			// OpenDelay restores pausing and destroys this component after 0.6 s.
 			StartCoroutine(OpenDelay());
 			lookAtDoor = false;
-			if (cellarDoor == flag)
+			if (cellarDoor)
 			{
 				((AudioSource)GetComponent(typeof(AudioSource))).PlayOneShot(breakSound);
 			}
 		}
-		if (lookAtDoor == flag)
+		if (lookAtDoor)
 		{
 			Quaternion quaternion = Quaternion.Euler(0, ((Transform)Camera.main.transform).localEulerAngles.y, 0f);
 			((Transform)Camera.main.transform).localRotation = Quaternion.Slerp(((Transform)Camera.main.transform).localRotation, quaternion, Time.deltaTime * 6);
 		}
 		// For the first second after the prompt closes, the player is pulled to ramStart before
 		// ramming is allowed.
-		if (ramTime == flag)
+		if (ramTime)
 		{
 			((Transform)player.transform).position = Vector3.Lerp(player.position, ramStart.position, Time.deltaTime * 2);
 			((Transform)player.transform).rotation = Quaternion.Lerp(((Transform)player.transform).rotation, ramStart.transform.rotation, Time.deltaTime * 2);
 		}
 		// Only one input may be held at a time: space with the trigger released here, the trigger
 		// without space below. Holding both moves nothing.
-		if (canRam == flag && Input.GetKey("space") && Input.GetAxis("360_RightTrigger") == 0)
+		if (canRam && Input.GetKey("space") && Input.GetAxis("360_RightTrigger") == 0)
 		{
 			((Transform)player.transform).position = Vector3.Lerp(player.position, ramEndPos, Time.deltaTime * 0.4f);
 			((Transform)player.transform).rotation = Quaternion.Lerp(((Transform)player.transform).rotation, ramEnd.transform.rotation, Time.deltaTime * 1);
 			// Seconds held, added into ramCounter on each hit in OnTriggerEnter.
 			ramTimer += 1 * Time.deltaTime;
 		}
-		if (canRam == flag && !(Input.GetAxis("360_RightTrigger") <= 0) && !Input.GetKey("space"))
+		if (canRam && !(Input.GetAxis("360_RightTrigger") <= 0) && !Input.GetKey("space"))
 		{
 			((Transform)player.transform).position = Vector3.Lerp(player.position, ramEndPos, Time.deltaTime * 0.4f);
 			((Transform)player.transform).rotation = Quaternion.Lerp(((Transform)player.transform).rotation, ramEnd.transform.rotation, Time.deltaTime * 1);
 			ramTimer += 1 * Time.deltaTime;
 		}
 		// firstRam is never cleared, so ramBadge is set only on the very first press.
-		if (canRam == flag && Input.GetKeyDown("space") && !firstRam || canRam == flag && !(Input.GetAxis("360_RightTrigger") <= 0) && !firstRam)
+		if (canRam && Input.GetKeyDown("space") && !firstRam || canRam && !(Input.GetAxis("360_RightTrigger") <= 0) && !firstRam)
 		{
 			firstRam = true;
 			ramBadge = true;
 		}
 		// ramBadge clears on the first release, so only an unbroken first hold reaching
 		// requiredForce seconds on the first door reports the stat to the hosting page.
-		if (ramBadge == flag && !(ramTimer < (float)requiredForce) && canRam == flag && firstDoor == flag)
+		if (ramBadge && !(ramTimer < (float)requiredForce) && canRam && firstDoor)
 		{
 			gotBadge = true;
 			Application.ExternalCall("kongregate.stats.submit", "Forced Entry", 1);
 		}
 		// With no input held, the player springs back toward ramStart much faster than the forward
 		// push.
-		if (canRam == flag && !Input.GetKey("space") && canRam == flag && Input.GetAxis("360_RightTrigger") == 0)
+		if (canRam && !Input.GetKey("space") && canRam && Input.GetAxis("360_RightTrigger") == 0)
 		{
 			((Transform)player.transform).position = Vector3.Lerp(player.position, ramStart.position, Time.deltaTime * 14);
 			((Transform)player.transform).rotation = Quaternion.Lerp(((Transform)player.transform).rotation, ramStart.transform.rotation, Time.deltaTime * 3);
@@ -167,17 +166,16 @@ public class RammableDoorEXTENDED : MonoBehaviour
 
 	public virtual void OnTriggerEnter(Collider other)
 	{
-		bool flag = true;
 		if (other.CompareTag("Player"))
 		{
 			enter = true;
 		}
-		if (other.CompareTag("Player") && canRam == flag)
+		if (other.CompareTag("Player") && canRam)
 		{
 			// Same running-total arithmetic: timer 2.7 on top of counter 1 gives 3.
 			ramCounter = (int)((float)ramCounter + ramTimer);
 		}
-		if (other.CompareTag("Player") && canRam == flag && ramCounter < requiredForce)
+		if (other.CompareTag("Player") && canRam && ramCounter < requiredForce)
 		{
 			((AudioSource)GetComponent(typeof(AudioSource))).clip = ramSound;
 			((AudioSource)GetComponent(typeof(AudioSource))).Play();
@@ -194,10 +192,9 @@ public class RammableDoorEXTENDED : MonoBehaviour
 
 	public virtual void OnGUI()
 	{
-		bool flag = true;
 		GUI.skin = mainSkin;
 		GUIStyle gUIStyle = (GUIStyle)"box";
-		if (collided == flag)
+		if (collided)
 		{
 			GUILayout.BeginArea(new Rect((float)(Screen.width / 2 - 300), (float)(Screen.height / 1 - 240), (float)600, (float)300), gUIStyle);
 			GUILayout.BeginVertical();

@@ -27,9 +27,8 @@ public class RecordMusic : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool flag = true;
 		// One-shot flag, cleared at once so the stop runs only once per setting.
-		if (shutOff1 == flag)
+		if (shutOff1)
 		{
 			shutOff1 = false;
 			// The sequence component is destroyed so it cannot start the tracks again.

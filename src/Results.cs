@@ -25,8 +25,7 @@ public class Results : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool flag = true;
-		if (showResults == flag)
+		if (showResults)
 		{
 			clickToExit += 1 * Time.deltaTime;
 		}
@@ -35,11 +34,11 @@ public class Results : MonoBehaviour
 		{
 			canExit = true;
 		}
-		if (canExit == flag && Input.GetMouseButtonUp(0))
+		if (canExit && Input.GetMouseButtonUp(0))
 		{
 			Application.LoadLevel("menu");
 		}
-		if (showResults == flag)
+		if (showResults)
 		{
 			// No zero padding: hours 1, minutes 5, gameTimer 42.7 shows "Your Time: 1 : 5 : 42".
 			results.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Your Time: ", hours), " : "), minutes), " : "), Mathf.Floor(gameTimer));

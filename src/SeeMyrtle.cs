@@ -94,14 +94,12 @@ public class SeeMyrtle : MonoBehaviour
 	/// </summary>
 	public virtual void Update()
 	{
-		bool flag = true;
 		Vector3 vector = ((Component)this).transform.TransformDirection(new Vector3((float)0, (float)0, (float)1));
 		distance = Vector3.Distance(player.transform.position, myrtle.transform.position);
 		sidePos = ((Component)sidePoint).transform.position;
 		closePoints = Mathf.RoundToInt(closeFloat);
-		// flag is always true, so "== flag" tests are plain truth tests. This branch eases the
-		// vignette toward blur 4 while the eyes are held outside the final chase.
-		if (isLooking == flag && myrtle.gameObject.active == flag && !finalChase)
+		// This branch eases the vignette toward blur 4 while the eyes are held outside the final chase.
+		if (isLooking && myrtle.gameObject.active && !finalChase)
 		{
 			// startedEyeContact makes the glow colour change fire once per contact instead of
 			// every frame; the not-looking branch below resets it.
@@ -121,7 +119,7 @@ public class SeeMyrtle : MonoBehaviour
 		}
 		// During the final chase the distortion stays on whether or not the player looks, with a
 		// stronger blur target of 10.
-		if (finalChase == flag && myrtle.gameObject.active == flag)
+		if (finalChase && myrtle.gameObject.active)
 		{
 			if (!startedEyeContact)
 			{
@@ -137,7 +135,7 @@ public class SeeMyrtle : MonoBehaviour
 		// briefly after the player looks away.
 		if (!isLooking && !finalChase)
 		{
-			if (startedEyeContact == flag)
+			if (startedEyeContact)
 			{
 				startedEyeContact = false;
 				rightEyeGlow.startColor = Color.white;
@@ -150,15 +148,15 @@ public class SeeMyrtle : MonoBehaviour
 		}
 		// In the final chase any hit on the "Myrtle" tag counts as looking, but the creature keeps
 		// walking either way.
-		if (Physics.Raycast(((Component)this).transform.position, vector, out hit, (float)crosshairRange) && finalChase == flag)
+		if (Physics.Raycast(((Component)this).transform.position, vector, out hit, (float)crosshairRange) && finalChase)
 		{
-			if (((Component)hit.collider).gameObject.CompareTag("Myrtle") && !gameOver && finalChase == flag && !paused)
+			if (((Component)hit.collider).gameObject.CompareTag("Myrtle") && !gameOver && finalChase && !paused)
 			{
 				isLooking = true;
 				((AIPath)myrtle.GetComponent(typeof(AIPath))).enabled = true;
 				((Animation)myrtle.GetComponent(typeof(Animation))).CrossFade("jillison_walk");
 			}
-			else if (!paused && finalChase == flag && !gameOver)
+			else if (!paused && finalChase && !gameOver)
 			{
 				isLooking = false;
 				((AIPath)myrtle.GetComponent(typeof(AIPath))).enabled = true;
@@ -186,7 +184,7 @@ public class SeeMyrtle : MonoBehaviour
 			{
 				// activeInHierarchy is checked here while the blocks above use active; the two
 				// differ when a parent object is inactive.
-				if (myrtle.activeInHierarchy == flag && !gameOver && !finalChase)
+				if (myrtle.activeInHierarchy && !gameOver && !finalChase)
 				{
 					isLooking = false;
 					((AIPath)myrtle.GetComponent(typeof(AIPath))).enabled = true;
@@ -203,7 +201,7 @@ public class SeeMyrtle : MonoBehaviour
 		}
 		// Pausing is only re-enabled once the creature is more than 3 units away, not being looked
 		// at, and neither the final door nor the potion is in play.
-		if (!((PauseMenu)player.GetComponent(typeof(PauseMenu))).canPause && !(distance <= 3) && myrtle.activeInHierarchy == flag && !isLooking && !atFinalDoor && !clickedAtPotion)
+		if (!((PauseMenu)player.GetComponent(typeof(PauseMenu))).canPause && !(distance <= 3) && myrtle.activeInHierarchy && !isLooking && !atFinalDoor && !clickedAtPotion)
 		{
 			((PauseMenu)player.GetComponent(typeof(PauseMenu))).canPause = true;
 		}
@@ -231,7 +229,7 @@ public class SeeMyrtle : MonoBehaviour
 		}
 		// Player input is re-disabled every frame after game over, in case another component turns
 		// it back on.
-		if (gameOver == flag)
+		if (gameOver)
 		{
 			((MouseLook)((Component)Camera.main).GetComponent(typeof(MouseLook))).enabled = false;
 			((MouseLook)player.GetComponent(typeof(MouseLook))).enabled = false;
@@ -241,7 +239,7 @@ public class SeeMyrtle : MonoBehaviour
 		}
 		// Proximity kill fires only when MyrtleSpawn.canKill is set and the potion has not been
 		// clicked; distance equal to killDist counts as in range.
-		if (!(distance > killDist) && myrtle.activeInHierarchy == flag && !gameOver && ((MyrtleSpawn)myrtle.GetComponent(typeof(MyrtleSpawn))).canKill == flag && !clickedAtPotion)
+		if (!(distance > killDist) && myrtle.activeInHierarchy && !gameOver && ((MyrtleSpawn)myrtle.GetComponent(typeof(MyrtleSpawn))).canKill && !clickedAtPotion)
 		{
 			// Being caught without looking plays the side "peek" ending; being caught while
 			// looking reuses the scream ending from the stare limit.
@@ -283,7 +281,7 @@ public class SeeMyrtle : MonoBehaviour
 		}
 		// Standing within closeDist (default 3) adds 20 points per second, twice the eye-contact
 		// rate, and blocks pausing.
-		if (myrtle.activeInHierarchy == flag && !paused && !(distance > closeDist))
+		if (myrtle.activeInHierarchy && !paused && !(distance > closeDist))
 		{
 			((PauseMenu)player.GetComponent(typeof(PauseMenu))).canPause = false;
 			closeFloat += 20 * Time.deltaTime;

@@ -28,13 +28,12 @@ public class SettingsHolder : MonoBehaviour
 	}
 	public virtual void Update()
 	{
-		var flag = true;
 		// Only when levelCounter is 0; the menu branch needs 1, so one holder serves just one of
 		// these destinations.
 		if (Application.loadedLevelName == "scene_1" && levelCounter == 0)
 		{
 			player = GameObject.Find("Linda");
-			if (isFullscreen == flag)
+			if (isFullscreen)
 			{
 				((PauseMenu)player.GetComponent(typeof(PauseMenu))).fullscreenEnabled = true;
 				((PauseMenu)player.GetComponent(typeof(PauseMenu))).changedScreen = true;
@@ -46,7 +45,7 @@ public class SettingsHolder : MonoBehaviour
 		if (Application.loadedLevelName == "scene_1_extended" || Application.loadedLevelName == "scene_2_extended" || Application.loadedLevelName == "scene_3_extended" || Application.loadedLevelName == "scene_4_extended" || Application.loadedLevelName == "prep_room")
 		{
 			player = GameObject.Find("Linda");
-			if (isFullscreen == flag)
+			if (isFullscreen)
 			{
 				((PauseMenuEXTENDED)player.GetComponent(typeof(PauseMenuEXTENDED))).fullscreenEnabled = true;
 				((PauseMenuEXTENDED)player.GetComponent(typeof(PauseMenuEXTENDED))).changedScreen = true;
@@ -55,7 +54,7 @@ public class SettingsHolder : MonoBehaviour
 		}
 		if (Application.loadedLevelName == "menu" && levelCounter == 1)
 		{
-			if (isFullscreen == flag)
+			if (isFullscreen)
 			{
 				((MenuButtons)Camera.main.GetComponent(typeof(MenuButtons))).fullscreenEnabled = true;
 				((MenuButtons)Camera.main.GetComponent(typeof(MenuButtons))).changedScreen = true;

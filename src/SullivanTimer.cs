@@ -65,9 +65,7 @@ public class SullivanTimer : MonoBehaviour
 
 	void Update()
 	{
-		var check = true;
-		
-		if (gameObject.activeInHierarchy == check)	
+		if (gameObject.activeInHierarchy)	
 		{
 			if (Camera.main != null) 
 			{
@@ -79,17 +77,17 @@ public class SullivanTimer : MonoBehaviour
 		
 			// chargeTimer stops at chargeInterval. Charge() sets it back to 0 when the charge
 			// finishes, so each charge waits a full interval.
-			if (runTimer == check && (chargeTimer < chargeInterval))
+			if (runTimer && (chargeTimer < chargeInterval))
 			{
 				chargeTimer+= 1 * Time.deltaTime;
 			}
 		
 			// startedCharge is set before the coroutine starts, so only one charge runs at a time.
 			// Charge() clears it at the end.
-			if ((runTimer == check) && 
+			if ((runTimer) && 
 			    (chargeTimer >= chargeInterval) &&
 			    !startedCharge &&
-			    canCharge == check)	
+			    canCharge)	
 			{
 				startedCharge = true;
 				StartCoroutine(Charge());
@@ -123,14 +121,14 @@ public class SullivanTimer : MonoBehaviour
 			// From the speed-up on, after the charge sound's warning, a far player gets
 			// maxChargeSpeed (8.3) and a near one regChargeSpeed (6.2). This overrides the speed
 			// Charge() sets on the next frame.
-			if (charging == check &&
+			if (charging &&
 			    player.GetComponent<ScoreCalculator>().distance >= 4 &&
 			    GetComponent<NavMeshAgent>().speed != maxChargeSpeed)
 			{
 				GetComponent<NavMeshAgent>().speed = maxChargeSpeed;
 			}
 			
-			if (charging == check &&
+			if (charging &&
 					player.GetComponent<ScoreCalculator>().distance < 4 &&
 					GetComponent<NavMeshAgent>().speed != regChargeSpeed)
 			{
@@ -147,7 +145,7 @@ public class SullivanTimer : MonoBehaviour
 
 			}
 			
-			if (runTimer == check)
+			if (runTimer)
 			{
 				activeTimer+= 1 * Time.deltaTime;
 			}
@@ -181,9 +179,9 @@ public class SullivanTimer : MonoBehaviour
 			
 		}
 		
-		if ((gameObject.activeInHierarchy == check) &&
+		if ((gameObject.activeInHierarchy) &&
 			(activeTimer >= timeActive) && 
-			(runTimer == check) && 
+			(runTimer) && 
 			!isFinalScene) 
 		{
 			runTimer = false;
@@ -198,7 +196,7 @@ public class SullivanTimer : MonoBehaviour
 
 			// The key card and the card reader swap happen on the first chase only, and firstChase
 			// is cleared here.
-			if (firstChase == check)
+			if (firstChase)
 			{
 				firstChase = false;
 				keyCard.position = keyCardPos.position;
@@ -226,7 +224,6 @@ public class SullivanTimer : MonoBehaviour
 	/// </summary>
 	IEnumerator Disappear()
 	{
-		var check = true;
 		// The chase is over: Update stays off while he vanishes, or it would bring back his fog
 		// and his pace.
 		enabled = false;
@@ -253,7 +250,7 @@ public class SullivanTimer : MonoBehaviour
 		GetComponent<AudioSource>().volume = 0;
 		transform.position = distantPoint.position;
 		
-		if (secondChase == check) 
+		if (secondChase) 
 		{
 			coffin.SetActive(false);
 		}
@@ -289,13 +286,13 @@ public class SullivanTimer : MonoBehaviour
 		Camera.main.GetComponent<ImageSequence>().enabled = false;
 		staticHUD.enabled = false;
 		
-		if (activateObjectAfter == check)
+		if (activateObjectAfter)
 		{
 			objectToActivate.SetActive(true);
 		}
 			
 		yield return new WaitForSeconds(1.2f);
-		if (firstChase == check) keyCard.GetComponent<Rigidbody>().isKinematic = true;
+		if (firstChase) keyCard.GetComponent<Rigidbody>().isKinematic = true;
 		enabled = true;
 		gameObject.SetActive(false);
 		
@@ -314,7 +311,6 @@ public class SullivanTimer : MonoBehaviour
 	/// </summary>
 	IEnumerator Charge()
 	{
-		var check = true;
 		GetComponent<AudioSource>().PlayOneShot(chargeSound);
 		yield return new WaitForSeconds(3.3f);
 		GetComponent<Animation>().CrossFade("sullivan_charge");
@@ -323,7 +319,7 @@ public class SullivanTimer : MonoBehaviour
 		GetComponent<NavMeshAgent>().acceleration = 17;
 		charging = true;
 		
-		if (firstChase == check)
+		if (firstChase)
 		{
 			yield return new WaitForSeconds(2.4f);
 		}

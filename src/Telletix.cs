@@ -22,10 +22,9 @@ public class BarrierEXTENDED2 : MonoBehaviour {
 	}
 	
 	public virtual void Update () {
-		bool doAThing = true;
 		// The prompt opens only while the Sight collider is inside this trigger, the prompt is not
 		// already up and the game is not paused. Mouse button 0 or the A button both count.
-		if (((((enter==doAThing) && (Input.GetMouseButtonDown(0) && (collided==false))) && ((PauseMenuEXTENDED)(player.GetComponent(typeof(PauseMenuEXTENDED)))).paused==false) || (((enter==doAThing) 
+		if (((((enter) && (Input.GetMouseButtonDown(0) && (collided==false))) && ((PauseMenuEXTENDED)(player.GetComponent(typeof(PauseMenuEXTENDED)))).paused==false) || (((enter) 
 		&& (Input.GetButtonDown("360_AButton") && (collided==false))) && ((PauseMenuEXTENDED)(player.GetComponent(typeof(PauseMenuEXTENDED)))).paused==false))) {
 			collided = true;
 			((PauseMenuEXTENDED)(player.GetComponent(typeof(PauseMenuEXTENDED)))).canPause = false;
@@ -39,7 +38,7 @@ public class BarrierEXTENDED2 : MonoBehaviour {
 			// 0.06 s later, so the check below ignores that same press.
 			StartCoroutine(PressedADelay());
 		}
-		if (((collided==doAThing) && (done==false && (pressedA==doAThing && Input.GetButtonDown("360_AButton"))))) {
+		if (((collided) && (done==false && (pressedA && Input.GetButtonDown("360_AButton"))))) {
 			StartCoroutine(Delay());
 		}
 	}
@@ -57,10 +56,9 @@ public class BarrierEXTENDED2 : MonoBehaviour {
 	}
 	
 	public virtual void OnGUI () {
-		bool doAThing = true;
 		GUI.skin = mainSkin;
 		GUIStyle boxStyle = "box";
-		if (((collided==doAThing) && (done==false))) {
+		if (((collided) && (done==false))) {
 			// The box is 600 px wide and centred, with its top 240 px above the bottom edge. On
 			// 1920x1080 it starts at (660, 840) and ends at y 1040.
 			GUILayout.BeginArea(new Rect(Screen.width / 2 - 300, Screen.height / 1 - 240, 600, 200), boxStyle);
@@ -77,7 +75,6 @@ public class BarrierEXTENDED2 : MonoBehaviour {
 	}
 	
 	public virtual IEnumerator Delay () {
-		bool doAThing = true;
 		// This is cleared before the wait so that further A presses during the 0.06 s cannot start
 		// another Delay through the check in Update.
 		pressedA = false;
@@ -93,7 +90,7 @@ public class BarrierEXTENDED2 : MonoBehaviour {
 			Screen.lockCursor = true;
 			((PauseMenuEXTENDED)(player.GetComponent(typeof(PauseMenuEXTENDED)))).canPause = true;
 		}
-		if (activateObjectAfter==doAThing) {
+		if (activateObjectAfter) {
 			// This is cleared so that a barrier kept alive by dontDestroyAfter activates the
 			// object only the first time.
 			activateObjectAfter = false;
@@ -148,7 +145,6 @@ public class BeingChasedController : MonoBehaviour {
 	private bool calledFunction = false;
 
 	public virtual void Start () {
-		bool doAThing = true;
 		// Normal scenes collect Note1 and extended scenes collect Note1EXTENDED. Both collect
 		// HaspsPrompt, so each object adds two entries.
 		if (isExtendedScene==false) {
@@ -160,7 +156,7 @@ public class BeingChasedController : MonoBehaviour {
 				componentsArrayNorm.Add(((HaspsPrompt)current.GetComponent(typeof(HaspsPrompt))));
 			}
 		}
-		if (isExtendedScene==doAThing) {
+		if (isExtendedScene) {
 			int j = 0;
 			GameObject[] extObjects = objectsToNotify;
 			for (; j < extObjects.Length; j++) {
@@ -180,7 +176,6 @@ public class BeingChasedController : MonoBehaviour {
 	/// their value.
 	/// </summary>
 	public virtual void NotifyObjects ( int onOffInt  ) {
-		bool doAThing = true;
 		if (calledFunction==false) {
 			calledFunction = true;
 			if (isExtendedScene==false) {
@@ -209,7 +204,7 @@ public class BeingChasedController : MonoBehaviour {
 					}
 				}
 			}
-			if (isExtendedScene==doAThing) {
+			if (isExtendedScene) {
 				if (onOffInt==0) {
 					object el;
 					IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(componentsArrayExt);
@@ -258,8 +253,7 @@ public class BlackRosePickup : MonoBehaviour {
 	}
 	
 	public virtual void Update () {
-		bool doAThing = true;
-		if ((((enter==doAThing) && (Input.GetMouseButtonDown(0) && (collided==false))) && ((PauseMenuEXTENDED)(player.GetComponent(typeof(PauseMenuEXTENDED)))).paused==false)) {
+		if ((((enter) && (Input.GetMouseButtonDown(0) && (collided==false))) && ((PauseMenuEXTENDED)(player.GetComponent(typeof(PauseMenuEXTENDED)))).paused==false)) {
 			// The mouse path frees and shows the cursor so the Yes and No buttons can be clicked.
 			Cursor.visible = true;
 			Screen.lockCursor = false;
@@ -272,7 +266,7 @@ public class BlackRosePickup : MonoBehaviour {
 		}
 		// On the gamepad path the cursor stays as it is, because the choice is made with X or B
 		// below.
-		if ((((enter==doAThing) && (Input.GetButtonDown("360_AButton") && (collided==false))) && ((PauseMenuEXTENDED)(player.GetComponent(typeof(PauseMenuEXTENDED)))).paused==false)) {
+		if ((((enter) && (Input.GetButtonDown("360_AButton") && (collided==false))) && ((PauseMenuEXTENDED)(player.GetComponent(typeof(PauseMenuEXTENDED)))).paused==false)) {
 			((PauseMenuEXTENDED)(player.GetComponent(typeof(PauseMenuEXTENDED)))).canPause = false;
 			((MouseLook)((Camera.main as Component).GetComponent(typeof(MouseLook)))).canControl = false;
 			((MouseLook)(player.GetComponent(typeof(MouseLook)))).canControl = false;
@@ -281,7 +275,7 @@ public class BlackRosePickup : MonoBehaviour {
 			collided = true;
 		}
 		// X and B mirror the Yes and No buttons drawn in OnGUI.
-		if (((collided==doAThing) && Input.GetButtonDown("360_XButton"))) {
+		if (((collided) && Input.GetButtonDown("360_XButton"))) {
 			((MouseLook)((Camera.main as Component).GetComponent(typeof(MouseLook)))).canControl = true;
 			((MouseLook)(player.GetComponent(typeof(MouseLook)))).canControl = true;
 			((LindaControls1)(player.GetComponent(typeof(LindaControls1)))).canControl = true;
@@ -290,7 +284,7 @@ public class BlackRosePickup : MonoBehaviour {
 			Screen.lockCursor = true;
 			StartCoroutine(Delay());
 		}
-		if (((collided==doAThing) && Input.GetButtonDown("360_BButton"))) {
+		if (((collided) && Input.GetButtonDown("360_BButton"))) {
 			((MouseLook)((Camera.main as Component).GetComponent(typeof(MouseLook)))).canControl = true;
 			((MouseLook)(player.GetComponent(typeof(MouseLook)))).canControl = true;
 			((LindaControls1)(player.GetComponent(typeof(LindaControls1)))).canControl = true;
@@ -314,10 +308,9 @@ public class BlackRosePickup : MonoBehaviour {
 	}
 	
 	public virtual void OnGUI () {
-		bool doAThing = true;
 		GUI.skin = mainSkin;
 		GUIStyle boxStyle = "box";
-		if ((collided==doAThing)) {
+		if (collided) {
 			GUILayout.BeginArea(new Rect(Screen.width / 2 - 300, Screen.height / 1 - 240, 600, 400), boxStyle);
 			GUILayout.BeginHorizontal();
 			GUILayout.FlexibleSpace();

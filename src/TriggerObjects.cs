@@ -23,11 +23,9 @@ public class TriggerObjects : MonoBehaviour
 	}
 	public virtual void Update()
 	{
-		bool t = true;
-		
 		// Re-arms the trigger only once both the note has been read and the padlock unlocked;
 		// order of the two does not matter.
-		if (!isReady && readNote == t && unlockedPadlock == t) {
+		if (!isReady && readNote && unlockedPadlock) {
 			isReady = true;
 		}
 	}
@@ -45,10 +43,8 @@ public class TriggerObjects : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator Trigger()
 	{
-		bool t = true;
-		
-		if (isReady == t) {
-			if (milesTrigger == t && !firstOne) {
+		if (isReady) {
+			if (milesTrigger && !firstOne) {
 				(gameObject.GetComponent(typeof(AudioSource)) as AudioSource).volume = 0.48f;
 				staticHUD.enabled = true;
 				(Camera.main.GetComponent(typeof(ImageSequence)) as ImageSequence).enabled = true;
@@ -66,9 +62,9 @@ public class TriggerObjects : MonoBehaviour
 			}
 			// The ghost camera move runs for every milesTrigger zone; the music, note and door
 			// swap only follow on firstOne.
-			if (milesTrigger == t) {
+			if (milesTrigger) {
 				(Camera.main.GetComponent(typeof(Animation))as Animation).Play("see_ghost_in");
-				if (firstOne == t) {
+				if (firstOne) {
 					yield return new WaitForSeconds(0.24f);
 					(musicSequenceObj.GetComponent(typeof(PlayMusicSequence))as PlayMusicSequence).PlayMusic();
 					noteAboutDevin.SetActive(true);

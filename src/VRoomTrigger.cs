@@ -20,13 +20,11 @@ public class VRoomTrigger : MonoBehaviour
 	/// </summary>
 	public virtual void OnTriggerEnter(Collider other)
 	{
-		bool t = true;
-		
 		if (other.CompareTag("Player")) {
-			if (outTrigger == t) {
+			if (outTrigger) {
 				(ambCtrlr.GetComponent(typeof(VRoomAmbience))as VRoomAmbience).enteredOut = true;
 			}
-			if (inTrigger == t) {
+			if (inTrigger) {
 				(ambCtrlr.GetComponent(typeof(VRoomAmbience))as VRoomAmbience).enteredIn = true;
 			}
 		}
@@ -38,15 +36,13 @@ public class VRoomTrigger : MonoBehaviour
 	/// </summary>
 	public virtual void OnTriggerExit(Collider other)
 	{
-		bool t = true;
-		
 		if (other.CompareTag("Player")) {
-			if (outTrigger == t) {
+			if (outTrigger) {
 				(ambCtrlr.GetComponent(typeof(VRoomAmbience))as VRoomAmbience).enteredOut = false;
 				(Camera.main.GetComponent(typeof(Footsteps3))as Footsteps3).onCarpet = false;
 				(Camera.main.GetComponent(typeof(Footsteps3))as Footsteps3).onHardFloor = true;
 			}
-			if (inTrigger == t) {
+			if (inTrigger) {
 				(ambCtrlr.GetComponent(typeof(VRoomAmbience))as VRoomAmbience).enteredIn = false;
 				(Camera.main.GetComponent(typeof(Footsteps3))as Footsteps3).onHardFloor = false;
 				(Camera.main.GetComponent(typeof(Footsteps3))as Footsteps3).onCarpet = true;

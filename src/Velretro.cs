@@ -15,10 +15,9 @@ public class BloodFountainTrigger : MonoBehaviour {
 	}
 	
 	public virtual void Update () {
-		bool doAThing = true;
 		// If the player is already standing in the trigger when the wait ends, this fires at once.
 		// done limits it to one spray.
-		if ((((canTrigger==doAThing) && (enter==doAThing)) && (!done))) {
+		if ((((canTrigger) && (enter)) && (!done))) {
 			canTrigger = false;
 			spraySound.Play();
 			fountain.Play();
@@ -62,15 +61,14 @@ public class CabinetOpenTrigger : MonoBehaviour {
 	}
 	
 	public virtual void Update () {
-		bool doAThing = true;
 		// The player must stay inside for triggerTime seconds without leaving, because leaving
 		// resets timer. With triggerTime 2 at 60 fps that is about 120 frames.
-		if ((((enter==doAThing) && (!(timer>=triggerTime))) && (!done))) {
+		if ((((enter) && (!(timer>=triggerTime))) && (!done))) {
 			timer = timer + Time.deltaTime;
 		}
 		// This is checked in the same frame as the add, so it fires on the frame timer reaches
 		// triggerTime. With triggerTime 0 it fires on the first frame inside.
-		if ((((enter==doAThing) && (!(timer<triggerTime))) && (!done))) {
+		if ((((enter) && (!(timer<triggerTime))) && (!done))) {
 			enter = false;
 			((Animation)(cabinetDoor.GetComponent(typeof(Animation)))).Play("cabinet_open");
 			bloodTrigger.SetActive(true);
@@ -110,36 +108,35 @@ public class CameraBob1 : MonoBehaviour {
 	public bool scriptEnabled = false;
 
 	public virtual void Update () {
-		bool doAThing = true;
 		// Only scriptEnabled gates the bob, and disabling the component, as the prompts do, also
 		// stops it.
-		if ((scriptEnabled==doAThing)) {
+		if (scriptEnabled) {
 			Vector3 pos = transform.localPosition;
 			Quaternion rot = (flashLight as Component).transform.localRotation;
-			if (((((Footsteps1)(player.GetComponent(typeof(Footsteps1)))).playingSound==doAThing) && (((Footsteps1)(player.GetComponent(typeof(Footsteps1)))).running==false)) 
+			if (((((Footsteps1)(player.GetComponent(typeof(Footsteps1)))).playingSound) && (((Footsteps1)(player.GetComponent(typeof(Footsteps1)))).running==false)) 
 			&& (((Footsteps1)(player.GetComponent(typeof(Footsteps1)))).walking==false)) {
 				bobbingAmount = 0.01f;
 				StartCoroutine(Sound());
 			}
-			if ((((Footsteps1)(player.GetComponent(typeof(Footsteps1)))).playingSound==doAThing) && (((Footsteps1)(player.GetComponent(typeof(Footsteps1)))).running==doAThing)) {
+			if ((((Footsteps1)(player.GetComponent(typeof(Footsteps1)))).playingSound) && (((Footsteps1)(player.GetComponent(typeof(Footsteps1)))).running)) {
 				bobbingAmount = 0.004f;
 				StartCoroutine(Sound2());
 			}
-			if (((((Footsteps1)(player.GetComponent(typeof(Footsteps1)))).playingSound==doAThing) && (((Footsteps1)(player.GetComponent(typeof(Footsteps1)))).running==false)) 
-			&& (((Footsteps1)(player.GetComponent(typeof(Footsteps1)))).walking==doAThing)) {
+			if (((((Footsteps1)(player.GetComponent(typeof(Footsteps1)))).playingSound) && (((Footsteps1)(player.GetComponent(typeof(Footsteps1)))).running==false)) 
+			&& (((Footsteps1)(player.GetComponent(typeof(Footsteps1)))).walking)) {
 				bobbingAmount = 0.001f;
 				StartCoroutine(Sound());
 			}
-			if ((((((Footsteps1)(player.GetComponent(typeof(Footsteps1)))).running==false) && (((Footsteps1)(player.GetComponent(typeof(Footsteps1)))).walking==false)) && (canDecrease==doAThing))) {
+			if ((((((Footsteps1)(player.GetComponent(typeof(Footsteps1)))).running==false) && (((Footsteps1)(player.GetComponent(typeof(Footsteps1)))).walking==false)) && (canDecrease))) {
 				// waveslice counts frames, not seconds. It gains 1 per frame while soundPlaying
 				// and loses 1 otherwise until it is no longer positive, so bob height scales with
 				// frame rate. An idle frame can subtract twice, leaving it as low as -2.
 				waveslice = waveslice - 1;
 			}
-			if ((soundPlaying==doAThing)) {
+			if (soundPlaying) {
 				waveslice = waveslice + 1;
 			}
-			if ((((soundPlaying==false) && (canDecrease==doAThing)))) {
+			if ((((soundPlaying==false) && (canDecrease)))) {
 				waveslice = waveslice - 1;
 			}
 			if (!(waveslice>0)) {

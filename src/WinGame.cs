@@ -50,19 +50,17 @@ public class WinGame : MonoBehaviour
 	}
 	public virtual void Update()
 	{
-		bool t = true;
-		
 		// gameTimer is the seconds field of the clock and wraps each minute; gameTime keeps the
 		// whole run in seconds for the bonus.
-		if (gameInProgress == t) {
+		if (gameInProgress) {
 			gameTimer += 1 * Time.deltaTime;
 		}
-		if (gameInProgress == t) {
+		if (gameInProgress) {
 			gameTime += 1 * Time.deltaTime;
 		}
 		// Winning needs the player inside the zone, canWin set and the game not paused, with
 		// either a click or the pad A button.
-		if (enter == t && Input.GetMouseButtonDown(0) && canWin == t && !(player.GetComponent(typeof(PauseMenu))as PauseMenu).paused || enter == t && Input.GetButtonDown("360_AButton") && canWin == t && !(player.GetComponent(typeof(PauseMenu))as PauseMenu).paused) {
+		if (enter && Input.GetMouseButtonDown(0) && canWin && !(player.GetComponent(typeof(PauseMenu))as PauseMenu).paused || enter && Input.GetButtonDown("360_AButton") && canWin && !(player.GetComponent(typeof(PauseMenu))as PauseMenu).paused) {
 			// Cleared first so the win sequence starts only once.
 			canWin = false;
 			(player.GetComponent(typeof(PauseMenu))as PauseMenu).canPause = false;
@@ -81,15 +79,15 @@ public class WinGame : MonoBehaviour
 			minutes++;
 		}
 		// clickToExit counts up to 10 seconds after results appear.
-		if (showResults == t && !(clickToExit >= 10)) {
+		if (showResults && !(clickToExit >= 10)) {
 			clickToExit += 1 * Time.deltaTime;
 		}
-		if (canExit == t && Input.GetMouseButtonUp(0)) {
+		if (canExit && Input.GetMouseButtonUp(0)) {
 			Application.LoadLevel("menu");
 		}
 		// Counts the displayed score up by 40 per frame, then snaps to the target so it never
 		// overshoots.
-		if (showScore == t) {
+		if (showScore) {
 			if (!(finalScore >= storeScore)) {
 				finalScore += 40;
 				countUp = true;
@@ -105,7 +103,7 @@ public class WinGame : MonoBehaviour
 				canCount = false;
 			}
 		}
-		if (showResults == t && !hasShown) {
+		if (showResults && !hasShown) {
 			(GameObject.Find("Results").GetComponent(typeof(GUIText)) as GUIText).text = "Time: " + string.Format("{0:00}:{1:00}:{2:00}", hours, minutes, Mathf.Floor(gameTimer)) + "\n \n Time Bonus: " + timeScore + "\n \nScore: " + finalScore;
 		}
 		if (Application.loadedLevelName == "results" && !showResults) {
@@ -119,18 +117,14 @@ public class WinGame : MonoBehaviour
 	
 	public virtual void OnTriggerEnter(Collider other)
 	{
-		bool t = true;
-		
-		if (other.CompareTag("Player") && canWin == t) {
+		if (other.CompareTag("Player") && canWin) {
 			enter = true;
 		}
 	}
 	
 	public virtual void OnTriggerExit(Collider other)
 	{
-		bool t = true;
-		
-		if (other.CompareTag("Player") && canWin == t) {
+		if (other.CompareTag("Player") && canWin) {
 			enter = false;
 		}
 	}
@@ -141,8 +135,6 @@ public class WinGame : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator Delay()
 	{
-		bool t = true;
-		
 		(Camera.main.GetComponent(typeof(AudioSource))as AudioSource).mute = true;
 		(Camera.main.GetComponent(typeof(FadeInOut))as FadeInOut).fadeOut();
 		(myrtle.GetComponent(typeof(AudioSource))as AudioSource).mute = true;
@@ -151,7 +143,7 @@ public class WinGame : MonoBehaviour
 		CalculateScore();
 		(chaseMusic.GetComponent(typeof(AudioSource))as AudioSource).mute = true;
 		gameInProgress = false;
-		if (lastResort == t) {
+		if (lastResort) {
 			lastResort = false;
 		}
 		yield return new WaitForSeconds(2f);
@@ -189,9 +181,7 @@ public class WinGame : MonoBehaviour
 	}
 	public virtual void PlayCount()
 	{
-		bool t = true;
-		
-		if (canCount == t) {
+		if (canCount) {
 			(GetComponent(typeof(AudioSource)) as AudioSource).clip = countSound;
 			(GetComponent(typeof(AudioSource)) as AudioSource).Play();
 		}
