@@ -97,7 +97,7 @@ public class BarrierEXTENDED : MonoBehaviour
 				((PauseMenuEXTENDED)this.player.GetComponent(typeof(PauseMenuEXTENDED))).canPause = false;
 				Boo.Lang.Runtime.RuntimeServices.SetProperty(Camera.main.GetComponent("MouseLook"), "enabled", false);
 				Boo.Lang.Runtime.RuntimeServices.SetProperty(this.player.GetComponent("MouseLook"), "enabled", false);
-				((Behaviour)((CameraBob1)Camera.main.GetComponent(typeof(CameraBob1)))).enabled = false;
+				((CameraBob1)Camera.main.GetComponent(typeof(CameraBob1))).enabled = false;
 				((LindaControls1)this.player.GetComponent(typeof(LindaControls1))).canControl = false;
 				((AudioSource)this.player.GetComponent(typeof(AudioSource))).mute = true;
 				this.collided = true;
@@ -111,7 +111,7 @@ public class BarrierEXTENDED : MonoBehaviour
 				((PauseMenuEXTENDED)this.player.GetComponent(typeof(PauseMenuEXTENDED))).canPause = false;
 				Boo.Lang.Runtime.RuntimeServices.SetProperty(Camera.main.GetComponent("MouseLook"), "enabled", false);
 				Boo.Lang.Runtime.RuntimeServices.SetProperty(this.player.GetComponent("MouseLook"), "enabled", false);
-				((Behaviour)((CameraBob1)Camera.main.GetComponent(typeof(CameraBob1)))).enabled = false;
+				((CameraBob1)Camera.main.GetComponent(typeof(CameraBob1))).enabled = false;
 				((LindaControls1)this.player.GetComponent(typeof(LindaControls1))).canControl = false;
 				((AudioSource)this.player.GetComponent(typeof(AudioSource))).mute = true;
 				// The mouse path uses PullDelay1 and the pad path uses PullDelay2. Phase 1 of the
@@ -128,7 +128,7 @@ public class BarrierEXTENDED : MonoBehaviour
 				((PauseMenuEXTENDED)this.player.GetComponent(typeof(PauseMenuEXTENDED))).canPause = false;
 				Boo.Lang.Runtime.RuntimeServices.SetProperty(Camera.main.GetComponent("MouseLook"), "enabled", false);
 				Boo.Lang.Runtime.RuntimeServices.SetProperty(this.player.GetComponent("MouseLook"), "enabled", false);
-				((Behaviour)((CameraBob1)Camera.main.GetComponent(typeof(CameraBob1)))).enabled = false;
+				((CameraBob1)Camera.main.GetComponent(typeof(CameraBob1))).enabled = false;
 				((LindaControls1)this.player.GetComponent(typeof(LindaControls1))).canControl = false;
 				((AudioSource)this.player.GetComponent(typeof(AudioSource))).mute = true;
 				this.collided = true;
@@ -138,7 +138,7 @@ public class BarrierEXTENDED : MonoBehaviour
 				((PauseMenuEXTENDED)this.player.GetComponent(typeof(PauseMenuEXTENDED))).canPause = false;
 				Boo.Lang.Runtime.RuntimeServices.SetProperty(Camera.main.GetComponent("MouseLook"), "enabled", false);
 				Boo.Lang.Runtime.RuntimeServices.SetProperty(this.player.GetComponent("MouseLook"), "enabled", false);
-				((Behaviour)((CameraBob1)Camera.main.GetComponent(typeof(CameraBob1)))).enabled = false;
+				((CameraBob1)Camera.main.GetComponent(typeof(CameraBob1))).enabled = false;
 				((LindaControls1)this.player.GetComponent(typeof(LindaControls1))).canControl = false;
 				((AudioSource)this.player.GetComponent(typeof(AudioSource))).mute = true;
 				StartCoroutine(PullDelay2(1));
@@ -159,7 +159,7 @@ public class BarrierEXTENDED : MonoBehaviour
 				{
 					Boo.Lang.Runtime.RuntimeServices.SetProperty(Camera.main.GetComponent("MouseLook"), "enabled", true);
 					Boo.Lang.Runtime.RuntimeServices.SetProperty(this.player.GetComponent("MouseLook"), "enabled", true);
-					((Behaviour)((CameraBob1)Camera.main.GetComponent(typeof(CameraBob1)))).enabled = true;
+					((CameraBob1)Camera.main.GetComponent(typeof(CameraBob1))).enabled = true;
 					((LindaControls1)this.player.GetComponent(typeof(LindaControls1))).canControl = true;
 					((AudioSource)this.player.GetComponent(typeof(AudioSource))).mute = false;
 					Screen.lockCursor = true;
@@ -168,7 +168,7 @@ public class BarrierEXTENDED : MonoBehaviour
 					{
 						((HaspsPrompt)this.haspsPromptObj.GetComponent(typeof(HaspsPrompt))).isVRoom = false;
 						((HaspsPrompt)this.haspsPromptObj.GetComponent(typeof(HaspsPrompt))).iDontWantToGoBack = true;
-						((Behaviour)((HaspsPrompt)this.haspsPromptObj.GetComponent(typeof(HaspsPrompt)))).enabled = true;
+						((HaspsPrompt)this.haspsPromptObj.GetComponent(typeof(HaspsPrompt))).enabled = true;
 					}
 				}
 				this.collided = false;
@@ -234,7 +234,7 @@ public class BarrierEXTENDED : MonoBehaviour
 				this.done = true;
 				Boo.Lang.Runtime.RuntimeServices.SetProperty(Camera.main.GetComponent("MouseLook"), "enabled", true);
 				Boo.Lang.Runtime.RuntimeServices.SetProperty(this.player.GetComponent("MouseLook"), "enabled", true);
-				((Behaviour)((CameraBob1)Camera.main.GetComponent(typeof(CameraBob1)))).enabled = true;
+				((CameraBob1)Camera.main.GetComponent(typeof(CameraBob1))).enabled = true;
 				((LindaControls1)this.player.GetComponent(typeof(LindaControls1))).canControl = true;
 				((AudioSource)this.player.GetComponent(typeof(AudioSource))).mute = false;
 				Screen.lockCursor = true;
@@ -258,7 +258,7 @@ public class BarrierEXTENDED : MonoBehaviour
 				{
 					Boo.Lang.Runtime.RuntimeServices.SetProperty(Camera.main.GetComponent("MouseLook"), "enabled", true);
 					Boo.Lang.Runtime.RuntimeServices.SetProperty(this.player.GetComponent("MouseLook"), "enabled", true);
-					((Behaviour)((CameraBob1)Camera.main.GetComponent(typeof(CameraBob1)))).enabled = true;
+					((CameraBob1)Camera.main.GetComponent(typeof(CameraBob1))).enabled = true;
 					((LindaControls1)this.player.GetComponent(typeof(LindaControls1))).canControl = true;
 					((AudioSource)this.player.GetComponent(typeof(AudioSource))).mute = false;
 					Screen.lockCursor = true;
@@ -319,7 +319,7 @@ public class BarrierEXTENDED : MonoBehaviour
 				yield return new WaitForSeconds(0.4f);
 				Boo.Lang.Runtime.RuntimeServices.SetProperty(Camera.main.GetComponent("MouseLook"), "enabled", false);
 				Boo.Lang.Runtime.RuntimeServices.SetProperty(this.player.GetComponent("MouseLook"), "enabled", false);
-				((Behaviour)((CameraBob1)Camera.main.GetComponent(typeof(CameraBob1)))).enabled = false;
+				((CameraBob1)Camera.main.GetComponent(typeof(CameraBob1))).enabled = false;
 				((LindaControls1)this.player.GetComponent(typeof(LindaControls1))).canControl = false;
 				((AudioSource)this.player.GetComponent(typeof(AudioSource))).mute = true;
 				yield return new WaitForSeconds(1);
@@ -336,7 +336,7 @@ public class BarrierEXTENDED : MonoBehaviour
 				((PauseMenuEXTENDED)this.player.GetComponent(typeof(PauseMenuEXTENDED))).canPause = false;
 				Boo.Lang.Runtime.RuntimeServices.SetProperty(Camera.main.GetComponent("MouseLook"), "enabled", false);
 				Boo.Lang.Runtime.RuntimeServices.SetProperty(this.player.GetComponent("MouseLook"), "enabled", false);
-				((Behaviour)((CameraBob1)Camera.main.GetComponent(typeof(CameraBob1)))).enabled = false;
+				((CameraBob1)Camera.main.GetComponent(typeof(CameraBob1))).enabled = false;
 				((LindaControls1)this.player.GetComponent(typeof(LindaControls1))).canControl = false;
 				((AudioSource)this.player.GetComponent(typeof(AudioSource))).mute = true;
 				yield return new WaitForSeconds(0.4f);
@@ -376,7 +376,7 @@ public class BarrierEXTENDED : MonoBehaviour
 			// A 600×200 box centred horizontally, with its top 240 px above the bottom edge. On a
 			// 1920×1080 screen that is x 660, y 840. Dividing Screen.height by 1 leaves the value
 			// unchanged.
-			GUILayout.BeginArea(new Rect((float)(Screen.width / 2 - 300), (float)(Screen.height / 1 - 240), (float)600, (float)200), aBOX);
+			GUILayout.BeginArea(new Rect(Screen.width / 2 - 300, Screen.height / 1 - 240, 600f, 200f), aBOX);
 			GUILayout.BeginVertical();
 			GUILayout.FlexibleSpace();
 			GUILayout.Label(this.theMessage, this.messageStyle);
@@ -395,7 +395,7 @@ public class BarrierEXTENDED : MonoBehaviour
 				{
 					Boo.Lang.Runtime.RuntimeServices.SetProperty(Camera.main.GetComponent("MouseLook"), "enabled", true);
 					Boo.Lang.Runtime.RuntimeServices.SetProperty(this.player.GetComponent("MouseLook"), "enabled", true);
-					((Behaviour)((CameraBob1)Camera.main.GetComponent(typeof(CameraBob1)))).enabled = true;
+					((CameraBob1)Camera.main.GetComponent(typeof(CameraBob1))).enabled = true;
 					((LindaControls1)this.player.GetComponent(typeof(LindaControls1))).canControl = true;
 					((AudioSource)this.player.GetComponent(typeof(AudioSource))).mute = false;
 					Screen.lockCursor = true;
@@ -406,7 +406,7 @@ public class BarrierEXTENDED : MonoBehaviour
 					{
 						((HaspsPrompt)this.haspsPromptObj.GetComponent(typeof(HaspsPrompt))).isVRoom = false;
 						((HaspsPrompt)this.haspsPromptObj.GetComponent(typeof(HaspsPrompt))).iDontWantToGoBack = true;
-						((Behaviour)((HaspsPrompt)this.haspsPromptObj.GetComponent(typeof(HaspsPrompt)))).enabled = true;
+						((HaspsPrompt)this.haspsPromptObj.GetComponent(typeof(HaspsPrompt))).enabled = true;
 					}
 				}
 				if (this.newspaperPrompt == theBoolean3)
@@ -455,7 +455,7 @@ public class BarrierEXTENDED : MonoBehaviour
 				this.done = true;
 				Boo.Lang.Runtime.RuntimeServices.SetProperty(Camera.main.GetComponent("MouseLook"), "enabled", true);
 				Boo.Lang.Runtime.RuntimeServices.SetProperty(this.player.GetComponent("MouseLook"), "enabled", true);
-				((Behaviour)((CameraBob1)Camera.main.GetComponent(typeof(CameraBob1)))).enabled = true;
+				((CameraBob1)Camera.main.GetComponent(typeof(CameraBob1))).enabled = true;
 				((LindaControls1)this.player.GetComponent(typeof(LindaControls1))).canControl = true;
 				((AudioSource)this.player.GetComponent(typeof(AudioSource))).mute = false;
 				Screen.lockCursor = true;
@@ -472,7 +472,7 @@ public class BarrierEXTENDED : MonoBehaviour
 		}
 		if (this.collided2 == theBoolean3 && !this.done)
 		{
-			GUILayout.BeginArea(new Rect((float)(Screen.width / 2 - 300), (float)(Screen.height / 1 - 240), (float)600, (float)200), aBOX);
+			GUILayout.BeginArea(new Rect(Screen.width / 2 - 300, Screen.height / 1 - 240, 600f, 200f), aBOX);
 			GUILayout.BeginVertical();
 			GUILayout.FlexibleSpace();
 			GUILayout.Label(this.theMessage2, this.messageStyle);
@@ -482,7 +482,7 @@ public class BarrierEXTENDED : MonoBehaviour
 				{
 					Boo.Lang.Runtime.RuntimeServices.SetProperty(Camera.main.GetComponent("MouseLook"), "enabled", true);
 					Boo.Lang.Runtime.RuntimeServices.SetProperty(this.player.GetComponent("MouseLook"), "enabled", true);
-					((Behaviour)((CameraBob1)Camera.main.GetComponent(typeof(CameraBob1)))).enabled = true;
+					((CameraBob1)Camera.main.GetComponent(typeof(CameraBob1))).enabled = true;
 					((LindaControls1)this.player.GetComponent(typeof(LindaControls1))).canControl = true;
 					((AudioSource)this.player.GetComponent(typeof(AudioSource))).mute = false;
 					Screen.lockCursor = true;
@@ -531,7 +531,7 @@ public class BarrierEXTENDED : MonoBehaviour
 		// Third dialog. It appears only once Delay3 sets collided3, after the floor opens.
 		if (this.collided3 == theBoolean3 && !this.done)
 		{
-			GUILayout.BeginArea(new Rect((float)(Screen.width / 2 - 300), (float)(Screen.height / 1 - 240), (float)600, (float)200), aBOX);
+			GUILayout.BeginArea(new Rect(Screen.width / 2 - 300, Screen.height / 1 - 240, 600f, 200f), aBOX);
 			GUILayout.BeginVertical();
 			GUILayout.FlexibleSpace();
 			GUILayout.Label(this.theMessage3, this.messageStyle);
@@ -558,7 +558,7 @@ public class BarrierEXTENDED : MonoBehaviour
 	public virtual IEnumerator Delay()
 	{
 		yield return new WaitForSeconds(0.1f);
-		((Behaviour)((HaspsPrompt)this.theDoor2.GetComponent(typeof(HaspsPrompt)))).enabled = true;
+		((HaspsPrompt)this.theDoor2.GetComponent(typeof(HaspsPrompt))).enabled = true;
 		((OpenableDoorEXTENDED)this.theDoor.GetComponent(typeof(OpenableDoorEXTENDED))).canClose = true;
 		UnityEngine.Object.Destroy(this);
 	}
@@ -573,9 +573,9 @@ public class BarrierEXTENDED : MonoBehaviour
 		yield return new WaitForSeconds(((Animation)Camera.main.GetComponent(typeof(Animation)))["stand_up"].length);
 		Boo.Lang.Runtime.RuntimeServices.SetProperty(Camera.main.GetComponent("MouseLook"), "enabled", true);
 		Boo.Lang.Runtime.RuntimeServices.SetProperty(this.player.GetComponent("MouseLook"), "enabled", true);
-		((Behaviour)((CameraBob1)Camera.main.GetComponent(typeof(CameraBob1)))).enabled = true;
+		((CameraBob1)Camera.main.GetComponent(typeof(CameraBob1))).enabled = true;
 		((LindaControls1)this.player.GetComponent(typeof(LindaControls1))).canControl = true;
-		((Behaviour)((LindaControls1)this.player.GetComponent(typeof(LindaControls1)))).enabled = true;
+		((LindaControls1)this.player.GetComponent(typeof(LindaControls1))).enabled = true;
 		((AudioSource)this.player.GetComponent(typeof(AudioSource))).mute = false;
 		Screen.lockCursor = true;
 		((PauseMenuEXTENDED)this.player.GetComponent(typeof(PauseMenuEXTENDED))).canPause = true;
@@ -648,9 +648,9 @@ public class BarrierEXTENDED : MonoBehaviour
 			yield return new WaitForSeconds(0.6f);
 			Boo.Lang.Runtime.RuntimeServices.SetProperty(Camera.main.GetComponent("MouseLook"), "enabled", true);
 			Boo.Lang.Runtime.RuntimeServices.SetProperty(this.player.GetComponent("MouseLook"), "enabled", true);
-			((Behaviour)((CameraBob1)Camera.main.GetComponent(typeof(CameraBob1)))).enabled = true;
+			((CameraBob1)Camera.main.GetComponent(typeof(CameraBob1))).enabled = true;
 			((LindaControls1)this.player.GetComponent(typeof(LindaControls1))).canControl = true;
-			((Behaviour)((LindaControls1)this.player.GetComponent(typeof(LindaControls1)))).enabled = true;
+			((LindaControls1)this.player.GetComponent(typeof(LindaControls1))).enabled = true;
 			((AudioSource)this.player.GetComponent(typeof(AudioSource))).mute = false;
 			((PauseMenuEXTENDED)this.player.GetComponent(typeof(PauseMenuEXTENDED))).canPause = true;
 			UnityEngine.Object.Destroy(this);
@@ -681,9 +681,9 @@ public class BarrierEXTENDED : MonoBehaviour
 			yield return new WaitForSeconds(0.6f);
 			Boo.Lang.Runtime.RuntimeServices.SetProperty(Camera.main.GetComponent("MouseLook"), "enabled", true);
 			Boo.Lang.Runtime.RuntimeServices.SetProperty(this.player.GetComponent("MouseLook"), "enabled", true);
-			((Behaviour)((CameraBob1)Camera.main.GetComponent(typeof(CameraBob1)))).enabled = true;
+			((CameraBob1)Camera.main.GetComponent(typeof(CameraBob1))).enabled = true;
 			((LindaControls1)this.player.GetComponent(typeof(LindaControls1))).canControl = true;
-			((Behaviour)((LindaControls1)this.player.GetComponent(typeof(LindaControls1)))).enabled = true;
+			((LindaControls1)this.player.GetComponent(typeof(LindaControls1))).enabled = true;
 			((AudioSource)this.player.GetComponent(typeof(AudioSource))).mute = false;
 			((PauseMenuEXTENDED)this.player.GetComponent(typeof(PauseMenuEXTENDED))).canPause = true;
 			UnityEngine.Object.Destroy(this);

@@ -151,7 +151,7 @@ public class CoffinLock : MonoBehaviour
 				((CameraBob1)Camera.main.GetComponent(typeof(CameraBob1))).enabled = false;
 				((LindaControls1)player.GetComponent(typeof(LindaControls1))).canControl = false;
 				((AudioSource)player.GetComponent(typeof(AudioSource))).mute = true;
-				GUILayout.BeginArea(new Rect((float)(Screen.width / 2 - 300), (float)(Screen.height / 1 - 240), 600f, 200f), gUIStyle);
+				GUILayout.BeginArea(new Rect(Screen.width / 2 - 300, Screen.height / 1 - 240, 600f, 200f), gUIStyle);
 				GUILayout.BeginVertical();
 				GUILayout.FlexibleSpace();
 				GUILayout.Label("...Is she in there...? I should probably do what\nthe note said... I need to lock this thing.", messageStyle);
@@ -174,7 +174,7 @@ public class CoffinLock : MonoBehaviour
 				((CameraBob1)Camera.main.GetComponent(typeof(CameraBob1))).enabled = false;
 				((LindaControls1)player.GetComponent(typeof(LindaControls1))).canControl = false;
 				((AudioSource)player.GetComponent(typeof(AudioSource))).mute = true;
-				GUILayout.BeginArea(new Rect((float)(Screen.width / 2 - 300), (float)(Screen.height / 1 - 240), 600f, 200f), gUIStyle);
+				GUILayout.BeginArea(new Rect(Screen.width / 2 - 300, Screen.height / 1 - 240, 600f, 200f), gUIStyle);
 				GUILayout.BeginVertical();
 				GUILayout.FlexibleSpace();
 				GUILayout.Label("There's another key that wasn't here before. \nIt's labeled 'Master'.", messageStyle);
@@ -273,7 +273,7 @@ public class CoffinLock : MonoBehaviour
 			((SeeMyrtle)Camera.main.GetComponent(typeof(SeeMyrtle))).closeDist = 2;
 			((AIPath)otherTrigger.GetComponent(typeof(AIPath))).enabled = true;
 			((AIPath)otherTrigger.GetComponent(typeof(AIPath))).speed = 2.8f;
-			((Animation)otherTrigger.GetComponent(typeof(Animation)))["jillison_walk"].speed = (float)2;
+			((Animation)otherTrigger.GetComponent(typeof(Animation)))["jillison_walk"].speed = 2f;
 			((MyrtleSpawn)otherTrigger.GetComponent(typeof(MyrtleSpawn))).canKill = true;
 			((AudioSource)tension.GetComponent(typeof(AudioSource))).Stop();
 			((AudioSource)chaseMusic.GetComponent(typeof(AudioSource))).Play();

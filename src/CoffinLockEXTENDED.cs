@@ -34,7 +34,7 @@ public class CoffinLockEXTENDED : UnityEngine.MonoBehaviour
 	public UnityEngine.GameObject tension;
 	public UnityEngine.GameObject coffinBang;
 	public bool doneTalking1;
-	public UnityEngine.Quaternion target = UnityEngine.Quaternion.Euler((float)(366), (float)(90), (float)(-90));
+	public UnityEngine.Quaternion target = UnityEngine.Quaternion.Euler(366f, 90f, -90f);
 	public UnityEngine.Transform myrtlePos;
 	public UnityEngine.GameObject otherTrigger;
 	public UnityEngine.GameObject chaseMusic;
@@ -72,28 +72,28 @@ public class CoffinLockEXTENDED : UnityEngine.MonoBehaviour
 		// Player input stays disabled for every frame while bangTime is set. This overrides
 		// anything else that re-enables it, until CoffinShake clears the flag.
 		if (this.bangTime) {
-			((UnityEngine.Behaviour)(MouseLook)((UnityEngine.Component)UnityEngine.Camera.main).GetComponent(typeof(MouseLook))).enabled = false;
-			((UnityEngine.Behaviour)(MouseLook)((UnityEngine.Component)this.player).GetComponent(typeof(MouseLook))).enabled = false;
-			((UnityEngine.Behaviour)(CameraBob1)((UnityEngine.Component)UnityEngine.Camera.main).GetComponent(typeof(CameraBob1))).enabled = false;
-			((LindaControls1)((UnityEngine.Component)this.player).GetComponent(typeof(LindaControls1))).canControl = false;
-			((UnityEngine.AudioSource)((UnityEngine.Component)this.player).GetComponent(typeof(UnityEngine.AudioSource))).mute = true;
+			((MouseLook)UnityEngine.Camera.main.GetComponent(typeof(MouseLook))).enabled = false;
+			((MouseLook)this.player.GetComponent(typeof(MouseLook))).enabled = false;
+			((CameraBob1)UnityEngine.Camera.main.GetComponent(typeof(CameraBob1))).enabled = false;
+			((LindaControls1)this.player.GetComponent(typeof(LindaControls1))).canControl = false;
+			((UnityEngine.AudioSource)this.player.GetComponent(typeof(UnityEngine.AudioSource))).mute = true;
 		}
 		
 		// Mouse path into the lock prompt. It needs the player inside the trigger, no prompt
 		// already showing, the coffin not yet locked and the game not paused. The cursor is freed
 		// so the GUI button can be clicked.
-		if (this.enter && UnityEngine.Input.GetMouseButtonDown(0) && !this.collided && !this.talking2 && !this.doneTalking1 && !((PauseMenuEXTENDED)((UnityEngine.Component)this.player).GetComponent(typeof(PauseMenuEXTENDED))).paused) {
+		if (this.enter && UnityEngine.Input.GetMouseButtonDown(0) && !this.collided && !this.talking2 && !this.doneTalking1 && !((PauseMenuEXTENDED)this.player.GetComponent(typeof(PauseMenuEXTENDED))).paused) {
 			this.collided = true;
 			UnityEngine.Cursor.visible = true;
 			UnityEngine.Screen.lockCursor = false;
-			((PauseMenuEXTENDED)((UnityEngine.Component)this.player).GetComponent(typeof(PauseMenuEXTENDED))).canPause = false;
+			((PauseMenuEXTENDED)this.player.GetComponent(typeof(PauseMenuEXTENDED))).canPause = false;
 		}
 		// Controller path into the same prompt. The cursor stays locked here, and pressedA is only
 		// armed after PressedADelay.
-		if (this.enter && UnityEngine.Input.GetButtonDown("360_AButton") && !this.collided && !this.talking2 && !this.doneTalking1 && !((PauseMenuEXTENDED)((UnityEngine.Component)this.player).GetComponent(typeof(PauseMenuEXTENDED))).paused && !this.pressedA) {
+		if (this.enter && UnityEngine.Input.GetButtonDown("360_AButton") && !this.collided && !this.talking2 && !this.doneTalking1 && !((PauseMenuEXTENDED)this.player.GetComponent(typeof(PauseMenuEXTENDED))).paused && !this.pressedA) {
 			this.collided = true;
 			this.StartCoroutine(this.PressedADelay());
-			((PauseMenuEXTENDED)((UnityEngine.Component)this.player).GetComponent(typeof(PauseMenuEXTENDED))).canPause = false;
+			((PauseMenuEXTENDED)this.player.GetComponent(typeof(PauseMenuEXTENDED))).canPause = false;
 		}
 	}
 	
@@ -102,14 +102,14 @@ public class CoffinLockEXTENDED : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual void OnTriggerEnter (UnityEngine.Collider other)
 	{
-		if (((UnityEngine.Component)other).CompareTag("Player")) {
+		if (other.CompareTag("Player")) {
 			this.enter = true;
 		}
 	}
 	
 	public virtual void OnTriggerExit (UnityEngine.Collider other)
 	{
-		if (((UnityEngine.Component)other).CompareTag("Player")) {
+		if (other.CompareTag("Player")) {
 			this.enter = false;
 		}
 	}
@@ -123,14 +123,14 @@ public class CoffinLockEXTENDED : UnityEngine.MonoBehaviour
 		UnityEngine.GUI.skin = this.mainSkin;
 		UnityEngine.GUIStyle c1 = "box";
 		if (this.collided) {
-			((UnityEngine.Behaviour)(MouseLook)((UnityEngine.Component)UnityEngine.Camera.main).GetComponent(typeof(MouseLook))).enabled = false;
-			((UnityEngine.Behaviour)(MouseLook)((UnityEngine.Component)this.player).GetComponent(typeof(MouseLook))).enabled = false;
-			((UnityEngine.Behaviour)(CameraBob1)((UnityEngine.Component)UnityEngine.Camera.main).GetComponent(typeof(CameraBob1))).enabled = false;
-			((LindaControls1)((UnityEngine.Component)this.player).GetComponent(typeof(LindaControls1))).canControl = false;
-			((UnityEngine.AudioSource)((UnityEngine.Component)this.player).GetComponent(typeof(UnityEngine.AudioSource))).mute = true;
+			((MouseLook)UnityEngine.Camera.main.GetComponent(typeof(MouseLook))).enabled = false;
+			((MouseLook)this.player.GetComponent(typeof(MouseLook))).enabled = false;
+			((CameraBob1)UnityEngine.Camera.main.GetComponent(typeof(CameraBob1))).enabled = false;
+			((LindaControls1)this.player.GetComponent(typeof(LindaControls1))).canControl = false;
+			((UnityEngine.AudioSource)this.player.GetComponent(typeof(UnityEngine.AudioSource))).mute = true;
 			// The box is 600 by 200, centred horizontally, with its top 240 pixels above the
 			// screen bottom. On 1920x1080 that gives x 660, y 840.
-			UnityEngine.GUILayout.BeginArea(new UnityEngine.Rect((float)(UnityEngine.Screen.width / 2 - 300), (float)(UnityEngine.Screen.height / 1 - 240), (float)600, (float)200), c1);
+			UnityEngine.GUILayout.BeginArea(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - 300, UnityEngine.Screen.height / 1 - 240, 600f, 200f), c1);
 			UnityEngine.GUILayout.BeginVertical(new UnityEngine.GUILayoutOption[]{});
 			UnityEngine.GUILayout.FlexibleSpace();
 			UnityEngine.GUILayout.Label(("...Is she in there...? I should probably do what\nthe note said... I need to lock this thing."), this.messageStyle, new UnityEngine.GUILayoutOption[]{});
@@ -144,12 +144,12 @@ public class CoffinLockEXTENDED : UnityEngine.MonoBehaviour
 			UnityEngine.GUILayout.EndArea();
 		}
 		if (this.talking2) {
-			((UnityEngine.Behaviour)(MouseLook)((UnityEngine.Component)UnityEngine.Camera.main).GetComponent(typeof(MouseLook))).enabled = false;
-			((UnityEngine.Behaviour)(MouseLook)((UnityEngine.Component)this.player).GetComponent(typeof(MouseLook))).enabled = false;
-			((UnityEngine.Behaviour)(CameraBob1)((UnityEngine.Component)UnityEngine.Camera.main).GetComponent(typeof(CameraBob1))).enabled = false;
-			((LindaControls1)((UnityEngine.Component)this.player).GetComponent(typeof(LindaControls1))).canControl = false;
-			((UnityEngine.AudioSource)((UnityEngine.Component)this.player).GetComponent(typeof(UnityEngine.AudioSource))).mute = true;
-			UnityEngine.GUILayout.BeginArea(new UnityEngine.Rect((float)(UnityEngine.Screen.width / 2 - 300), (float)(UnityEngine.Screen.height / 1 - 240), (float)600, (float)200), c1);
+			((MouseLook)UnityEngine.Camera.main.GetComponent(typeof(MouseLook))).enabled = false;
+			((MouseLook)this.player.GetComponent(typeof(MouseLook))).enabled = false;
+			((CameraBob1)UnityEngine.Camera.main.GetComponent(typeof(CameraBob1))).enabled = false;
+			((LindaControls1)this.player.GetComponent(typeof(LindaControls1))).canControl = false;
+			((UnityEngine.AudioSource)this.player.GetComponent(typeof(UnityEngine.AudioSource))).mute = true;
+			UnityEngine.GUILayout.BeginArea(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - 300, UnityEngine.Screen.height / 1 - 240, 600f, 200f), c1);
 			UnityEngine.GUILayout.BeginVertical(new UnityEngine.GUILayoutOption[]{});
 			UnityEngine.GUILayout.FlexibleSpace();
 			UnityEngine.GUILayout.Label(("A silver key fell from inside the coffin. \nIt\'s labeled \'V. Room 1\'."), this.messageStyle, new UnityEngine.GUILayoutOption[]{});
@@ -168,34 +168,34 @@ public class CoffinLockEXTENDED : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator CoffinShake ()
 	{
-		yield return new UnityEngine.WaitForSeconds((float)(0.4f));
+		yield return new UnityEngine.WaitForSeconds(0.4f);
 		((OpenableDoorEXTENDED)this.otherDoor1.GetComponent(typeof(OpenableDoorEXTENDED))).open = false;
-		yield return new UnityEngine.WaitForSeconds((float)(1));
-		((UnityEngine.Behaviour)(OpenableDoorEXTENDED)this.otherDoor1.GetComponent(typeof(OpenableDoorEXTENDED))).enabled = false;
-		((UnityEngine.Behaviour)(RammableDoor2EXTENDED)this.otherDoor1.GetComponent(typeof(RammableDoor2EXTENDED))).enabled = true;
+		yield return new UnityEngine.WaitForSeconds(1f);
+		((OpenableDoorEXTENDED)this.otherDoor1.GetComponent(typeof(OpenableDoorEXTENDED))).enabled = false;
+		((RammableDoor2EXTENDED)this.otherDoor1.GetComponent(typeof(RammableDoor2EXTENDED))).enabled = true;
 		((UnityEngine.AudioSource)this.coffinShuffle.GetComponent(typeof(UnityEngine.AudioSource))).Play();
-		yield return new UnityEngine.WaitForSeconds((float)(2));
+		yield return new UnityEngine.WaitForSeconds(2f);
 		this.StartCoroutine(this.Banging());
 		((UnityEngine.AudioSource)this.coffinScream.GetComponent(typeof(UnityEngine.AudioSource))).Play();
-		yield return new UnityEngine.WaitForSeconds((float)(0.2f));
+		yield return new UnityEngine.WaitForSeconds(0.2f);
 		((UnityEngine.AudioSource)this.tension.GetComponent(typeof(UnityEngine.AudioSource))).Play();
-		yield return new UnityEngine.WaitForSeconds((float)(1));
+		yield return new UnityEngine.WaitForSeconds(1f);
 		// bangTime must be cleared before controls are re-enabled. Otherwise Update would turn
 		// them off again on the next frame.
 		this.bangTime = false;
 		UnityEngine.Cursor.visible = false;
 		UnityEngine.Screen.lockCursor = true;
-		((UnityEngine.Behaviour)(MouseLook)((UnityEngine.Component)UnityEngine.Camera.main).GetComponent(typeof(MouseLook))).enabled = true;
-		((UnityEngine.Behaviour)(MouseLook)((UnityEngine.Component)this.player).GetComponent(typeof(MouseLook))).enabled = true;
-		((UnityEngine.Behaviour)(CameraBob1)((UnityEngine.Component)UnityEngine.Camera.main).GetComponent(typeof(CameraBob1))).enabled = true;
-		((LindaControls1)((UnityEngine.Component)this.player).GetComponent(typeof(LindaControls1))).canControl = true;
-		((UnityEngine.AudioSource)((UnityEngine.Component)this.player).GetComponent(typeof(UnityEngine.AudioSource))).mute = false;
-		((UnityEngine.Behaviour)(ThisDoorEXTENDED)this.otherDoor2.GetComponent(typeof(ThisDoorEXTENDED))).enabled = false;
-		((UnityEngine.Behaviour)(LockedDoor1EXTENDED)this.otherDoor2.GetComponent(typeof(LockedDoor1EXTENDED))).enabled = false;
-		((UnityEngine.Behaviour)(OpenableDoorEXTENDED)this.otherDoor2.GetComponent(typeof(OpenableDoorEXTENDED))).enabled = true;
-		((UnityEngine.Behaviour)(ThisDoorEXTENDED)this.otherDoor3.GetComponent(typeof(ThisDoorEXTENDED))).enabled = false;
-		((UnityEngine.Behaviour)(LockedDoor1EXTENDED)this.otherDoor3.GetComponent(typeof(LockedDoor1EXTENDED))).enabled = false;
-		((UnityEngine.Behaviour)(OpenableDoorEXTENDED)this.otherDoor3.GetComponent(typeof(OpenableDoorEXTENDED))).enabled = true;
+		((MouseLook)UnityEngine.Camera.main.GetComponent(typeof(MouseLook))).enabled = true;
+		((MouseLook)this.player.GetComponent(typeof(MouseLook))).enabled = true;
+		((CameraBob1)UnityEngine.Camera.main.GetComponent(typeof(CameraBob1))).enabled = true;
+		((LindaControls1)this.player.GetComponent(typeof(LindaControls1))).canControl = true;
+		((UnityEngine.AudioSource)this.player.GetComponent(typeof(UnityEngine.AudioSource))).mute = false;
+		((ThisDoorEXTENDED)this.otherDoor2.GetComponent(typeof(ThisDoorEXTENDED))).enabled = false;
+		((LockedDoor1EXTENDED)this.otherDoor2.GetComponent(typeof(LockedDoor1EXTENDED))).enabled = false;
+		((OpenableDoorEXTENDED)this.otherDoor2.GetComponent(typeof(OpenableDoorEXTENDED))).enabled = true;
+		((ThisDoorEXTENDED)this.otherDoor3.GetComponent(typeof(ThisDoorEXTENDED))).enabled = false;
+		((LockedDoor1EXTENDED)this.otherDoor3.GetComponent(typeof(LockedDoor1EXTENDED))).enabled = false;
+		((OpenableDoorEXTENDED)this.otherDoor3.GetComponent(typeof(OpenableDoorEXTENDED))).enabled = true;
 		// These last steps hand the player the next goal: the note, and the key flag on the hasp
 		// lock.
 		this.milesNote.SetActive(true);
@@ -207,10 +207,10 @@ public class CoffinLockEXTENDED : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator KeyDelay ()
 	{
-		yield return new UnityEngine.WaitForSeconds((float)(0.3f));
-		this.keyObj.SetActive((bool)(true));
+		yield return new UnityEngine.WaitForSeconds(0.3f);
+		this.keyObj.SetActive(true);
 		((UnityEngine.Animation)this.keyObj.GetComponent(typeof(UnityEngine.Animation))).Play("key_fall");
-		yield return new UnityEngine.WaitForSeconds((float)(1.4f));
+		yield return new UnityEngine.WaitForSeconds(1.4f);
 		this.talking2 = true;
 	}
 	
@@ -222,48 +222,48 @@ public class CoffinLockEXTENDED : UnityEngine.MonoBehaviour
 	{
 		((UnityEngine.Animation)this.coffinLid.GetComponent(typeof(UnityEngine.Animation))).Play("bang");
 		((UnityEngine.AudioSource)this.coffinBang.GetComponent(typeof(UnityEngine.AudioSource))).Play();
-		yield return new UnityEngine.WaitForSeconds((float)(1.4f));
+		yield return new UnityEngine.WaitForSeconds(1.4f);
 		((UnityEngine.Animation)this.coffinLid.GetComponent(typeof(UnityEngine.Animation))).Play("bang");
 		((UnityEngine.AudioSource)this.coffinBang.GetComponent(typeof(UnityEngine.AudioSource))).Play();
-		((PauseMenuEXTENDED)((UnityEngine.Component)this.player).GetComponent(typeof(PauseMenuEXTENDED))).canPause = true;
-		yield return new UnityEngine.WaitForSeconds((float)(1.4f));
+		((PauseMenuEXTENDED)this.player.GetComponent(typeof(PauseMenuEXTENDED))).canPause = true;
+		yield return new UnityEngine.WaitForSeconds(1.4f);
 		((UnityEngine.Animation)this.coffinLid.GetComponent(typeof(UnityEngine.Animation))).Play("bang");
 		((UnityEngine.AudioSource)this.coffinBang.GetComponent(typeof(UnityEngine.AudioSource))).Play();
-		yield return new UnityEngine.WaitForSeconds((float)(1.4f));
+		yield return new UnityEngine.WaitForSeconds(1.4f);
 		((UnityEngine.Animation)this.coffinLid.GetComponent(typeof(UnityEngine.Animation))).Play("bang");
 		((UnityEngine.AudioSource)this.coffinBang.GetComponent(typeof(UnityEngine.AudioSource))).Play();
-		yield return new UnityEngine.WaitForSeconds((float)(1.4f));
+		yield return new UnityEngine.WaitForSeconds(1.4f);
 		((UnityEngine.Animation)this.coffinLid.GetComponent(typeof(UnityEngine.Animation))).Play("bang");
 		((UnityEngine.AudioSource)this.coffinBang.GetComponent(typeof(UnityEngine.AudioSource))).Play();
-		yield return new UnityEngine.WaitForSeconds((float)(1.4f));
+		yield return new UnityEngine.WaitForSeconds(1.4f);
 		((UnityEngine.Animation)this.coffinLid.GetComponent(typeof(UnityEngine.Animation))).Play("bang");
 		((UnityEngine.AudioSource)this.coffinBang.GetComponent(typeof(UnityEngine.AudioSource))).Play();
-		yield return new UnityEngine.WaitForSeconds((float)(1.4f));
+		yield return new UnityEngine.WaitForSeconds(1.4f);
 		((UnityEngine.Animation)this.coffinLid.GetComponent(typeof(UnityEngine.Animation))).Play("bang");
 		((UnityEngine.AudioSource)this.coffinBang.GetComponent(typeof(UnityEngine.AudioSource))).Play();
 		// This runs once, not every frame. The lid moves only deltaTime*16 of the way toward
 		// target, for example about 0.27 at 60 fps, rather than the whole way.
-		this.coffinLid.transform.rotation = UnityEngine.Quaternion.Lerp((UnityEngine.Quaternion)this.coffinLid.transform.rotation, (UnityEngine.Quaternion)this.target, (float)(UnityEngine.Time.deltaTime * 16));
+		this.coffinLid.transform.rotation = UnityEngine.Quaternion.Lerp(this.coffinLid.transform.rotation, this.target, UnityEngine.Time.deltaTime * 16);
 		// The trigger is moved into place before it is activated, so it never appears at its old
 		// position.
-		this.otherTrigger.transform.position = ((UnityEngine.Component)this.myrtlePos).transform.position;
-		this.otherTrigger.SetActive((bool)(true));
+		this.otherTrigger.transform.position = this.myrtlePos.transform.position;
+		this.otherTrigger.SetActive(true);
 		((MyrtleEXTENDED)this.otherTrigger.GetComponent(typeof(MyrtleEXTENDED))).screamTime = true;
-		yield return new UnityEngine.WaitForSeconds((float)(0.1f));
+		yield return new UnityEngine.WaitForSeconds(0.1f);
 		((ActivateFlickerEXTENDED)this.flashlight.GetComponent(typeof(ActivateFlickerEXTENDED))).flicker = true;
-		((UnityEngine.Behaviour)(MyrtleEXTENDED)this.otherTrigger.GetComponent(typeof(MyrtleEXTENDED))).enabled = false;
-		((SeeMyrtleEXTENDED)((UnityEngine.Component)UnityEngine.Camera.main).GetComponent(typeof(SeeMyrtleEXTENDED))).finalChase = true;
-		((SeeMyrtleEXTENDED)((UnityEngine.Component)UnityEngine.Camera.main).GetComponent(typeof(SeeMyrtleEXTENDED))).closeDist = 2;
-		((UnityEngine.Behaviour)(AIPath)this.otherTrigger.GetComponent(typeof(AIPath))).enabled = true;
-		((AIPath)this.otherTrigger.GetComponent(typeof(AIPath))).speed = (float)(2.8f);
-		((UnityEngine.Animation)this.otherTrigger.GetComponent(typeof(UnityEngine.Animation)))["jillison_walk"].speed = (float)(2);
+		((MyrtleEXTENDED)this.otherTrigger.GetComponent(typeof(MyrtleEXTENDED))).enabled = false;
+		((SeeMyrtleEXTENDED)UnityEngine.Camera.main.GetComponent(typeof(SeeMyrtleEXTENDED))).finalChase = true;
+		((SeeMyrtleEXTENDED)UnityEngine.Camera.main.GetComponent(typeof(SeeMyrtleEXTENDED))).closeDist = 2;
+		((AIPath)this.otherTrigger.GetComponent(typeof(AIPath))).enabled = true;
+		((AIPath)this.otherTrigger.GetComponent(typeof(AIPath))).speed = 2.8f;
+		((UnityEngine.Animation)this.otherTrigger.GetComponent(typeof(UnityEngine.Animation)))["jillison_walk"].speed = 2f;
 		((MyrtleSpawnEXTENDED)this.otherTrigger.GetComponent(typeof(MyrtleSpawnEXTENDED))).canKill = true;
 		((UnityEngine.AudioSource)this.tension.GetComponent(typeof(UnityEngine.AudioSource))).Stop();
 		((UnityEngine.AudioSource)this.chaseMusic.GetComponent(typeof(UnityEngine.AudioSource))).Play();
 		((WinGameEXTENDED)this.exitZone.GetComponent(typeof(WinGameEXTENDED))).canWin = true;
 		((FinalChaseEXTENDED)this.otherTrigger.GetComponent(typeof(FinalChaseEXTENDED))).canCount = true;
-		this.hallCollider.SetActive((bool)(true));
-		yield return new UnityEngine.WaitForSeconds((float)(6));
+		this.hallCollider.SetActive(true);
+		yield return new UnityEngine.WaitForSeconds(6f);
 		((MyrtleEXTENDED)this.otherTrigger.GetComponent(typeof(MyrtleEXTENDED))).speakTime = true;
 	}
 	
@@ -273,13 +273,13 @@ public class CoffinLockEXTENDED : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator Delay1 ()
 	{
-		yield return new UnityEngine.WaitForSeconds((float)(0.04f));
+		yield return new UnityEngine.WaitForSeconds(0.04f);
 		this.collided = false;
 		this.doneTalking1 = true;
-		((UnityEngine.AudioSource)((UnityEngine.Component)this).GetComponent(typeof(UnityEngine.AudioSource))).PlayOneShot(this.lockSound);
-		this.myrtleTrigger.SetActive((bool)(true));
+		((UnityEngine.AudioSource)GetComponent(typeof(UnityEngine.AudioSource))).PlayOneShot(this.lockSound);
+		this.myrtleTrigger.SetActive(true);
 		this.StartCoroutine(this.KeyDelay());
-		this.secretNote.SetActive((bool)(false));
+		this.secretNote.SetActive(false);
 	}
 	
 	/// <summary>
@@ -288,9 +288,9 @@ public class CoffinLockEXTENDED : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator Delay2 ()
 	{
-		yield return new UnityEngine.WaitForSeconds((float)(0.04f));
-		((UnityEngine.AudioSource)((UnityEngine.Component)this).GetComponent(typeof(UnityEngine.AudioSource))).PlayOneShot(this.takeKeySound);
-		this.keyObj.SetActive((bool)(false));
+		yield return new UnityEngine.WaitForSeconds(0.04f);
+		((UnityEngine.AudioSource)GetComponent(typeof(UnityEngine.AudioSource))).PlayOneShot(this.takeKeySound);
+		this.keyObj.SetActive(false);
 		this.talking2 = false;
 		this.StartCoroutine(this.CoffinShake());
 		this.bangTime = true;
@@ -301,7 +301,7 @@ public class CoffinLockEXTENDED : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator PressedADelay ()
 	{
-		yield return new UnityEngine.WaitForSeconds((float)(0.06f));
+		yield return new UnityEngine.WaitForSeconds(0.06f);
 		this.pressedA = true;
 	}
 	

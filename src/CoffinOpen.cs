@@ -17,7 +17,7 @@ public class CoffinOpen : UnityEngine.MonoBehaviour
 	/// <summary>
 	/// Same Euler target as in CoffinLockEXTENDED. An X of 366 equals 6 degrees.
 	/// </summary>
-	public UnityEngine.Quaternion target = UnityEngine.Quaternion.Euler((float)(366), (float)(90), (float)(-90));
+	public UnityEngine.Quaternion target = UnityEngine.Quaternion.Euler(366f, 90f, -90f);
 	public UnityEngine.GameObject coffinKey;
 	
 	public virtual void Start ()
@@ -30,9 +30,9 @@ public class CoffinOpen : UnityEngine.MonoBehaviour
 	
 	public virtual void OnTriggerEnter (UnityEngine.Collider other)
 	{
-		if (((UnityEngine.Component)other).CompareTag("Player")) {
-			((UnityEngine.Component)this.coffinLid).transform.rotation = this.target;
-			this.coffinKey.SetActive((bool)(true));
+		if (other.CompareTag("Player")) {
+			this.coffinLid.transform.rotation = this.target;
+			this.coffinKey.SetActive(true);
 		}
 	}
 	

@@ -31,27 +31,27 @@ public class CoffinShootScene : UnityEngine.MonoBehaviour
 	
 	public virtual IEnumerator OnTriggerEnter (UnityEngine.Collider other)
 	{
-		if (((UnityEngine.Component)other).CompareTag("Player") && !this.done) {
+		if (other.CompareTag("Player") && !this.done) {
 			// Set before the first yield, so that re-entering during the wait does not replay the
 			// sequence.
 			this.done = true;
-			this.flashlight.range = (float)(0);
+			this.flashlight.range = 0f;
 			// The image effects are looked up by name and set by reflection. If a component is
 			// missing from the main camera, this fails at runtime rather than at compile time.
-			Boo.Lang.Runtime.RuntimeServices.SetProperty((object)((UnityEngine.Component)UnityEngine.Camera.main).GetComponent("NoiseAndGrain"), "generalIntensity", (object)6);
-			Boo.Lang.Runtime.RuntimeServices.SetProperty((object)((UnityEngine.Component)UnityEngine.Camera.main).GetComponent("ColorCorrectionCurves"), "saturation", (object)1.6f);
-			this.blueLight.SetActive((bool)(true));
-			yield return new UnityEngine.WaitForSeconds((float)(1));
-			Boo.Lang.Runtime.RuntimeServices.SetProperty((object)((UnityEngine.Component)UnityEngine.Camera.main).GetComponent("MotionBlur"), "enabled", (object)true);
-			Boo.Lang.Runtime.RuntimeServices.SetProperty((object)((UnityEngine.Component)UnityEngine.Camera.main).GetComponent("MotionBlur"), "blurAmount", (object)0.38f);
+			Boo.Lang.Runtime.RuntimeServices.SetProperty(UnityEngine.Camera.main.GetComponent("NoiseAndGrain"), "generalIntensity", 6);
+			Boo.Lang.Runtime.RuntimeServices.SetProperty(UnityEngine.Camera.main.GetComponent("ColorCorrectionCurves"), "saturation", 1.6f);
+			this.blueLight.SetActive(true);
+			yield return new UnityEngine.WaitForSeconds(1f);
+			Boo.Lang.Runtime.RuntimeServices.SetProperty(UnityEngine.Camera.main.GetComponent("MotionBlur"), "enabled", true);
+			Boo.Lang.Runtime.RuntimeServices.SetProperty(UnityEngine.Camera.main.GetComponent("MotionBlur"), "blurAmount", 0.38f);
 			// Destroying the whole GameObject, not just this component, also removes the trigger
 			// collider.
-			UnityEngine.Object.Destroy((UnityEngine.Object)((UnityEngine.Component)this).gameObject);
+			UnityEngine.Object.Destroy(gameObject);
 		}
 	}
 	
 	public virtual void Main ()
 	{
-		((UnityEngine.Animation)this.coffin.GetComponent(typeof(UnityEngine.Animation)))["coffin_shoot"].speed = (float)(0.96f);
+		((UnityEngine.Animation)this.coffin.GetComponent(typeof(UnityEngine.Animation)))["coffin_shoot"].speed = 0.96f;
 	}
 }

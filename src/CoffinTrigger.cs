@@ -31,21 +31,21 @@ public class CoffinTrigger : UnityEngine.MonoBehaviour
 	
 	public virtual void OnTriggerEnter (UnityEngine.Collider other)
 	{
-		if (((UnityEngine.Component)other).CompareTag("Player")) {
-			this.otherTrigger.SetActive((bool)(true));
-			this.otherTrigger2.SetActive((bool)(true));
-			this.otherTrigger3.SetActive((bool)(true));
-			((UnityEngine.Behaviour)(OpenableDoor)this.door1.GetComponent(typeof(OpenableDoor))).enabled = false;
-			((UnityEngine.Behaviour)(LockedDoor1)this.door1.GetComponent(typeof(LockedDoor1))).enabled = true;
-			((UnityEngine.Behaviour)(OpenableDoor)this.door2.GetComponent(typeof(OpenableDoor))).enabled = false;
-			((UnityEngine.Behaviour)(LockedDoor1)this.door2.GetComponent(typeof(LockedDoor1))).enabled = true;
-			((UnityEngine.Behaviour)(ThisDoor)this.door1.GetComponent(typeof(ThisDoor))).enabled = true;
-			((UnityEngine.Behaviour)(ThisDoor)this.door2.GetComponent(typeof(ThisDoor))).enabled = true;
+		if (other.CompareTag("Player")) {
+			this.otherTrigger.SetActive(true);
+			this.otherTrigger2.SetActive(true);
+			this.otherTrigger3.SetActive(true);
+			((OpenableDoor)this.door1.GetComponent(typeof(OpenableDoor))).enabled = false;
+			((LockedDoor1)this.door1.GetComponent(typeof(LockedDoor1))).enabled = true;
+			((OpenableDoor)this.door2.GetComponent(typeof(OpenableDoor))).enabled = false;
+			((LockedDoor1)this.door2.GetComponent(typeof(LockedDoor1))).enabled = true;
+			((ThisDoor)this.door1.GetComponent(typeof(ThisDoor))).enabled = true;
+			((ThisDoor)this.door2.GetComponent(typeof(ThisDoor))).enabled = true;
 			// The fourth trigger is enabled only after the door swap.
-			this.otherTrigger4.SetActive((bool)(true));
+			this.otherTrigger4.SetActive(true);
 			// Only this component is destroyed, so the collider and GameObject remain but nothing
 			// reacts on a second entry.
-			UnityEngine.Object.Destroy((UnityEngine.Object)this);
+			UnityEngine.Object.Destroy(this);
 		}
 	}
 	

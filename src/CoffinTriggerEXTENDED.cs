@@ -31,20 +31,20 @@ public class CoffinTriggerEXTENDED : UnityEngine.MonoBehaviour
 	
 	public virtual void OnTriggerEnter (UnityEngine.Collider other)
 	{
-		if (((UnityEngine.Component)other).CompareTag("Player")) {
-			this.otherTrigger.SetActive((bool)(true));
-			this.otherTrigger2.SetActive((bool)(true));
-			this.otherTrigger3.SetActive((bool)(true));
-			((UnityEngine.Behaviour)(OpenableDoorEXTENDED)this.door1.GetComponent(typeof(OpenableDoorEXTENDED))).enabled = false;
-			((UnityEngine.Behaviour)(LockedDoor1EXTENDED)this.door1.GetComponent(typeof(LockedDoor1EXTENDED))).enabled = true;
-			((UnityEngine.Behaviour)(OpenableDoorEXTENDED)this.door2.GetComponent(typeof(OpenableDoorEXTENDED))).enabled = false;
-			((UnityEngine.Behaviour)(LockedDoor1EXTENDED)this.door2.GetComponent(typeof(LockedDoor1EXTENDED))).enabled = true;
-			((UnityEngine.Behaviour)(ThisDoorEXTENDED)this.door1.GetComponent(typeof(ThisDoorEXTENDED))).enabled = true;
-			((UnityEngine.Behaviour)(ThisDoorEXTENDED)this.door2.GetComponent(typeof(ThisDoorEXTENDED))).enabled = true;
-			this.otherTrigger4.SetActive((bool)(true));
+		if (other.CompareTag("Player")) {
+			this.otherTrigger.SetActive(true);
+			this.otherTrigger2.SetActive(true);
+			this.otherTrigger3.SetActive(true);
+			((OpenableDoorEXTENDED)this.door1.GetComponent(typeof(OpenableDoorEXTENDED))).enabled = false;
+			((LockedDoor1EXTENDED)this.door1.GetComponent(typeof(LockedDoor1EXTENDED))).enabled = true;
+			((OpenableDoorEXTENDED)this.door2.GetComponent(typeof(OpenableDoorEXTENDED))).enabled = false;
+			((LockedDoor1EXTENDED)this.door2.GetComponent(typeof(LockedDoor1EXTENDED))).enabled = true;
+			((ThisDoorEXTENDED)this.door1.GetComponent(typeof(ThisDoorEXTENDED))).enabled = true;
+			((ThisDoorEXTENDED)this.door2.GetComponent(typeof(ThisDoorEXTENDED))).enabled = true;
+			this.otherTrigger4.SetActive(true);
 			// Removes only this script, so the swap cannot be repeated. The GameObject and its
 			// collider stay in the scene.
-			UnityEngine.Object.Destroy((UnityEngine.Object)this);
+			UnityEngine.Object.Destroy(this);
 		}
 	}
 	

@@ -34,40 +34,40 @@ public class FinalChase
         // last true block sets the speed. For example, at 65 s the 60 s block wins and sets 3.8.
         if (timer >= 30 && raging == false)
         {
-            ((AIPath)GetComponent(typeof(AIPath))).speed = (float)(3.4);
+            ((AIPath)GetComponent(typeof(AIPath))).speed = 3.4f;
             ((Animation)GetComponent(typeof(Animation)))["jillison_walk"].speed = 3;
         }
         if (timer >= 40 && raging == false)
         {
-            ((AIPath)GetComponent(typeof(AIPath))).speed = (float)(3.6);
-            ((Animation)GetComponent(typeof(Animation)))["jillison_walk"].speed = (float)(3.2);
+            ((AIPath)GetComponent(typeof(AIPath))).speed = 3.6f;
+            ((Animation)GetComponent(typeof(Animation)))["jillison_walk"].speed = 3.2f;
         }
         if (timer >= 60 && raging == false)
         {
-            ((AIPath)GetComponent(typeof(AIPath))).speed = (float)(3.8);
-            ((Animation)GetComponent(typeof(Animation)))["jillison_walk"].speed = (float)(3.4);
+            ((AIPath)GetComponent(typeof(AIPath))).speed = 3.8f;
+            ((Animation)GetComponent(typeof(Animation)))["jillison_walk"].speed = 3.4f;
         }
         if (timer >= 70 && raging == false)
         {
             ((AIPath)GetComponent(typeof(AIPath))).speed = 4;
-            ((Animation)GetComponent(typeof(Animation)))["jillison_walk"].speed = (float)(3.6);
+            ((Animation)GetComponent(typeof(Animation)))["jillison_walk"].speed = 3.6f;
         }
         // Outside 90–94 the 70 s block applies again, so at 95 s the speed drops back to 4.
         if (timer >= 90 && timer < 94 && raging == false)
         {
-            ((AIPath)GetComponent(typeof(AIPath))).speed = (float)(4.3);
-            ((Animation)GetComponent(typeof(Animation)))["jillison_walk"].speed = (float)(3.8);
+            ((AIPath)GetComponent(typeof(AIPath))).speed = 4.3f;
+            ((Animation)GetComponent(typeof(Animation)))["jillison_walk"].speed = 3.8f;
         }
         // Between 118 and 120 the 70 s values (4 and 3.6) apply again until the 120 s step.
         if (timer >= 100 && timer < 118 && raging == false)
         {
-            ((AIPath)GetComponent(typeof(AIPath))).speed = (float)(4.6);
+            ((AIPath)GetComponent(typeof(AIPath))).speed = 4.6f;
             ((Animation)GetComponent(typeof(Animation)))["jillison_walk"].speed = 4;
         }
         if (timer >= 120 && raging == false)
         {
-            ((AIPath)GetComponent(typeof(AIPath))).speed = (float)(4.8);
-            ((Animation)GetComponent(typeof(Animation)))["jillison_walk"].speed = (float)(4.2);
+            ((AIPath)GetComponent(typeof(AIPath))).speed = 4.8f;
+            ((Animation)GetComponent(typeof(Animation)))["jillison_walk"].speed = 4.2f;
         }
 
     }

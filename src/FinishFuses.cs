@@ -28,7 +28,7 @@ public class FinishFuses : MonoBehaviour
 	{
 		// Fires only while the trigger is entered and only once; done blocks repeats from either
 		// mouse or pad.
-		if ((bool)(enter && Input.GetMouseButtonDown(0) && !done) || (bool)(enter && Input.GetButtonDown("360_AButton") && !done))
+		if ((enter && Input.GetMouseButtonDown(0) && !done) || (enter && Input.GetButtonDown("360_AButton") && !done))
 		{
 			done = true;
 			((AudioSource)GetComponent(typeof(AudioSource))).PlayOneShot(fusesReplaceSound);

@@ -53,7 +53,7 @@ public class FirstAppearance : MonoBehaviour
 		Quaternion quaternion = Quaternion.Euler(0f, 0f, 0f);
 		// Fades at one volume unit per second, so a full-volume loop (1.0) reaches zero in about
 		// one second.
-		if ((bool)(fadeOut && !(eerieLoop.volume <= 0f)))
+		if (fadeOut && !(eerieLoop.volume <= 0f))
 		{
 			eerieLoop.volume = eerieLoop.volume - 1f * Time.deltaTime;
 		}
@@ -62,7 +62,7 @@ public class FirstAppearance : MonoBehaviour
 			Quaternion quaternion2;
 			// Zeroing x and z leaves only yaw, so the body turns around the vertical axis without
 			// tilting.
-			Quaternion rotation = Quaternion.LookRotation(-player.transform.position + ((Component)myrtle).transform.position, Vector3.forward);
+			Quaternion rotation = Quaternion.LookRotation(-player.transform.position + myrtle.transform.position, Vector3.forward);
 			rotation.x = 0f;
 			rotation.z = 0f;
 			quaternion2 = rotation;
@@ -91,13 +91,13 @@ public class FirstAppearance : MonoBehaviour
 			thatWomanPrompt.SetActive(true);
 			lookForward = true;
 			((PauseMenu)player.GetComponent(typeof(PauseMenu))).canPause = false;
-			((Behaviour)((Camera.main != null) ? ((Component)Camera.main).GetComponent(typeof(SeeMyrtle)) : null)).enabled = false;
+			((Behaviour)((Camera.main != null) ? Camera.main.GetComponent(typeof(SeeMyrtle)) : null)).enabled = false;
 			// Moves the figure to its appearance point before it is activated two seconds later.
-			otherTrigger.transform.position = ((Component)myrtlePos).transform.position;
+			otherTrigger.transform.position = myrtlePos.transform.position;
 			((Myrtle)otherTrigger.GetComponent(typeof(Myrtle))).firstAppearance = true;
-			((Behaviour)((Camera.main != null) ? ((Component)Camera.main).GetComponent(typeof(MouseLook)) : null)).enabled = false;
+			((Behaviour)((Camera.main != null) ? Camera.main.GetComponent(typeof(MouseLook)) : null)).enabled = false;
 			((Behaviour)player.GetComponent(typeof(MouseLook))).enabled = false;
-			((Behaviour)((Camera.main != null) ? ((Component)Camera.main).GetComponent(typeof(CameraBob1)) : null)).enabled = false;
+			((Behaviour)((Camera.main != null) ? Camera.main.GetComponent(typeof(CameraBob1)) : null)).enabled = false;
 			((LindaControls1)player.GetComponent(typeof(LindaControls1))).canControl = false;
 			((AudioSource)player.GetComponent(typeof(AudioSource))).mute = true;
 			yield return new WaitForSeconds(2f);
@@ -120,18 +120,18 @@ public class FirstAppearance : MonoBehaviour
 			forwardSpeed = 6f;
 			lookBehind = false;
 			lookForward = true;
-			((MouseLook)((Camera.main != null) ? ((Component)Camera.main).GetComponent(typeof(MouseLook)) : null)).rotationY = 0f;
+			((MouseLook)((Camera.main != null) ? Camera.main.GetComponent(typeof(MouseLook)) : null)).rotationY = 0f;
 			yield return new WaitForSeconds(0.6f);
-			((Behaviour)((Camera.main != null) ? ((Component)Camera.main).GetComponent(typeof(SeeMyrtle)) : null)).enabled = true;
+			((Behaviour)((Camera.main != null) ? Camera.main.GetComponent(typeof(SeeMyrtle)) : null)).enabled = true;
 			otherTrigger.SetActive(false);
 			// Parks the figure far away once hidden so it cannot retrigger nearby.
-			otherTrigger.transform.position = ((Component)distantPos).transform.position;
+			otherTrigger.transform.position = distantPos.transform.position;
 			eerieLoop.Stop();
 			eerieLoop.mute = true;
 			((ActivateFlicker)flashlight.GetComponent(typeof(ActivateFlicker))).flicker = false;
-			((Behaviour)((Camera.main != null) ? ((Component)Camera.main).GetComponent(typeof(MouseLook)) : null)).enabled = true;
+			((Behaviour)((Camera.main != null) ? Camera.main.GetComponent(typeof(MouseLook)) : null)).enabled = true;
 			((Behaviour)player.GetComponent(typeof(MouseLook))).enabled = true;
-			((Behaviour)((Camera.main != null) ? ((Component)Camera.main).GetComponent(typeof(CameraBob1)) : null)).enabled = true;
+			((Behaviour)((Camera.main != null) ? Camera.main.GetComponent(typeof(CameraBob1)) : null)).enabled = true;
 			((LindaControls1)player.GetComponent(typeof(LindaControls1))).canControl = true;
 			((AudioSource)player.GetComponent(typeof(AudioSource))).mute = false;
 			((Myrtle)otherTrigger.GetComponent(typeof(Myrtle))).firstAppearance = false;

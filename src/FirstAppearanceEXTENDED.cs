@@ -56,7 +56,7 @@ public class FirstAppearanceEXTENDED : MonoBehaviour
 	{
 		// Identity rotation; the camera's local rotation eases toward it so the view levels out
 		// while the body turns.
-		Quaternion quaternion = Quaternion.Euler((float)0f, (float)0f, (float)0f);
+		Quaternion quaternion = Quaternion.Euler(0f, 0f, 0f);
 		// Volume drops by 1 per second, so a full-volume loop is silent about one second after
 		// fadeOut is set.
 		if (fadeOut && eerieLoop.volume > 0)
@@ -68,8 +68,8 @@ public class FirstAppearanceEXTENDED : MonoBehaviour
 			// Only the y and w parts are kept so the body turns about the vertical axis and never
 			// pitches or rolls.
 			Quaternion quaternion2 = Quaternion.LookRotation(-player.transform.position + myrtle.transform.position, Vector3.forward);
-			quaternion2.x = (float)0;
-			quaternion2.z = (float)0;
+			quaternion2.x = 0f;
+			quaternion2.z = 0f;
 			// Each frame covers a fraction of the remaining angle (about 6.7% at 60 fps), so the
 			// turn eases in and never quite lands.
 			player.transform.rotation = Quaternion.Slerp(player.transform.rotation, quaternion2, Time.deltaTime * 4f);
@@ -78,8 +78,8 @@ public class FirstAppearanceEXTENDED : MonoBehaviour
 		if (lookForward)
 		{
 			Quaternion quaternion3 = Quaternion.LookRotation(forwardObject.transform.position - player.transform.position, Vector3.forward);
-			quaternion3.x = (float)0;
-			quaternion3.z = (float)0;
+			quaternion3.x = 0f;
+			quaternion3.z = 0f;
 			// The turn rate is forwardSpeed, which becomes 6 after the scream for a quicker turn
 			// back.
 			player.transform.rotation = Quaternion.Lerp(player.transform.rotation, quaternion3, Time.deltaTime * forwardSpeed);
@@ -109,27 +109,27 @@ public class FirstAppearanceEXTENDED : MonoBehaviour
 			((LindaControls1)player.GetComponent(typeof(LindaControls1))).canControl = false;
 			((AudioSource)player.GetComponent(typeof(AudioSource))).mute = true;
 			// The player faces forwardObject for 2 seconds before being swung round toward myrtle.
-			yield return (object)new WaitForSeconds((float)2);
+			yield return new WaitForSeconds(2f);
 			otherTrigger.SetActive(true);
 			lookForward = false;
 			lookBehind = true;
-			yield return (object)new WaitForSeconds(0.6f);
+			yield return new WaitForSeconds(0.6f);
 			// rightMotor is set by name through the UnityScript runtime. The 0.3 rumble starts
 			// with the slam and is cleared 1 second later.
 			System.Object obj = flashlight.GetComponent("XInputTestCS");
-			RuntimeServices.SetProperty(obj, "rightMotor", (object)0.3f);
+			RuntimeServices.SetProperty(obj, "rightMotor", 0.3f);
 			((AudioSource)GetComponent(typeof(AudioSource))).PlayOneShot(slam);
-			yield return (object)new WaitForSeconds(0.4f);
+			yield return new WaitForSeconds(0.4f);
 			((AudioSource)GetComponent(typeof(AudioSource))).PlayOneShot(scream);
 			fadeOut = true;
-			yield return (object)new WaitForSeconds(0.6f);
+			yield return new WaitForSeconds(0.6f);
 			System.Object obj2 = flashlight.GetComponent("XInputTestCS");
-			RuntimeServices.SetProperty(obj2, "rightMotor", (object)0);
+			RuntimeServices.SetProperty(obj2, "rightMotor", 0);
 			forwardSpeed = 6f;
 			lookBehind = false;
 			lookForward = true;
 			((MouseLook)Camera.main.GetComponent(typeof(MouseLook))).rotationY = 0f;
-			yield return (object)new WaitForSeconds(0.6f);
+			yield return new WaitForSeconds(0.6f);
 			((SeeMyrtleEXTENDED)Camera.main.GetComponent(typeof(SeeMyrtleEXTENDED))).enabled = true;
 			otherTrigger.SetActive(false);
 			// The hidden apparition is parked at distantPos.

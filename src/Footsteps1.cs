@@ -62,11 +62,11 @@ public class Footsteps1 : MonoBehaviour
 		maxVelocity = 7.8f;
 		maxVelocity2 = 18.8f;
 		bias = 20f;
-		standingAngle = Quaternion.Euler((float)0f, -4.63f, (float)0f);
+		standingAngle = Quaternion.Euler(0f, -4.63f, 0f);
 		maxTime = 2f;
 		canIncrease = true;
 		angleChangeSpeed = 2f;
-		endRotation = Quaternion.Euler((float)0f, (float)0f, (float)0f);
+		endRotation = Quaternion.Euler(0f, 0f, 0f);
 		running2 = true;
 	}
 
@@ -140,7 +140,7 @@ public class Footsteps1 : MonoBehaviour
 			canDecrease = false;
 			timer = 0f;
 			playingSound2 = false;
-			endRotation.x = (float)0;
+			endRotation.x = 0f;
 		}
 		// Running needs Run and Forward held outside the tomb, and it sets the short 0.3 interval.
 		if (Mathf.Abs(Input.GetAxis("Run")) != 0f && Input.GetAxis("Forward") != 0f && !inTomb)

@@ -592,7 +592,7 @@ public class HaspsPrompt : MonoBehaviour
         if (collided)
         {
             //Condition 1
-            GUILayout.BeginArea(new Rect((float)(Screen.width / 2 - 300), (float)(Screen.height / 1 - 240), (float)600, (float)300), a);
+            GUILayout.BeginArea(new Rect(Screen.width / 2 - 300, Screen.height / 1 - 240, 600f, 300f), a);
             GUILayout.BeginVertical(new GUILayoutOption[0]);
             GUILayout.FlexibleSpace();
             //Condition 1/1
@@ -779,7 +779,7 @@ public class HaspsPrompt : MonoBehaviour
     {
         // This runs alongside the Delay1 that removed the last padlock. The 1 s wait lets that
         // swap at 0.98 s finish before the door script takes over.
-        yield return new WaitForSeconds((float)1);
+        yield return new WaitForSeconds(1f);
         ((OpenableDoorEXTENDED)theDoor.GetComponent(typeof(OpenableDoorEXTENDED))).enabled = true;
         // Turning off this component stops Update, so the unlocked door no longer reacts here.
         // OnGUI is not called on disabled components either.

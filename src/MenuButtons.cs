@@ -404,7 +404,7 @@ public class MenuButtons : MonoBehaviour
             brightnessSlider = GUI.HorizontalSlider(new Rect(158, heightValue3, 380, 30), brightnessSlider, 0.4F, 2F);
             // Here brightness is pushed to the ScreenBrightness component on the main camera. In
             // Start it is set on this object's component instead.
-            RuntimeServices.SetProperty(((Camera)Camera.main).GetComponent("ScreenBrightness"), "brightness", brightnessSlider);
+            RuntimeServices.SetProperty(Camera.main.GetComponent("ScreenBrightness"), "brightness", brightnessSlider);
             fullscreenEnabled = GUI.Toggle(new Rect(243, 348, 98, 16), fullscreenEnabled, "Fullscreen");
             invertY = GUI.Toggle(new Rect(355, 348, 109, 16), invertY, "Invert Y-Axis");
             vibrationOn = GUI.Toggle(new Rect(291, 390, 122, 16), vibrationOn, "Vibration (360)");
@@ -603,17 +603,17 @@ public class MenuButtons : MonoBehaviour
                 if (RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(GetComponent("SaveGame"), "levelToLoad"), "scene_2_extended"))
                 {
                     checkpointText.text = "Checkpoint: 1";
-                    scoreText.text = ((string)"Score: " + score);
+                    scoreText.text = ("Score: " + score);
                 }
                 if (RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(GetComponent("SaveGame"), "levelToLoad"), "scene_3_extended"))
                 {
                     checkpointText.text = "Checkpoint: 2";
-                    scoreText.text = ((string)"Score: " + score);
+                    scoreText.text = ("Score: " + score);
                 }
                 if (RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(GetComponent("SaveGame"), "levelToLoad"), "scene_4_extended"))
                 {
                     checkpointText.text = "Checkpoint: 3 (Final)";
-                    scoreText.text = ((string)"Score: " + score);
+                    scoreText.text = ("Score: " + score);
                 }
             }
             else
@@ -663,7 +663,7 @@ public class MenuButtons : MonoBehaviour
             {
                 // The clear is invoked on the SaveGame component of the main camera, while the
                 // rest of this class reads SaveGame from its own object.
-                UnityRuntimeServices.Invoke(((Camera)Camera.main).GetComponent("SaveGame"), "ClearData", new object[] {}, typeof(MonoBehaviour));
+                UnityRuntimeServices.Invoke(Camera.main.GetComponent("SaveGame"), "ClearData", new object[] {}, typeof(MonoBehaviour));
                 areYouSure = false;
                 // Both answers return to mode selection rather than to the root menu.
                 selectMode = true;

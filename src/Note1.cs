@@ -65,15 +65,15 @@ public class Note1 : MonoBehaviour
 			StartCoroutine_Auto(PressADelay());
 			Cursor.visible = true;
 			Screen.lockCursor = false;
-			((MouseLook)((Component)Camera.main).GetComponent(typeof(MouseLook))).enabled = false;
+			((MouseLook)Camera.main.GetComponent(typeof(MouseLook))).enabled = false;
 			((MouseLook)player.GetComponent(typeof(MouseLook))).enabled = false;
-			((CameraBob1)((Component)Camera.main).GetComponent(typeof(CameraBob1))).enabled = false;
+			((CameraBob1)Camera.main.GetComponent(typeof(CameraBob1))).enabled = false;
 			((LindaControls1)player.GetComponent(typeof(LindaControls1))).canControl = false;
 			((PauseMenu)player.GetComponent(typeof(PauseMenu))).canPause = false;
 			((AudioSource)player.GetComponent(typeof(AudioSource))).mute = true;
 			noteHUD.enabled = true;
 			collided = true;
-			((AudioSource)((Component)this).GetComponent(typeof(AudioSource))).PlayOneShot(paperSound1);
+			((AudioSource)GetComponent(typeof(AudioSource))).PlayOneShot(paperSound1);
 			// playedSequenceOnce keeps the tension music from starting a second time.
 			if (newspaperClipping && !playedSequenceOnce)
 			{
@@ -87,15 +87,15 @@ public class Note1 : MonoBehaviour
 		{
 			clicked = true;
 			StartCoroutine_Auto(PressADelay());
-			((MouseLook)((Component)Camera.main).GetComponent(typeof(MouseLook))).enabled = false;
+			((MouseLook)Camera.main.GetComponent(typeof(MouseLook))).enabled = false;
 			((MouseLook)player.GetComponent(typeof(MouseLook))).enabled = false;
-			((CameraBob1)((Component)Camera.main).GetComponent(typeof(CameraBob1))).enabled = false;
+			((CameraBob1)Camera.main.GetComponent(typeof(CameraBob1))).enabled = false;
 			((LindaControls1)player.GetComponent(typeof(LindaControls1))).canControl = false;
 			((PauseMenu)player.GetComponent(typeof(PauseMenu))).canPause = false;
 			((AudioSource)player.GetComponent(typeof(AudioSource))).mute = true;
 			noteHUD.enabled = true;
 			collided = true;
-			((AudioSource)((Component)this).GetComponent(typeof(AudioSource))).PlayOneShot(paperSound1);
+			((AudioSource)GetComponent(typeof(AudioSource))).PlayOneShot(paperSound1);
 			if (newspaperClipping && !playedSequenceOnce)
 			{
 				playedSequenceOnce = true;
@@ -116,9 +116,9 @@ public class Note1 : MonoBehaviour
 					// mouse look locked after closing, so a later sequence can take control.
 					if (!newspaperClipping && !keepControlsLockedAfter)
 					{
-						((MouseLook)((Component)Camera.main).GetComponent(typeof(MouseLook))).enabled = true;
+						((MouseLook)Camera.main.GetComponent(typeof(MouseLook))).enabled = true;
 						((MouseLook)player.GetComponent(typeof(MouseLook))).enabled = true;
-						((CameraBob1)((Component)Camera.main).GetComponent(typeof(CameraBob1))).enabled = true;
+						((CameraBob1)Camera.main.GetComponent(typeof(CameraBob1))).enabled = true;
 						((LindaControls1)player.GetComponent(typeof(LindaControls1))).canControl = true;
 						((AudioSource)player.GetComponent(typeof(AudioSource))).mute = false;
 						Cursor.visible = false;
@@ -144,9 +144,9 @@ public class Note1 : MonoBehaviour
 		{
 			canPressA = false;
 			collided2 = false;
-			((MouseLook)((Component)Camera.main).GetComponent(typeof(MouseLook))).enabled = true;
+			((MouseLook)Camera.main.GetComponent(typeof(MouseLook))).enabled = true;
 			((MouseLook)player.GetComponent(typeof(MouseLook))).enabled = true;
-			((CameraBob1)((Component)Camera.main).GetComponent(typeof(CameraBob1))).enabled = true;
+			((CameraBob1)Camera.main.GetComponent(typeof(CameraBob1))).enabled = true;
 			((LindaControls1)player.GetComponent(typeof(LindaControls1))).canControl = true;
 			((AudioSource)player.GetComponent(typeof(AudioSource))).mute = false;
 			Cursor.visible = false;
@@ -180,14 +180,14 @@ public class Note1 : MonoBehaviour
 	/// </summary>
 	public virtual void OnTriggerEnter(Collider other)
 	{
-		if (((Component)other).CompareTag("Sight"))
+		if (other.CompareTag("Sight"))
 		{
 			enter = true;
 		}
 	}
 	public virtual void OnTriggerExit(Collider other)
 	{
-		if (((Component)other).CompareTag("Sight"))
+		if (other.CompareTag("Sight"))
 		{
 			enter = false;
 		}
@@ -211,9 +211,9 @@ public class Note1 : MonoBehaviour
 					collided = false;
 					if (!newspaperClipping && !keepControlsLockedAfter)
 					{
-						((MouseLook)((Component)Camera.main).GetComponent(typeof(MouseLook))).enabled = true;
+						((MouseLook)Camera.main.GetComponent(typeof(MouseLook))).enabled = true;
 						((MouseLook)player.GetComponent(typeof(MouseLook))).enabled = true;
-						((CameraBob1)((Component)Camera.main).GetComponent(typeof(CameraBob1))).enabled = true;
+						((CameraBob1)Camera.main.GetComponent(typeof(CameraBob1))).enabled = true;
 						((LindaControls1)player.GetComponent(typeof(LindaControls1))).canControl = true;
 						((AudioSource)player.GetComponent(typeof(AudioSource))).mute = false;
 						Cursor.visible = false;
@@ -239,9 +239,9 @@ public class Note1 : MonoBehaviour
 			{
 				canPressA = false;
 				collided2 = false;
-				((MouseLook)((Component)Camera.main).GetComponent(typeof(MouseLook))).enabled = true;
+				((MouseLook)Camera.main.GetComponent(typeof(MouseLook))).enabled = true;
 				((MouseLook)player.GetComponent(typeof(MouseLook))).enabled = true;
-				((CameraBob1)((Component)Camera.main).GetComponent(typeof(CameraBob1))).enabled = true;
+				((CameraBob1)Camera.main.GetComponent(typeof(CameraBob1))).enabled = true;
 				((LindaControls1)player.GetComponent(typeof(LindaControls1))).canControl = true;
 				((AudioSource)player.GetComponent(typeof(AudioSource))).mute = false;
 				Cursor.visible = false;
@@ -253,7 +253,7 @@ public class Note1 : MonoBehaviour
 	}
 	public virtual IEnumerator Delay()
 	{
-		((AudioSource)((Component)this).GetComponent(typeof(AudioSource))).PlayOneShot(paperSound2);
+		((AudioSource)GetComponent(typeof(AudioSource))).PlayOneShot(paperSound2);
 		// The 0.06 s wait comes before collided and collided2 are cleared, so a button press in
 		// the same frame that closed the note can't reopen it at once.
 		yield return new WaitForSeconds(0.06f);
@@ -271,8 +271,8 @@ public class Note1 : MonoBehaviour
 		{
 			alreadyBumped = true;
 			yield return new WaitForSeconds(0.4f);
-			((AudioSource)((Component)this).GetComponent(typeof(AudioSource))).volume = 1;
-			((AudioSource)((Component)this).GetComponent(typeof(AudioSource))).PlayOneShot(tableBumpSound);
+			((AudioSource)GetComponent(typeof(AudioSource))).volume = 1;
+			((AudioSource)GetComponent(typeof(AudioSource))).PlayOneShot(tableBumpSound);
 			yield return new WaitForSeconds(0.06f);
 			((Animation)table.GetComponent(typeof(Animation))).Play("table_bump");
 			nervousBass.Play();
@@ -280,7 +280,7 @@ public class Note1 : MonoBehaviour
 			// fade; Delay2 ends the fade one second later.
 			nervousBassPrevVol = 0;
 			turnUpNervousBass = true;
-			((Animation)((Component)Camera.main).GetComponent(typeof(Animation))).Play("see_ghost_in");
+			((Animation)Camera.main.GetComponent(typeof(Animation))).Play("see_ghost_in");
 			yield return new WaitForSeconds(2);
 			StartCoroutine_Auto(Delay2());
 		}
@@ -335,7 +335,7 @@ public class Note1 : MonoBehaviour
 	public virtual IEnumerator MusicDelay()
 	{
 		yield return new WaitForSeconds(0.2f);
-		((Animation)((Component)oldAmbience).GetComponent(typeof(Animation))).Play("turn_down_3");
+		((Animation)oldAmbience.GetComponent(typeof(Animation))).Play("turn_down_3");
 		nervousPulseMusic.Play();
 		readMusicPrevVol = 0;
 		turnUpReadMusic = true;

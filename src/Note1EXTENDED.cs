@@ -121,15 +121,15 @@ public class Note1EXTENDED : MonoBehaviour
 			StartCoroutine(PressADelay());
 			Cursor.visible = true;
 			Screen.lockCursor = false;
-			((MouseLook)((Component)Camera.main).GetComponent(typeof(MouseLook))).enabled = false;
+			((MouseLook)Camera.main.GetComponent(typeof(MouseLook))).enabled = false;
 			((MouseLook)player.GetComponent(typeof(MouseLook))).enabled = false;
-			((CameraBob1)((Component)Camera.main).GetComponent(typeof(CameraBob1))).enabled = false;
+			((CameraBob1)Camera.main.GetComponent(typeof(CameraBob1))).enabled = false;
 			((LindaControls1)player.GetComponent(typeof(LindaControls1))).canControl = false;
 			((PauseMenuEXTENDED)player.GetComponent(typeof(PauseMenuEXTENDED))).canPause = false;
 			((AudioSource)player.GetComponent(typeof(AudioSource))).mute = true;
 			noteHUD.enabled = true;
 			collided = true;
-			((AudioSource)((Component)this).GetComponent(typeof(AudioSource))).PlayOneShot(paperSound1);
+			((AudioSource)GetComponent(typeof(AudioSource))).PlayOneShot(paperSound1);
 			if (newspaperClipping == true)
 			{
 				if (playedSequenceOnce == false)
@@ -149,15 +149,15 @@ public class Note1EXTENDED : MonoBehaviour
 				StartCoroutine(NarrationDelay());
 			}
 			StartCoroutine(PressADelay());
-			((MouseLook)((Component)Camera.main).GetComponent(typeof(MouseLook))).enabled = false;
+			((MouseLook)Camera.main.GetComponent(typeof(MouseLook))).enabled = false;
 			((MouseLook)player.GetComponent(typeof(MouseLook))).enabled = false;
-			((CameraBob1)((Component)Camera.main).GetComponent(typeof(CameraBob1))).enabled = false;
+			((CameraBob1)Camera.main.GetComponent(typeof(CameraBob1))).enabled = false;
 			((LindaControls1)player.GetComponent(typeof(LindaControls1))).canControl = false;
 			((PauseMenuEXTENDED)player.GetComponent(typeof(PauseMenuEXTENDED))).canPause = false;
 			((AudioSource)player.GetComponent(typeof(AudioSource))).mute = true;
 			noteHUD.enabled = true;
 			collided = true;
-			((AudioSource)((Component)this).GetComponent(typeof(AudioSource))).PlayOneShot(paperSound1);
+			((AudioSource)GetComponent(typeof(AudioSource))).PlayOneShot(paperSound1);
 			if (newspaperClipping == true)
 			{
 				if (playedSequenceOnce == false)
@@ -182,9 +182,9 @@ public class Note1EXTENDED : MonoBehaviour
 					// as Delay for a morgue note.
 					if (!newspaperClipping && !newspaperBack && !keepControlsLockedAfter && !loadSceneAfterRead)
 					{
-						((MouseLook)((Component)Camera.main).GetComponent(typeof(MouseLook))).enabled = true;
+						((MouseLook)Camera.main.GetComponent(typeof(MouseLook))).enabled = true;
 						((MouseLook)player.GetComponent(typeof(MouseLook))).enabled = true;
-						((CameraBob1)((Component)Camera.main).GetComponent(typeof(CameraBob1))).enabled = true;
+						((CameraBob1)Camera.main.GetComponent(typeof(CameraBob1))).enabled = true;
 						((LindaControls1)player.GetComponent(typeof(LindaControls1))).canControl = true;
 						((AudioSource)player.GetComponent(typeof(AudioSource))).mute = false;
 						Cursor.visible = false;
@@ -202,9 +202,9 @@ public class Note1EXTENDED : MonoBehaviour
 				{
 					canPressA = false;
 					collided = false;
-					((MouseLook)((Component)Camera.main).GetComponent(typeof(MouseLook))).enabled = true;
+					((MouseLook)Camera.main.GetComponent(typeof(MouseLook))).enabled = true;
 					((MouseLook)player.GetComponent(typeof(MouseLook))).enabled = true;
-					((CameraBob1)((Component)Camera.main).GetComponent(typeof(CameraBob1))).enabled = true;
+					((CameraBob1)Camera.main.GetComponent(typeof(CameraBob1))).enabled = true;
 					((LindaControls1)player.GetComponent(typeof(LindaControls1))).canControl = true;
 					((AudioSource)player.GetComponent(typeof(AudioSource))).mute = false;
 					Cursor.visible = false;
@@ -216,9 +216,9 @@ public class Note1EXTENDED : MonoBehaviour
 				{
 					canPressA = false;
 					collided = false;
-					((MouseLook)((Component)Camera.main).GetComponent(typeof(MouseLook))).enabled = true;
+					((MouseLook)Camera.main.GetComponent(typeof(MouseLook))).enabled = true;
 					((MouseLook)player.GetComponent(typeof(MouseLook))).enabled = true;
-					((CameraBob1)((Component)Camera.main).GetComponent(typeof(CameraBob1))).enabled = true;
+					((CameraBob1)Camera.main.GetComponent(typeof(CameraBob1))).enabled = true;
 					((LindaControls1)player.GetComponent(typeof(LindaControls1))).canControl = true;
 					((AudioSource)player.GetComponent(typeof(AudioSource))).mute = false;
 					Cursor.visible = false;
@@ -228,7 +228,7 @@ public class Note1EXTENDED : MonoBehaviour
 					if (!didOnce)
 					{
 						didOnce = true;
-						((Animation)((Component)Camera.main).GetComponent(typeof(Animation))).Play("sullivan_near");
+						((Animation)Camera.main.GetComponent(typeof(Animation))).Play("sullivan_near");
 					}
 				}
 				// The newspaper branches close the HUD but never unlock the player here.
@@ -274,9 +274,9 @@ public class Note1EXTENDED : MonoBehaviour
 				collided2 = false;
 				if (!loadSceneAfterRead && !keepControlsLockedAfter)
 				{
-					((MouseLook)((Component)Camera.main).GetComponent(typeof(MouseLook))).enabled = true;
+					((MouseLook)Camera.main.GetComponent(typeof(MouseLook))).enabled = true;
 					((MouseLook)player.GetComponent(typeof(MouseLook))).enabled = true;
-					((CameraBob1)((Component)Camera.main).GetComponent(typeof(CameraBob1))).enabled = true;
+					((CameraBob1)Camera.main.GetComponent(typeof(CameraBob1))).enabled = true;
 					((LindaControls1)player.GetComponent(typeof(LindaControls1))).canControl = true;
 					((AudioSource)player.GetComponent(typeof(AudioSource))).mute = false;
 				}
@@ -284,9 +284,9 @@ public class Note1EXTENDED : MonoBehaviour
 				// Movement, bob and sound stay off until Delay's static sequence ends.
 				if (morgueNote == true)
 				{
-					((MouseLook)((Component)Camera.main).GetComponent(typeof(MouseLook))).enabled = true;
+					((MouseLook)Camera.main.GetComponent(typeof(MouseLook))).enabled = true;
 					((MouseLook)player.GetComponent(typeof(MouseLook))).enabled = true;
-					((Animation)((Component)Camera.main).GetComponent(typeof(Animation))).Play("see_ghost_in_2");
+					((Animation)Camera.main.GetComponent(typeof(Animation))).Play("see_ghost_in_2");
 					milesInCorner.SetActive(true);
 					StartCoroutine(MilesSpeakDelay());
 				}
@@ -399,9 +399,9 @@ public class Note1EXTENDED : MonoBehaviour
 					collided = false;
 					if (!newspaperClipping && !newspaperBack && !keepControlsLockedAfter && !loadSceneAfterRead)
 					{
-						((MouseLook)((Component)Camera.main).GetComponent(typeof(MouseLook))).enabled = true;
+						((MouseLook)Camera.main.GetComponent(typeof(MouseLook))).enabled = true;
 						((MouseLook)player.GetComponent(typeof(MouseLook))).enabled = true;
-						((CameraBob1)((Component)Camera.main).GetComponent(typeof(CameraBob1))).enabled = true;
+						((CameraBob1)Camera.main.GetComponent(typeof(CameraBob1))).enabled = true;
 						((LindaControls1)player.GetComponent(typeof(LindaControls1))).canControl = true;
 						((AudioSource)player.GetComponent(typeof(AudioSource))).mute = false;
 						Cursor.visible = false;
@@ -419,9 +419,9 @@ public class Note1EXTENDED : MonoBehaviour
 				{
 					canPressA = false;
 					collided = false;
-					((MouseLook)((Component)Camera.main).GetComponent(typeof(MouseLook))).enabled = true;
+					((MouseLook)Camera.main.GetComponent(typeof(MouseLook))).enabled = true;
 					((MouseLook)player.GetComponent(typeof(MouseLook))).enabled = true;
-					((CameraBob1)((Component)Camera.main).GetComponent(typeof(CameraBob1))).enabled = true;
+					((CameraBob1)Camera.main.GetComponent(typeof(CameraBob1))).enabled = true;
 					((LindaControls1)player.GetComponent(typeof(LindaControls1))).canControl = true;
 					((AudioSource)player.GetComponent(typeof(AudioSource))).mute = false;
 					Cursor.visible = false;
@@ -433,9 +433,9 @@ public class Note1EXTENDED : MonoBehaviour
 				{
 					canPressA = false;
 					collided = false;
-					((MouseLook)((Component)Camera.main).GetComponent(typeof(MouseLook))).enabled = true;
+					((MouseLook)Camera.main.GetComponent(typeof(MouseLook))).enabled = true;
 					((MouseLook)player.GetComponent(typeof(MouseLook))).enabled = true;
-					((CameraBob1)((Component)Camera.main).GetComponent(typeof(CameraBob1))).enabled = true;
+					((CameraBob1)Camera.main.GetComponent(typeof(CameraBob1))).enabled = true;
 					((LindaControls1)player.GetComponent(typeof(LindaControls1))).canControl = true;
 					((AudioSource)player.GetComponent(typeof(AudioSource))).mute = false;
 					Cursor.visible = false;
@@ -445,7 +445,7 @@ public class Note1EXTENDED : MonoBehaviour
 					if (!didOnce)
 					{
 						didOnce = true;
-						((Animation)((Component)Camera.main).GetComponent(typeof(Animation))).Play("sullivan_near");
+						((Animation)Camera.main.GetComponent(typeof(Animation))).Play("sullivan_near");
 					}
 				}
 				if (newspaperClipping == true || newspaperBack == true)
@@ -483,17 +483,17 @@ public class Note1EXTENDED : MonoBehaviour
 				collided2 = false;
 				if (!loadSceneAfterRead && !keepControlsLockedAfter)
 				{
-					((MouseLook)((Component)Camera.main).GetComponent(typeof(MouseLook))).enabled = true;
+					((MouseLook)Camera.main.GetComponent(typeof(MouseLook))).enabled = true;
 					((MouseLook)player.GetComponent(typeof(MouseLook))).enabled = true;
-					((CameraBob1)((Component)Camera.main).GetComponent(typeof(CameraBob1))).enabled = true;
+					((CameraBob1)Camera.main.GetComponent(typeof(CameraBob1))).enabled = true;
 					((LindaControls1)player.GetComponent(typeof(LindaControls1))).canControl = true;
 					((AudioSource)player.GetComponent(typeof(AudioSource))).mute = false;
 				}
 				if (morgueNote == true)
 				{
-					((MouseLook)((Component)Camera.main).GetComponent(typeof(MouseLook))).enabled = true;
+					((MouseLook)Camera.main.GetComponent(typeof(MouseLook))).enabled = true;
 					((MouseLook)player.GetComponent(typeof(MouseLook))).enabled = true;
-					((Animation)((Component)Camera.main).GetComponent(typeof(Animation))).Play("see_ghost_in_2");
+					((Animation)Camera.main.GetComponent(typeof(Animation))).Play("see_ghost_in_2");
 					milesInCorner.SetActive(true);
 					StartCoroutine(MilesSpeakDelay());
 				}
@@ -520,7 +520,7 @@ public class Note1EXTENDED : MonoBehaviour
 		{
 			narrationSource.Stop();
 		}
-		((AudioSource)((Component)this).GetComponent(typeof(AudioSource))).PlayOneShot(paperSound2);
+		((AudioSource)GetComponent(typeof(AudioSource))).PlayOneShot(paperSound2);
 		// The short wait lets the paper sound start before any scare.
 		yield return new WaitForSeconds(0.06f);
 		if (morgueNote == true)
@@ -528,21 +528,21 @@ public class Note1EXTENDED : MonoBehaviour
 			morgueNote = false;
 			keepControlsLockedAfter = false;
 			staticHUD.enabled = true;
-			((ImageSequence)((Component)Camera.main).GetComponent(typeof(ImageSequence))).enabled = true;
+			((ImageSequence)Camera.main.GetComponent(typeof(ImageSequence))).enabled = true;
 			// Each static flash lasts the length of staticFlashSound minus 0.04 s.
 			yield return new WaitForSeconds(staticFlashSound.length - 0.04f);
-			((ImageSequence)((Component)Camera.main).GetComponent(typeof(ImageSequence))).enabled = false;
+			((ImageSequence)Camera.main.GetComponent(typeof(ImageSequence))).enabled = false;
 			staticHUD.enabled = false;
 			yield return new WaitForSeconds(1.3f);
 			staticHUD.enabled = true;
-			((ImageSequence)((Component)Camera.main).GetComponent(typeof(ImageSequence))).enabled = true;
+			((ImageSequence)Camera.main.GetComponent(typeof(ImageSequence))).enabled = true;
 			milesInCorner.SetActive(false);
 			yield return new WaitForSeconds(staticFlashSound.length - 0.04f);
-			((ImageSequence)((Component)Camera.main).GetComponent(typeof(ImageSequence))).enabled = false;
+			((ImageSequence)Camera.main.GetComponent(typeof(ImageSequence))).enabled = false;
 			staticHUD.enabled = false;
-			((Animation)((Component)Camera.main).GetComponent(typeof(Animation))).Play("see_ghost_out_2");
+			((Animation)Camera.main.GetComponent(typeof(Animation))).Play("see_ghost_out_2");
 			yield return new WaitForSeconds(0.4f);
-			((CameraBob1)((Component)Camera.main).GetComponent(typeof(CameraBob1))).enabled = true;
+			((CameraBob1)Camera.main.GetComponent(typeof(CameraBob1))).enabled = true;
 			((LindaControls1)player.GetComponent(typeof(LindaControls1))).canControl = true;
 			((AudioSource)player.GetComponent(typeof(AudioSource))).mute = false;
 		}
@@ -556,8 +556,8 @@ public class Note1EXTENDED : MonoBehaviour
 		{
 			alreadyBumped = true;
 			yield return new WaitForSeconds(0.4f);
-			((AudioSource)((Component)this).GetComponent(typeof(AudioSource))).volume = 1;
-			((AudioSource)((Component)this).GetComponent(typeof(AudioSource))).PlayOneShot(tableBumpSound, 1);
+			((AudioSource)GetComponent(typeof(AudioSource))).volume = 1;
+			((AudioSource)GetComponent(typeof(AudioSource))).PlayOneShot(tableBumpSound, 1);
 			StartCoroutine(VibrateDelay());
 			yield return new WaitForSeconds(0.06f);
 			// The layer pair is ignored only while the table animation plays. BumpDelay restores
@@ -571,7 +571,7 @@ public class Note1EXTENDED : MonoBehaviour
 			nervousBass.Play();
 			nervousBassPrevVol = 0;
 			turnUpNervousBass = true;
-			((Animation)((Component)Camera.main).GetComponent(typeof(Animation))).Play("see_ghost_in");
+			((Animation)Camera.main.GetComponent(typeof(Animation))).Play("see_ghost_in");
 			// The vases move under physics for two seconds and are then frozen where they landed.
 			yield return new WaitForSeconds(2);
 			((Rigidbody)vase1.GetComponent(typeof(Rigidbody))).isKinematic = true;
@@ -581,7 +581,7 @@ public class Note1EXTENDED : MonoBehaviour
 		if (secretBulletinEnabled == true)
 		{
 			secretBulletinEnabled = false;
-			((ChangeNoteHUD)((Component)this).GetComponent(typeof(ChangeNoteHUD))).ChangeHUD(1);
+			((ChangeNoteHUD)GetComponent(typeof(ChangeNoteHUD))).ChangeHUD(1);
 			// The easter egg holder is updated only in this scene.
 			if (Application.loadedLevelName == "scene_1_extended")
 			{
@@ -631,12 +631,12 @@ public class Note1EXTENDED : MonoBehaviour
 		}
 		if (loadSceneAfterRead == true)
 		{
-			((Animation)((Component)fadeOutHUD).GetComponent(typeof(Animation))).Play("fade_to_black");
+			((Animation)fadeOutHUD.GetComponent(typeof(Animation))).Play("fade_to_black");
 			fadeOutTime = true;
 			yield return new WaitForSeconds(1);
 			// The save call is resolved by name at runtime. It passes a fixed scene name and the
 			// closeFloat value from SeeMyrtleEXTENDED on the main camera.
-			UnityRuntimeServices.Invoke(((Component)Camera.main).GetComponent("SaveGame"), "SaveParameters", new object[]{"scene_2_extended", ((SeeMyrtleEXTENDED)((Component)Camera.main).GetComponent(typeof(SeeMyrtleEXTENDED))).closeFloat}, typeof(MonoBehaviour));
+			UnityRuntimeServices.Invoke(Camera.main.GetComponent("SaveGame"), "SaveParameters", new object[]{"scene_2_extended", ((SeeMyrtleEXTENDED)Camera.main.GetComponent(typeof(SeeMyrtleEXTENDED))).closeFloat}, typeof(MonoBehaviour));
 			loadingText.enabled = true;
 			// The short wait gives the loading text one visible frame before the blocking load.
 			yield return new WaitForSeconds(0.2f);
@@ -664,7 +664,7 @@ public class Note1EXTENDED : MonoBehaviour
 		// The old ambience starts to fade 0.2 s after the note opens. The read music then fades
 		// from 0 to 0.48 on the shared fadeTime.
 		yield return new WaitForSeconds(0.2f);
-		((Animation)((Component)oldAmbience).GetComponent(typeof(Animation))).Play("turn_down_3");
+		((Animation)oldAmbience.GetComponent(typeof(Animation))).Play("turn_down_3");
 		nervousPulseMusic.Play();
 		readMusicPrevVol = 0;
 		turnUpReadMusic = true;

@@ -33,12 +33,12 @@ public class Note2 : MonoBehaviour
 		{
 			Cursor.visible = true;
 			Screen.lockCursor = false;
-			((Behaviour)((MouseLook)((Component)((Component)Camera.main).transform).GetComponent(typeof(MouseLook)))).enabled = false;
-			((Behaviour)((MouseLook)((Component)player.transform).GetComponent(typeof(MouseLook)))).enabled = false;
-			((Behaviour)((CameraBob1)((Component)((Component)Camera.main).transform).GetComponent(typeof(CameraBob1)))).enabled = false;
-			((LindaControls1)((Component)player.transform).GetComponent(typeof(LindaControls1))).canControl = false;
-			((PauseMenu)((Component)player.transform).GetComponent(typeof(PauseMenu))).canPause = false;
-			((AudioSource)((Component)player.transform).GetComponent(typeof(AudioSource))).mute = true;
+			((MouseLook)Camera.main.transform.GetComponent(typeof(MouseLook))).enabled = false;
+			((MouseLook)player.transform.GetComponent(typeof(MouseLook))).enabled = false;
+			((CameraBob1)Camera.main.transform.GetComponent(typeof(CameraBob1))).enabled = false;
+			((LindaControls1)player.transform.GetComponent(typeof(LindaControls1))).canControl = false;
+			((PauseMenu)player.transform.GetComponent(typeof(PauseMenu))).canPause = false;
+			((AudioSource)player.transform.GetComponent(typeof(AudioSource))).mute = true;
 			((Behaviour)noteHUD).enabled = true;
 			collided = true;
 		}
@@ -46,7 +46,7 @@ public class Note2 : MonoBehaviour
 
 	public virtual void OnTriggerEnter(Collider other)
 	{
-		if (((Component)other).gameObject.tag == "Player")
+		if (other.gameObject.tag == "Player")
 		{
 			enter = true;
 		}
@@ -54,7 +54,7 @@ public class Note2 : MonoBehaviour
 
 	public virtual void OnTriggerExit(Collider other)
 	{
-		if (((Component)other).gameObject.tag == "Player")
+		if (other.gameObject.tag == "Player")
 		{
 			enter = false;
 		}
@@ -66,16 +66,16 @@ public class Note2 : MonoBehaviour
 		GUIStyle val = "box";
 		if (collided)
 		{
-			GUILayout.BeginArea(new Rect((float)(Screen.width / 2 - 250), (float)(Screen.height / 2 - 300), 500f, 2000f), val);
+			GUILayout.BeginArea(new Rect(Screen.width / 2 - 250, Screen.height / 2 - 300, 500f, 2000f), val);
 			GUILayout.BeginVertical(new GUILayoutOption[0]);
 			GUILayout.FlexibleSpace();
 			if (GUILayout.Button("Continue", new GUILayoutOption[0]))
 			{
-				((Behaviour)((MouseLook)((Component)((Component)Camera.main).transform).GetComponent(typeof(MouseLook)))).enabled = true;
-				((Behaviour)((MouseLook)((Component)player.transform).GetComponent(typeof(MouseLook)))).enabled = true;
-				((Behaviour)((CameraBob1)((Component)((Component)Camera.main).transform).GetComponent(typeof(CameraBob1)))).enabled = true;
-				((LindaControls1)((Component)player.transform).GetComponent(typeof(LindaControls1))).canControl = true;
-				((AudioSource)((Component)player.transform).GetComponent(typeof(AudioSource))).mute = false;
+				((MouseLook)Camera.main.transform.GetComponent(typeof(MouseLook))).enabled = true;
+				((MouseLook)player.transform.GetComponent(typeof(MouseLook))).enabled = true;
+				((CameraBob1)Camera.main.transform.GetComponent(typeof(CameraBob1))).enabled = true;
+				((LindaControls1)player.transform.GetComponent(typeof(LindaControls1))).canControl = true;
+				((AudioSource)player.transform.GetComponent(typeof(AudioSource))).mute = false;
 				Cursor.visible = false;
 				Screen.lockCursor = true;
 				((Behaviour)noteHUD).enabled = false;
@@ -89,8 +89,8 @@ public class Note2 : MonoBehaviour
 
 	public virtual IEnumerator Delay()
 	{
-		yield return (object)new WaitForSeconds(0.06f);
+		yield return new WaitForSeconds(0.06f);
 		collided = false;
-		((PauseMenu)((Component)player.transform).GetComponent(typeof(PauseMenu))).canPause = true;
+		((PauseMenu)player.transform.GetComponent(typeof(PauseMenu))).canPause = true;
 	}
 }

@@ -99,17 +99,17 @@ public class OpenableDoor : MonoBehaviour
 
 	public virtual void Start()
 	{
-		theDoor = ((Component)((Transform)((Component)this).transform.Find("door"))).gameObject;
+		theDoor = transform.Find("door").gameObject;
 	}
 
 	public virtual void Update()
 	{
-		if (((Component)this).transform.localEulerAngles.z <= DoorCloseAngle + 20f)
+		if (transform.localEulerAngles.z <= DoorCloseAngle + 20f)
 		{
 		}
 		else
 		{
-			if (!(((Component)this).transform.localEulerAngles.z >= DoorOpenAngle - 20f))
+			if (!(transform.localEulerAngles.z >= DoorOpenAngle - 20f))
 			{
 				if (!ignoring)
 				{
@@ -118,7 +118,7 @@ public class OpenableDoor : MonoBehaviour
 				}
 			}
 		}
-		if (((Component)this).transform.localEulerAngles.z <= DoorCloseAngle + 20f || !(((Component)this).transform.localEulerAngles.z < DoorOpenAngle - 20f))
+		if (transform.localEulerAngles.z <= DoorCloseAngle + 20f || !(transform.localEulerAngles.z < DoorOpenAngle - 20f))
 		{
 			if (ignoring)
 			{
@@ -129,7 +129,7 @@ public class OpenableDoor : MonoBehaviour
 		if (open && timeToSound)
 		{
 			Quaternion val = Quaternion.Euler(0f, 0f, DoorOpenAngle);
-			((Component)this).transform.localRotation = Quaternion.Slerp(((Component)this).transform.localRotation, val, Time.deltaTime * smooth);
+			transform.localRotation = Quaternion.Slerp(transform.localRotation, val, Time.deltaTime * smooth);
 			wasOpened = true;
 			OpenSound();
 			hasPlayedOpen = true;
@@ -138,7 +138,7 @@ public class OpenableDoor : MonoBehaviour
 		if (close && timeToSound)
 		{
 			Quaternion val2 = Quaternion.Euler(0f, DoorCloseAngle, 0f);
-			((Component)this).transform.localRotation = Quaternion.Lerp(((Component)this).transform.localRotation, val2, Time.deltaTime * smooth2);
+			transform.localRotation = Quaternion.Lerp(transform.localRotation, val2, Time.deltaTime * smooth2);
 			wasOpened = false;
 			CloseSound();
 			hasPlayedClose = true;
@@ -147,7 +147,7 @@ public class OpenableDoor : MonoBehaviour
 		if (!open && timeToSound)
 		{
 			Quaternion val3 = Quaternion.Euler(0f, DoorCloseAngle, 0f);
-			((Component)this).transform.localRotation = Quaternion.Lerp(((Component)this).transform.localRotation, val3, Time.deltaTime * smooth2);
+			transform.localRotation = Quaternion.Lerp(transform.localRotation, val3, Time.deltaTime * smooth2);
 			wasOpened = false;
 			CloseSound();
 			hasPlayedClose = true;
@@ -178,11 +178,11 @@ public class OpenableDoor : MonoBehaviour
 
 	public virtual void OnTriggerEnter(Collider other)
 	{
-		if (((Component)other).gameObject.tag == "Player")
+		if (other.gameObject.tag == "Player")
 		{
 			enter = true;
 		}
-		if (((Component)other).gameObject.tag == "Myrtle")
+		if (other.gameObject.tag == "Myrtle")
 		{
 			motherEnter = true;
 		}
@@ -190,12 +190,12 @@ public class OpenableDoor : MonoBehaviour
 
 	public virtual void OnTriggerExit(Collider other)
 	{
-		if (((Component)other).gameObject.tag == "Player")
+		if (other.gameObject.tag == "Player")
 		{
 			enter = false;
 			open2 = false;
 		}
-		if (((Component)other).gameObject.tag == "Myrtle")
+		if (other.gameObject.tag == "Myrtle")
 		{
 			motherEnter = false;
 		}
@@ -205,8 +205,8 @@ public class OpenableDoor : MonoBehaviour
 	{
 		if (!hasPlayedOpen)
 		{
-			((AudioSource)((Component)this).GetComponent(typeof(AudioSource))).clip = openSound;
-			((AudioSource)((Component)this).GetComponent(typeof(AudioSource))).Play();
+			((AudioSource)GetComponent(typeof(AudioSource))).clip = openSound;
+			((AudioSource)GetComponent(typeof(AudioSource))).Play();
 		}
 	}
 
@@ -214,8 +214,8 @@ public class OpenableDoor : MonoBehaviour
 	{
 		if (!hasPlayedClose)
 		{
-			((AudioSource)((Component)this).GetComponent(typeof(AudioSource))).clip = closeSound;
-			((AudioSource)((Component)this).GetComponent(typeof(AudioSource))).Play();
+			((AudioSource)GetComponent(typeof(AudioSource))).clip = closeSound;
+			((AudioSource)GetComponent(typeof(AudioSource))).Play();
 		}
 	}
 
@@ -227,7 +227,7 @@ public class OpenableDoor : MonoBehaviour
 		}
 		open = true;
 		timeToSound = true;
-		yield return (object)new WaitForSeconds(0.4f);
+		yield return new WaitForSeconds(0.4f);
 		enter = false;
 	}
 
@@ -237,7 +237,7 @@ public class OpenableDoor : MonoBehaviour
 		open = false;
 		close = true;
 		timeToSound = true;
-		yield return (object)new WaitForSeconds(0.4f);
+		yield return new WaitForSeconds(0.4f);
 		canStruggle = false;
 		close = false;
 	}

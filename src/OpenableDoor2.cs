@@ -100,23 +100,23 @@ public class OpenableDoor2 : MonoBehaviour
 	{
 		if (!door4)
 		{
-			theDoor = ((Component)((Transform)((Component)this).transform.Find("door"))).gameObject;
+			theDoor = transform.Find("door").gameObject;
 		}
 		else
 		{
-			Transform val = ((Component)this).transform.Find("R_pivot");
-			theDoor = ((Component)((Transform)val.Find("door004"))).gameObject;
+			Transform val = transform.Find("R_pivot");
+			theDoor = val.Find("door004").gameObject;
 		}
 	}
 
 	public virtual void Update()
 	{
-		if (((Component)this).transform.localEulerAngles.z <= DoorCloseAngle + 20f)
+		if (transform.localEulerAngles.z <= DoorCloseAngle + 20f)
 		{
 		}
 		else
 		{
-			if (!(((Component)this).transform.localEulerAngles.z >= DoorOpenAngle - 20f))
+			if (!(transform.localEulerAngles.z >= DoorOpenAngle - 20f))
 			{
 				if (!ignoring)
 				{
@@ -125,7 +125,7 @@ public class OpenableDoor2 : MonoBehaviour
 				}
 			}
 		}
-		if (((Component)this).transform.localEulerAngles.z <= DoorCloseAngle + 20f || !(((Component)this).transform.localEulerAngles.z < DoorOpenAngle - 20f))
+		if (transform.localEulerAngles.z <= DoorCloseAngle + 20f || !(transform.localEulerAngles.z < DoorOpenAngle - 20f))
 		{
 			if (ignoring)
 			{
@@ -136,7 +136,7 @@ public class OpenableDoor2 : MonoBehaviour
 		if (open && timeToSound)
 		{
 			Quaternion val2 = Quaternion.Euler(90f, 0f, DoorOpenAngle);
-			((Component)this).transform.localRotation = Quaternion.Slerp(((Component)this).transform.localRotation, val2, Time.deltaTime * smooth);
+			transform.localRotation = Quaternion.Slerp(transform.localRotation, val2, Time.deltaTime * smooth);
 			wasOpened = true;
 			OpenSound();
 			hasPlayedOpen = true;
@@ -146,11 +146,11 @@ public class OpenableDoor2 : MonoBehaviour
 
 	public virtual void OnTriggerEnter(Collider other)
 	{
-		if (((Component)other).gameObject.tag == "Player")
+		if (other.gameObject.tag == "Player")
 		{
 			enter = true;
 		}
-		if (((Component)other).gameObject.tag == "Mother")
+		if (other.gameObject.tag == "Mother")
 		{
 			motherEnter = true;
 		}
@@ -158,12 +158,12 @@ public class OpenableDoor2 : MonoBehaviour
 
 	public virtual void OnTriggerExit(Collider other)
 	{
-		if (((Component)other).gameObject.tag == "Player")
+		if (other.gameObject.tag == "Player")
 		{
 			enter = false;
 			open2 = false;
 		}
-		if (((Component)other).gameObject.tag == "Mother")
+		if (other.gameObject.tag == "Mother")
 		{
 			motherEnter = false;
 		}
@@ -173,8 +173,8 @@ public class OpenableDoor2 : MonoBehaviour
 	{
 		if (!hasPlayedOpen)
 		{
-			((AudioSource)((Component)this).GetComponent(typeof(AudioSource))).clip = openSound;
-			((AudioSource)((Component)this).GetComponent(typeof(AudioSource))).Play();
+			((AudioSource)GetComponent(typeof(AudioSource))).clip = openSound;
+			((AudioSource)GetComponent(typeof(AudioSource))).Play();
 		}
 	}
 
@@ -182,8 +182,8 @@ public class OpenableDoor2 : MonoBehaviour
 	{
 		if (!hasPlayedClose)
 		{
-			((AudioSource)((Component)this).GetComponent(typeof(AudioSource))).clip = closeSound;
-			((AudioSource)((Component)this).GetComponent(typeof(AudioSource))).Play();
+			((AudioSource)GetComponent(typeof(AudioSource))).clip = closeSound;
+			((AudioSource)GetComponent(typeof(AudioSource))).Play();
 		}
 	}
 
@@ -195,7 +195,7 @@ public class OpenableDoor2 : MonoBehaviour
 		}
 		open = true;
 		timeToSound = true;
-		yield return (object)new WaitForSeconds(0.4f);
+		yield return new WaitForSeconds(0.4f);
 		enter = false;
 	}
 
@@ -205,7 +205,7 @@ public class OpenableDoor2 : MonoBehaviour
 		open = false;
 		close = true;
 		timeToSound = true;
-		yield return (object)new WaitForSeconds(0.4f);
+		yield return new WaitForSeconds(0.4f);
 		canStruggle = false;
 		close = false;
 	}

@@ -96,20 +96,20 @@ public class OpenableDoor3 : MonoBehaviour
 
 	public virtual void Start()
 	{
-		if (((UnityEngine.Object)((Component)this).gameObject).name != "ChestHinge")
+		if (gameObject.name != "ChestHinge")
 		{
-			theDoor = ((Component)((Transform)((Component)this).transform.Find("door"))).gameObject;
+			theDoor = transform.Find("door").gameObject;
 		}
 	}
 
 	public virtual void Update()
 	{
-		if (((Component)this).transform.localEulerAngles.z <= DoorCloseAngle + 20f)
+		if (transform.localEulerAngles.z <= DoorCloseAngle + 20f)
 		{
 		}
 		else
 		{
-			if (!(((Component)this).transform.localEulerAngles.z >= DoorOpenAngle - 20f))
+			if (!(transform.localEulerAngles.z >= DoorOpenAngle - 20f))
 			{
 				if (!ignoring)
 				{
@@ -118,7 +118,7 @@ public class OpenableDoor3 : MonoBehaviour
 				}
 			}
 		}
-		if (((Component)this).transform.localEulerAngles.z <= DoorCloseAngle + 20f || !(((Component)this).transform.localEulerAngles.z < DoorOpenAngle - 20f))
+		if (transform.localEulerAngles.z <= DoorCloseAngle + 20f || !(transform.localEulerAngles.z < DoorOpenAngle - 20f))
 		{
 			if (ignoring)
 			{
@@ -129,7 +129,7 @@ public class OpenableDoor3 : MonoBehaviour
 		if (open && timeToSound)
 		{
 			Quaternion val = Quaternion.Euler(DoorOpenAngle, 0f, 0f);
-			((Component)this).transform.localRotation = Quaternion.Slerp(((Component)this).transform.localRotation, val, Time.deltaTime * smooth);
+			transform.localRotation = Quaternion.Slerp(transform.localRotation, val, Time.deltaTime * smooth);
 			wasOpened = true;
 			OpenSound();
 			hasPlayedOpen = true;
@@ -139,11 +139,11 @@ public class OpenableDoor3 : MonoBehaviour
 
 	public virtual void OnTriggerEnter(Collider other)
 	{
-		if (((Component)other).gameObject.tag == "Player")
+		if (other.gameObject.tag == "Player")
 		{
 			enter = true;
 		}
-		if (((Component)other).gameObject.tag == "Mother")
+		if (other.gameObject.tag == "Mother")
 		{
 			motherEnter = true;
 		}
@@ -151,12 +151,12 @@ public class OpenableDoor3 : MonoBehaviour
 
 	public virtual void OnTriggerExit(Collider other)
 	{
-		if (((Component)other).gameObject.tag == "Player")
+		if (other.gameObject.tag == "Player")
 		{
 			enter = false;
 			open2 = false;
 		}
-		if (((Component)other).gameObject.tag == "Mother")
+		if (other.gameObject.tag == "Mother")
 		{
 			motherEnter = false;
 		}
@@ -166,8 +166,8 @@ public class OpenableDoor3 : MonoBehaviour
 	{
 		if (!hasPlayedOpen)
 		{
-			((AudioSource)((Component)this).GetComponent(typeof(AudioSource))).clip = openSound;
-			((AudioSource)((Component)this).GetComponent(typeof(AudioSource))).Play();
+			((AudioSource)GetComponent(typeof(AudioSource))).clip = openSound;
+			((AudioSource)GetComponent(typeof(AudioSource))).Play();
 		}
 	}
 
@@ -175,8 +175,8 @@ public class OpenableDoor3 : MonoBehaviour
 	{
 		if (!hasPlayedClose)
 		{
-			((AudioSource)((Component)this).GetComponent(typeof(AudioSource))).clip = closeSound;
-			((AudioSource)((Component)this).GetComponent(typeof(AudioSource))).Play();
+			((AudioSource)GetComponent(typeof(AudioSource))).clip = closeSound;
+			((AudioSource)GetComponent(typeof(AudioSource))).Play();
 		}
 	}
 
@@ -188,7 +188,7 @@ public class OpenableDoor3 : MonoBehaviour
 		}
 		open = true;
 		timeToSound = true;
-		yield return (object)new WaitForSeconds(0.4f);
+		yield return new WaitForSeconds(0.4f);
 		enter = false;
 	}
 
@@ -198,7 +198,7 @@ public class OpenableDoor3 : MonoBehaviour
 		open = false;
 		close = true;
 		timeToSound = true;
-		yield return (object)new WaitForSeconds(0.4f);
+		yield return new WaitForSeconds(0.4f);
 		canStruggle = false;
 		close = false;
 	}

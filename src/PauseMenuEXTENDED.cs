@@ -122,12 +122,12 @@ public class PauseMenuEXTENDED : MonoBehaviour
         // replaced with 10.
         if ((PlayerPrefs.GetFloat("Look Sensitivity") == 0 || PlayerPrefs.HasKey("Look Sensitivity") == false))
         {
-            PlayerPrefs.SetFloat("Look Sensitivity", (float)10);
+            PlayerPrefs.SetFloat("Look Sensitivity", 10f);
             this.sensitivityValue = 10;
         }
 
-        ((MouseLook)((Camera)Camera.main).GetComponent(typeof(MouseLook))).sensitivityX = this.sensitivityValue;
-        ((MouseLook)((Camera)Camera.main).GetComponent(typeof(MouseLook))).sensitivityY = this.sensitivityValue;
+        ((MouseLook)Camera.main.GetComponent(typeof(MouseLook))).sensitivityX = this.sensitivityValue;
+        ((MouseLook)Camera.main.GetComponent(typeof(MouseLook))).sensitivityY = this.sensitivityValue;
         ((MouseLook)this.player.GetComponent(typeof(MouseLook))).sensitivityX = this.sensitivityValue;
         ((MouseLook)this.player.GetComponent(typeof(MouseLook))).sensitivityY = this.sensitivityValue;
         if (PlayerPrefs.HasKey("Game Volume"))
@@ -135,7 +135,7 @@ public class PauseMenuEXTENDED : MonoBehaviour
         else
         {
             this.hSliderValue = 1;
-            PlayerPrefs.SetFloat("Game Volume", (float)1);
+            PlayerPrefs.SetFloat("Game Volume", 1f);
         }
 
         if (PlayerPrefs.HasKey("Brightness"))
@@ -143,12 +143,12 @@ public class PauseMenuEXTENDED : MonoBehaviour
             this.brightnessSlider = PlayerPrefs.GetFloat("Brightness");
             // Brightness is only pushed to the camera when a saved value exists; on first run the
             // camera component keeps its own value.
-            RuntimeServices.SetProperty(((Camera)Camera.main).GetComponent("ScreenBrightness"), "brightness", this.brightnessSlider);
+            RuntimeServices.SetProperty(Camera.main.GetComponent("ScreenBrightness"), "brightness", this.brightnessSlider);
         }
         else
         {
             this.brightnessSlider = 1;
-            PlayerPrefs.SetFloat("Brightness", (float)1);
+            PlayerPrefs.SetFloat("Brightness", 1f);
         }
 
         AudioListener.volume = this.hSliderValue;
@@ -157,13 +157,13 @@ public class PauseMenuEXTENDED : MonoBehaviour
         if (PlayerPrefs.GetInt("Invert Y") == 1)
         {
             this.invertY = true;
-            RuntimeServices.SetProperty(((Camera)Camera.main).GetComponent("MouseLook"), "invertY", true);
+            RuntimeServices.SetProperty(Camera.main.GetComponent("MouseLook"), "invertY", true);
         }
 
         if (PlayerPrefs.GetInt("Invert Y") == 0)
         {
             this.invertY = false;
-            RuntimeServices.SetProperty(((Camera)Camera.main).GetComponent("MouseLook"), "invertY", false);
+            RuntimeServices.SetProperty(Camera.main.GetComponent("MouseLook"), "invertY", false);
         }
 
         // A missing "Vibration" key also reads as 0, so rumble starts off until the player enables
@@ -257,7 +257,7 @@ public class PauseMenuEXTENDED : MonoBehaviour
             this.changedVibration = false;
         if (this.paused == false)
         {
-            GUILayout.BeginArea(new Rect((float)200, (float)10, (float)400, (float)20));
+            GUILayout.BeginArea(new Rect(200f, 10f, 400f, 20f));
             GUILayout.BeginVertical(new GUILayoutOption[]{});
             GUILayout.BeginHorizontal(new GUILayoutOption[]{});
             GUILayout.FlexibleSpace();
@@ -273,11 +273,11 @@ public class PauseMenuEXTENDED : MonoBehaviour
             // out per frame.
             if ((this.areYouSure == false && this.settings == false && this.howToPlay == false))
             {
-                GUILayout.BeginArea(new Rect((float)(Screen.width / 2 - 350), (float)(Screen.height / 2 - 300), (float)700, 
-                            (float)600), style);
+                GUILayout.BeginArea(new Rect(Screen.width / 2 - 350, Screen.height / 2 - 300, 700f, 
+                            600f), style);
                 GUILayout.BeginVertical(new GUILayoutOption[]{});
                 GUILayout.FlexibleSpace();
-                GUILayout.Space((float)60);
+                GUILayout.Space(60f);
                 if (this.pausedText.enabled == false)
                     this.pausedText.enabled = true;
                 if (GUILayout.Button("Continue", new GUILayoutOption[]{}))
@@ -305,8 +305,8 @@ public class PauseMenuEXTENDED : MonoBehaviour
 
             if (this.settings)
             {
-                GUILayout.BeginArea(new Rect((float)(Screen.width / 2 - 350), (float)(Screen.height / 2 - 300), (float)700, 
-                            (float)600), style);
+                GUILayout.BeginArea(new Rect(Screen.width / 2 - 350, Screen.height / 2 - 300, 700f, 
+                            600f), style);
                 GUILayout.BeginVertical(new GUILayoutOption[]{});
                 GUILayout.FlexibleSpace();
                 if (this.pausedText.enabled)
@@ -334,29 +334,29 @@ public class PauseMenuEXTENDED : MonoBehaviour
                 GUILayout.Label("Look Sensitivity: " + this.sensitivityValue + "\n\n");
                 // Absolute rects line up with the labels that the layout flow places above them;
                 // the sensitivity slider is cast to int, giving whole steps from 3 to 20.
-                this.sensitivityValue = (int)GUI.HorizontalSlider(new Rect((float)158, (float)122, (float)380, (float)30), 
-                        (float)this.sensitivityValue, (float)3, (float)20);
+                this.sensitivityValue = (int)GUI.HorizontalSlider(new Rect(158f, 122f, 380f, 30f), 
+                        (float)this.sensitivityValue, 3f, 20f);
                 // Volume 0–1 is shown as a percentage, e.g. 0.73 is shown as 73.
-                this.displayVolume = Mathf.Clamp(this.hSliderValue / 1 * 100, (float)0, 100f);
+                this.displayVolume = Mathf.Clamp(this.hSliderValue / 1 * 100, 0f, 100f);
                 this.displayVolume2 = Mathf.RoundToInt(this.displayVolume);
                 // Brightness is shown at half scale and clamped: the slider range 0.4–2 is shown
                 // as 20–100, e.g. 1.0 is shown as 50.
                 this.displayBrightness = Mathf.Clamp(this.brightnessSlider / 1 * 50, 20f, 100f);
                 this.displayBrightness2 = Mathf.RoundToInt(this.displayBrightness);
                 GUILayout.Label("Game Volume: " + this.displayVolume2 + "\n\n");
-                this.hSliderValue = GUI.HorizontalSlider(new Rect((float)158, (float)226, (float)380, (float)30), 
+                this.hSliderValue = GUI.HorizontalSlider(new Rect(158f, 226f, 380f, 30f), 
                         this.hSliderValue, 0, 1);
                 // Volume and brightness take effect live while dragging; they are written to
                 // PlayerPrefs only when Unpause runs.
                 AudioListener.volume = this.hSliderValue;
                 GUILayout.Label("Screen Brightness: " + this.displayBrightness2);
-                this.brightnessSlider = GUI.HorizontalSlider(new Rect((float)158, (float)332, (float)380, (float)30), 
+                this.brightnessSlider = GUI.HorizontalSlider(new Rect(158f, 332f, 380f, 30f), 
                         this.brightnessSlider, 0.4f, 2);
-                RuntimeServices.SetProperty(((Camera)Camera.main).GetComponent("ScreenBrightness"), "brightness", this.brightnessSlider);
-                this.fullscreenEnabled = GUI.Toggle(new Rect((float)243, (float)410, (float)98, (float)16), 
+                RuntimeServices.SetProperty(Camera.main.GetComponent("ScreenBrightness"), "brightness", this.brightnessSlider);
+                this.fullscreenEnabled = GUI.Toggle(new Rect(243f, 410f, 98f, 16f), 
                         this.fullscreenEnabled, "Fullscreen");
-                this.invertY = GUI.Toggle(new Rect((float)355, (float)410, (float)109, (float)16), this.invertY, "Invert Y-Axis");
-                this.vibrationOn = GUI.Toggle(new Rect((float)291, (float)442, (float)122, (float)16), this.vibrationOn, "Vibration (360)");
+                this.invertY = GUI.Toggle(new Rect(355f, 410f, 109f, 16f), this.invertY, "Invert Y-Axis");
+                this.vibrationOn = GUI.Toggle(new Rect(291f, 442f, 122f, 16f), this.vibrationOn, "Vibration (360)");
                 // Blank lines reserve layout space for the absolutely placed toggles so the Back
                 // button falls below them.
                 GUILayout.Label("\n\n\n\n\n", new GUILayoutOption[]{});
@@ -369,8 +369,8 @@ public class PauseMenuEXTENDED : MonoBehaviour
 
             if (this.howToPlay)
             {
-                GUILayout.BeginArea(new Rect((float)(Screen.width / 2 - 350), (float)(Screen.height / 2 - 300), (float)700, 
-                            (float)600), style);
+                GUILayout.BeginArea(new Rect(Screen.width / 2 - 350, Screen.height / 2 - 300, 700f, 
+                            600f), style);
                 GUILayout.BeginVertical(new GUILayoutOption[]{});
                 GUILayout.FlexibleSpace();
                 if (this.pausedText.enabled)
@@ -400,8 +400,8 @@ public class PauseMenuEXTENDED : MonoBehaviour
                 // has loaded.
                 if (!this.hasExited)
                 {
-                    GUILayout.BeginArea(new Rect((float)(Screen.width / 2 - 350), (float)(Screen.height / 2 - 300), (float)700, 
-                                (float)600), style);
+                    GUILayout.BeginArea(new Rect(Screen.width / 2 - 350, Screen.height / 2 - 300, 700f, 
+                                600f), style);
                     GUILayout.BeginVertical(new GUILayoutOption[]{});
                     GUILayout.FlexibleSpace();
                     GUILayout.Label("Are you sure you want to quit?");
@@ -435,7 +435,7 @@ public class PauseMenuEXTENDED : MonoBehaviour
     public virtual void ExitDelay()
     {
         AudioListener.pause = false;
-        Time.timeScale = (float)1;
+        Time.timeScale = 1f;
         Application.LoadLevel("menu");
     }
 
@@ -452,8 +452,8 @@ public class PauseMenuEXTENDED : MonoBehaviour
         if (PlayerPrefs.HasKey("Look Sensitivity"))
         {
             PlayerPrefs.SetFloat("Look Sensitivity", this.sensitivityValue);
-            ((MouseLook)((Camera)Camera.main).GetComponent(typeof(MouseLook))).sensitivityX = this.sensitivityValue;
-            ((MouseLook)((Camera)Camera.main).GetComponent(typeof(MouseLook))).sensitivityY = this.sensitivityValue;
+            ((MouseLook)Camera.main.GetComponent(typeof(MouseLook))).sensitivityX = this.sensitivityValue;
+            ((MouseLook)Camera.main.GetComponent(typeof(MouseLook))).sensitivityY = this.sensitivityValue;
             ((MouseLook)this.player.GetComponent(typeof(MouseLook))).sensitivityX = this.sensitivityValue;
             ((MouseLook)this.player.GetComponent(typeof(MouseLook))).sensitivityY = this.sensitivityValue;
         }
@@ -464,13 +464,13 @@ public class PauseMenuEXTENDED : MonoBehaviour
         if ((this.invertY == false && PlayerPrefs.GetInt("Invert Y") == 1))
         {
             PlayerPrefs.SetInt("Invert Y", 0);
-            RuntimeServices.SetProperty(((Camera)Camera.main).GetComponent("MouseLook"), "invertY", false);
+            RuntimeServices.SetProperty(Camera.main.GetComponent("MouseLook"), "invertY", false);
         }
 
         if ((this.invertY && PlayerPrefs.GetInt("Invert Y") == 0))
         {
             PlayerPrefs.SetInt("Invert Y", 1);
-            RuntimeServices.SetProperty(((Camera)Camera.main).GetComponent("MouseLook"), "invertY", true);
+            RuntimeServices.SetProperty(Camera.main.GetComponent("MouseLook"), "invertY", true);
         }
 
         if ((this.vibrationOn == false && PlayerPrefs.GetInt("Vibration") == 1))
@@ -502,7 +502,7 @@ public class PauseMenuEXTENDED : MonoBehaviour
         if (((Animation)this.flashlight.GetComponent(typeof(Animation))) != null)
             ((Animation)this.flashlight.GetComponent(typeof(Animation))).enabled = true;
         this.backgroundScreen.enabled = false;
-        ((SeeMyrtleEXTENDED)((Camera)Camera.main).GetComponent(typeof(SeeMyrtleEXTENDED))).paused = false;
+        ((SeeMyrtleEXTENDED)Camera.main.GetComponent(typeof(SeeMyrtleEXTENDED))).paused = false;
         if (this.myrtle != null)
             ((MyrtleEXTENDED)this.myrtle.GetComponent(typeof(MyrtleEXTENDED))).paused = false;
         this.pausedText.enabled = false;
@@ -513,8 +513,8 @@ public class PauseMenuEXTENDED : MonoBehaviour
         Screen.lockCursor = true;
         if (exitZone != null)
             ((WinGameEXTENDED)exitZone.GetComponent(typeof(WinGameEXTENDED))).gameInProgress = true;
-        ((CameraShake2)((Camera)Camera.main).GetComponent(typeof(CameraShake2))).enabled = true;
-        RuntimeServices.SetProperty(((Camera)Camera.main).GetComponent("MouseLook"), "enabled", true);
+        ((CameraShake2)Camera.main.GetComponent(typeof(CameraShake2))).enabled = true;
+        RuntimeServices.SetProperty(Camera.main.GetComponent("MouseLook"), "enabled", true);
         RuntimeServices.SetProperty(this.player.GetComponent("MouseLook"), "enabled", true);
         AudioListener.pause = false;
         ((LindaControls1)this.GetComponent(typeof(LindaControls1))).canControl = true;
@@ -532,7 +532,7 @@ public class PauseMenuEXTENDED : MonoBehaviour
     {
         yield return new WaitForSeconds(0.01f);
         this.paused = true;
-        ((CameraShake2)((Camera)Camera.main).GetComponent(typeof(CameraShake2))).enabled = false;
+        ((CameraShake2)Camera.main.GetComponent(typeof(CameraShake2))).enabled = false;
         if (this.gameSavedText != null)
             this.gameSavedText.enabled = false;
         this.backgroundScreen.enabled = true;

@@ -125,7 +125,7 @@ public class RammableDoor2EXTENDED : MonoBehaviour
 			// ramTimer is the total seconds the ram input has been held and is never reset, so
 			// each hit adds the whole running total, truncated. Timer 1.5 gives counter 1; a later
 			// hit at timer 2.7 gives (int)(1 + 2.7) = 3.
-			ramCounter = (int)((float)ramCounter + ramTimer);
+			ramCounter = (int)(ramCounter + ramTimer);
 		}
 		// The ram sound plays only on hits that leave the door shut.
 		if (other.CompareTag("Player") && canRam && ramCounter < requiredForce)
@@ -151,7 +151,7 @@ public class RammableDoor2EXTENDED : MonoBehaviour
 		{
 			((AIPath)myrtle.GetComponent(typeof(AIPath))).speed = 0;
 			// Centred box 600 px wide whose top edge sits 240 px above the bottom of the screen.
-			GUILayout.BeginArea(new Rect((float)(Screen.width / 2 - 300), (float)(Screen.height / 1 - 240), (float)600, (float)300), gUIStyle);
+			GUILayout.BeginArea(new Rect(Screen.width / 2 - 300, Screen.height / 1 - 240, 600f, 300f), gUIStyle);
 			GUILayout.BeginVertical();
 			GUILayout.FlexibleSpace();
 			GUILayout.Label("Damnit! It's jammed!", messageStyle, new GUILayoutOption[0]);
@@ -169,7 +169,7 @@ public class RammableDoor2EXTENDED : MonoBehaviour
 	{
 		ramTime = true;
 		lookAtDoor = true;
-		yield return new WaitForSeconds((float)1);
+		yield return new WaitForSeconds(1f);
 		ramTime = false;
 		canRam = true;
 	}

@@ -116,29 +116,29 @@ public class RammableDoorEXTENDED : MonoBehaviour
 		}
 		if (lookAtDoor)
 		{
-			Quaternion quaternion = Quaternion.Euler(0, ((Transform)Camera.main.transform).localEulerAngles.y, 0f);
-			((Transform)Camera.main.transform).localRotation = Quaternion.Slerp(((Transform)Camera.main.transform).localRotation, quaternion, Time.deltaTime * 6);
+			Quaternion quaternion = Quaternion.Euler(0, Camera.main.transform.localEulerAngles.y, 0f);
+			Camera.main.transform.localRotation = Quaternion.Slerp(Camera.main.transform.localRotation, quaternion, Time.deltaTime * 6);
 		}
 		// For the first second after the prompt closes, the player is pulled to ramStart before
 		// ramming is allowed.
 		if (ramTime)
 		{
-			((Transform)player.transform).position = Vector3.Lerp(player.position, ramStart.position, Time.deltaTime * 2);
-			((Transform)player.transform).rotation = Quaternion.Lerp(((Transform)player.transform).rotation, ramStart.transform.rotation, Time.deltaTime * 2);
+			player.transform.position = Vector3.Lerp(player.position, ramStart.position, Time.deltaTime * 2);
+			player.transform.rotation = Quaternion.Lerp(player.transform.rotation, ramStart.transform.rotation, Time.deltaTime * 2);
 		}
 		// Only one input may be held at a time: space with the trigger released here, the trigger
 		// without space below. Holding both moves nothing.
 		if (canRam && Input.GetKey("space") && Input.GetAxis("360_RightTrigger") == 0)
 		{
-			((Transform)player.transform).position = Vector3.Lerp(player.position, ramEndPos, Time.deltaTime * 0.4f);
-			((Transform)player.transform).rotation = Quaternion.Lerp(((Transform)player.transform).rotation, ramEnd.transform.rotation, Time.deltaTime * 1);
+			player.transform.position = Vector3.Lerp(player.position, ramEndPos, Time.deltaTime * 0.4f);
+			player.transform.rotation = Quaternion.Lerp(player.transform.rotation, ramEnd.transform.rotation, Time.deltaTime * 1);
 			// Seconds held, added into ramCounter on each hit in OnTriggerEnter.
 			ramTimer += 1 * Time.deltaTime;
 		}
 		if (canRam && !(Input.GetAxis("360_RightTrigger") <= 0) && !Input.GetKey("space"))
 		{
-			((Transform)player.transform).position = Vector3.Lerp(player.position, ramEndPos, Time.deltaTime * 0.4f);
-			((Transform)player.transform).rotation = Quaternion.Lerp(((Transform)player.transform).rotation, ramEnd.transform.rotation, Time.deltaTime * 1);
+			player.transform.position = Vector3.Lerp(player.position, ramEndPos, Time.deltaTime * 0.4f);
+			player.transform.rotation = Quaternion.Lerp(player.transform.rotation, ramEnd.transform.rotation, Time.deltaTime * 1);
 			ramTimer += 1 * Time.deltaTime;
 		}
 		// firstRam is never cleared, so ramBadge is set only on the very first press.
@@ -158,8 +158,8 @@ public class RammableDoorEXTENDED : MonoBehaviour
 		// push.
 		if (canRam && !Input.GetKey("space") && canRam && Input.GetAxis("360_RightTrigger") == 0)
 		{
-			((Transform)player.transform).position = Vector3.Lerp(player.position, ramStart.position, Time.deltaTime * 14);
-			((Transform)player.transform).rotation = Quaternion.Lerp(((Transform)player.transform).rotation, ramStart.transform.rotation, Time.deltaTime * 3);
+			player.transform.position = Vector3.Lerp(player.position, ramStart.position, Time.deltaTime * 14);
+			player.transform.rotation = Quaternion.Lerp(player.transform.rotation, ramStart.transform.rotation, Time.deltaTime * 3);
 			ramBadge = false;
 		}
 	}
@@ -173,7 +173,7 @@ public class RammableDoorEXTENDED : MonoBehaviour
 		if (other.CompareTag("Player") && canRam)
 		{
 			// Same running-total arithmetic: timer 2.7 on top of counter 1 gives 3.
-			ramCounter = (int)((float)ramCounter + ramTimer);
+			ramCounter = (int)(ramCounter + ramTimer);
 		}
 		if (other.CompareTag("Player") && canRam && ramCounter < requiredForce)
 		{
@@ -196,7 +196,7 @@ public class RammableDoorEXTENDED : MonoBehaviour
 		GUIStyle gUIStyle = (GUIStyle)"box";
 		if (collided)
 		{
-			GUILayout.BeginArea(new Rect((float)(Screen.width / 2 - 300), (float)(Screen.height / 1 - 240), (float)600, (float)300), gUIStyle);
+			GUILayout.BeginArea(new Rect(Screen.width / 2 - 300, Screen.height / 1 - 240, 600f, 300f), gUIStyle);
 			GUILayout.BeginVertical();
 			GUILayout.FlexibleSpace();
 			GUILayout.Label("It's jammed, but I might be able to force it open.\nI would need to ram it a couple times.\n\n-Press and hold SPACE-", messageStyle, new GUILayoutOption[0]);
@@ -216,7 +216,7 @@ public class RammableDoorEXTENDED : MonoBehaviour
 		((MouseLook)player.GetComponent(typeof(MouseLook))).enabled = false;
 		ramTime = true;
 		lookAtDoor = true;
-		yield return new WaitForSeconds((float)1);
+		yield return new WaitForSeconds(1f);
 		ramTime = false;
 		canRam = true;
 	}

@@ -87,7 +87,7 @@ public class SeeMyrtleEXTENDED : MonoBehaviour
 	{
 		// The short wait before enabling FadeInOut lets the scene settle before the fade begins.
 		yield return new WaitForSeconds(0.2f);
-		((FadeInOut)((Component)this).GetComponent(typeof(FadeInOut))).enabled = true;
+		((FadeInOut)GetComponent(typeof(FadeInOut))).enabled = true;
 	}
 	
 	/// <summary>
@@ -97,9 +97,9 @@ public class SeeMyrtleEXTENDED : MonoBehaviour
 	/// </summary>
 	public virtual void Update()
 	{
-		Vector3 vector = ((Component)this).transform.TransformDirection(new Vector3((float)0, (float)0, (float)1));
+		Vector3 vector = transform.TransformDirection(new Vector3(0f, 0f, 1f));
 		distance = Vector3.Distance(player.transform.position, myrtle.transform.position);
-		sidePos = ((Component)sidePoint).transform.position;
+		sidePos = sidePoint.transform.position;
 		closePoints = Mathf.RoundToInt(closeFloat);
 		// This branch eases the vignette toward blur 4 while the eyes are held outside the final chase.
 		if (isLooking && myrtle.gameObject.active && !finalChase)
@@ -115,9 +115,9 @@ public class SeeMyrtleEXTENDED : MonoBehaviour
 			// Lerp with a Time.deltaTime factor moves a fraction of the remaining gap each frame;
 			// at 60 fps and factor 10 about a sixth of the gap closes per frame, so the effect
 			// eases in rather than snapping.
-			RuntimeServices.SetProperty(((Component)this).GetComponent("VignetteAndChromaticAberration"), "blur", Mathf.Lerp(RuntimeServices.UnboxSingle(UnityRuntimeServices.GetProperty(((Component)this).GetComponent("VignetteAndChromaticAberration"), "blur")), (float)4, Time.deltaTime * 10));
-			RuntimeServices.SetProperty(((Component)this).GetComponent("VignetteAndChromaticAberration"), "chromaticAberration", Mathf.Lerp(RuntimeServices.UnboxSingle(UnityRuntimeServices.GetProperty(((Component)this).GetComponent("VignetteAndChromaticAberration"), "chromaticAberration")), (float)46, Time.deltaTime * 46));
-			RuntimeServices.SetProperty(((Component)this).GetComponent("VignetteAndChromaticAberration"), "intensity", Mathf.Lerp(RuntimeServices.UnboxSingle(UnityRuntimeServices.GetProperty(((Component)this).GetComponent("VignetteAndChromaticAberration"), "intensity")), 2.5f, Time.deltaTime * 2.5f));
+			RuntimeServices.SetProperty(GetComponent("VignetteAndChromaticAberration"), "blur", Mathf.Lerp(RuntimeServices.UnboxSingle(UnityRuntimeServices.GetProperty(GetComponent("VignetteAndChromaticAberration"), "blur")), 4f, Time.deltaTime * 10));
+			RuntimeServices.SetProperty(GetComponent("VignetteAndChromaticAberration"), "chromaticAberration", Mathf.Lerp(RuntimeServices.UnboxSingle(UnityRuntimeServices.GetProperty(GetComponent("VignetteAndChromaticAberration"), "chromaticAberration")), 46f, Time.deltaTime * 46));
+			RuntimeServices.SetProperty(GetComponent("VignetteAndChromaticAberration"), "intensity", Mathf.Lerp(RuntimeServices.UnboxSingle(UnityRuntimeServices.GetProperty(GetComponent("VignetteAndChromaticAberration"), "intensity")), 2.5f, Time.deltaTime * 2.5f));
 			eyeContactLoop.volume = Mathf.Lerp(eyeContactLoop.volume, 0.6f, Time.deltaTime * 1.4f);
 		}
 		// During the final chase the distortion stays on whether or not the player looks, with a
@@ -130,9 +130,9 @@ public class SeeMyrtleEXTENDED : MonoBehaviour
 				rightEyeGlow.startColor = Color.red;
 				leftEyeGlow.startColor = Color.red;
 			}
-			RuntimeServices.SetProperty(((Component)this).GetComponent("VignetteAndChromaticAberration"), "blur", Mathf.Lerp(RuntimeServices.UnboxSingle(UnityRuntimeServices.GetProperty(((Component)this).GetComponent("VignetteAndChromaticAberration"), "blur")), (float)10, Time.deltaTime * 10));
-			RuntimeServices.SetProperty(((Component)this).GetComponent("VignetteAndChromaticAberration"), "chromaticAberration", Mathf.Lerp(RuntimeServices.UnboxSingle(UnityRuntimeServices.GetProperty(((Component)this).GetComponent("VignetteAndChromaticAberration"), "chromaticAberration")), (float)46, Time.deltaTime * 46));
-			RuntimeServices.SetProperty(((Component)this).GetComponent("VignetteAndChromaticAberration"), "intensity", Mathf.Lerp(RuntimeServices.UnboxSingle(UnityRuntimeServices.GetProperty(((Component)this).GetComponent("VignetteAndChromaticAberration"), "intensity")), 2.5f, Time.deltaTime * 2.5f));
+			RuntimeServices.SetProperty(GetComponent("VignetteAndChromaticAberration"), "blur", Mathf.Lerp(RuntimeServices.UnboxSingle(UnityRuntimeServices.GetProperty(GetComponent("VignetteAndChromaticAberration"), "blur")), 10f, Time.deltaTime * 10));
+			RuntimeServices.SetProperty(GetComponent("VignetteAndChromaticAberration"), "chromaticAberration", Mathf.Lerp(RuntimeServices.UnboxSingle(UnityRuntimeServices.GetProperty(GetComponent("VignetteAndChromaticAberration"), "chromaticAberration")), 46f, Time.deltaTime * 46));
+			RuntimeServices.SetProperty(GetComponent("VignetteAndChromaticAberration"), "intensity", Mathf.Lerp(RuntimeServices.UnboxSingle(UnityRuntimeServices.GetProperty(GetComponent("VignetteAndChromaticAberration"), "intensity")), 2.5f, Time.deltaTime * 2.5f));
 		}
 		// Easing back to zero uses slower factors than easing in, so the distortion lingers
 		// briefly after the player looks away.
@@ -144,16 +144,16 @@ public class SeeMyrtleEXTENDED : MonoBehaviour
 				rightEyeGlow.startColor = Color.white;
 				leftEyeGlow.startColor = Color.white;
 			}
-			RuntimeServices.SetProperty(((Component)this).GetComponent("VignetteAndChromaticAberration"), "blur", Mathf.Lerp(RuntimeServices.UnboxSingle(UnityRuntimeServices.GetProperty(((Component)this).GetComponent("VignetteAndChromaticAberration"), "blur")), (float)0, Time.deltaTime * 8));
-			RuntimeServices.SetProperty(((Component)this).GetComponent("VignetteAndChromaticAberration"), "chromaticAberration", Mathf.Lerp(RuntimeServices.UnboxSingle(UnityRuntimeServices.GetProperty(((Component)this).GetComponent("VignetteAndChromaticAberration"), "chromaticAberration")), (float)0, Time.deltaTime * 26));
-			RuntimeServices.SetProperty(((Component)this).GetComponent("VignetteAndChromaticAberration"), "intensity", Mathf.Lerp(RuntimeServices.UnboxSingle(UnityRuntimeServices.GetProperty(((Component)this).GetComponent("VignetteAndChromaticAberration"), "intensity")), (float)0, Time.deltaTime * 2.2f));
-			eyeContactLoop.volume = Mathf.Lerp(eyeContactLoop.volume, (float)0, Time.deltaTime * 1);
+			RuntimeServices.SetProperty(GetComponent("VignetteAndChromaticAberration"), "blur", Mathf.Lerp(RuntimeServices.UnboxSingle(UnityRuntimeServices.GetProperty(GetComponent("VignetteAndChromaticAberration"), "blur")), 0f, Time.deltaTime * 8));
+			RuntimeServices.SetProperty(GetComponent("VignetteAndChromaticAberration"), "chromaticAberration", Mathf.Lerp(RuntimeServices.UnboxSingle(UnityRuntimeServices.GetProperty(GetComponent("VignetteAndChromaticAberration"), "chromaticAberration")), 0f, Time.deltaTime * 26));
+			RuntimeServices.SetProperty(GetComponent("VignetteAndChromaticAberration"), "intensity", Mathf.Lerp(RuntimeServices.UnboxSingle(UnityRuntimeServices.GetProperty(GetComponent("VignetteAndChromaticAberration"), "intensity")), 0f, Time.deltaTime * 2.2f));
+			eyeContactLoop.volume = Mathf.Lerp(eyeContactLoop.volume, 0f, Time.deltaTime * 1);
 		}
 		// In the final chase any hit on the "Myrtle" tag counts as looking, but the creature keeps
 		// walking either way.
-		if (Physics.Raycast(((Component)this).transform.position, vector, out hit, (float)crosshairRange) && finalChase)
+		if (Physics.Raycast(transform.position, vector, out hit, (float)crosshairRange) && finalChase)
 		{
-			if (((Component)hit.collider).gameObject.CompareTag("Myrtle") && !gameOver && finalChase && !paused)
+			if (hit.collider.gameObject.CompareTag("Myrtle") && !gameOver && finalChase && !paused)
 			{
 				isLooking = true;
 				((AIPath)myrtle.GetComponent(typeof(AIPath))).enabled = true;
@@ -168,9 +168,9 @@ public class SeeMyrtleEXTENDED : MonoBehaviour
 		}
 		// A second raycast handles normal play; it reuses the same hit field, so the final-chase
 		// result above is overwritten here.
-		if (Physics.Raycast(((Component)this).transform.position, vector, out hit, (float)crosshairRange))
+		if (Physics.Raycast(transform.position, vector, out hit, (float)crosshairRange))
 		{
-			if (((Component)hit.collider).gameObject.CompareTag("Myrtle Eyes") && !gameOver && !finalChase && !paused)
+			if (hit.collider.gameObject.CompareTag("Myrtle Eyes") && !gameOver && !finalChase && !paused)
 			{
 				isLooking = true;
 				// lookTimer counts frames, not seconds, so the stare limit below depends on frame
@@ -191,7 +191,7 @@ public class SeeMyrtleEXTENDED : MonoBehaviour
 				{
 					isLooking = false;
 					((AIPath)myrtle.GetComponent(typeof(AIPath))).enabled = true;
-					((Animation)myrtle.GetComponent(typeof(Animation)))["jillison_walk"].speed = (float)1;
+					((Animation)myrtle.GetComponent(typeof(Animation)))["jillison_walk"].speed = 1f;
 					((Animation)myrtle.GetComponent(typeof(Animation))).CrossFade("jillison_walk");
 				}
 				// Looking away drains the stare counter one frame at a time, so short glances do
@@ -218,14 +218,14 @@ public class SeeMyrtleEXTENDED : MonoBehaviour
 			gameOver = true;
 			((Animation)myrtle.GetComponent(typeof(Animation))).Play("scream");
 			((AudioSource)chaseMusic.GetComponent(typeof(AudioSource))).mute = true;
-			((AudioSource)((Component)this).GetComponent(typeof(AudioSource))).PlayOneShot(myrtleScream);
-			((AudioSource)((Component)this).GetComponent(typeof(AudioSource))).PlayOneShot(stinger);
+			((AudioSource)GetComponent(typeof(AudioSource))).PlayOneShot(myrtleScream);
+			((AudioSource)GetComponent(typeof(AudioSource))).PlayOneShot(stinger);
 			((MyrtleSpawnEXTENDED)myrtle.GetComponent(typeof(MyrtleSpawnEXTENDED))).enabled = false;
 			// The creature is snapped to frontPoint so the scream plays in front of the camera.
-			myrtle.transform.position = ((Component)frontPoint).transform.position;
-			((MouseLook)((Component)Camera.main).GetComponent(typeof(MouseLook))).enabled = false;
+			myrtle.transform.position = frontPoint.transform.position;
+			((MouseLook)Camera.main.GetComponent(typeof(MouseLook))).enabled = false;
 			((MouseLook)player.GetComponent(typeof(MouseLook))).enabled = false;
-			((CameraBob1)((Component)Camera.main).GetComponent(typeof(CameraBob1))).enabled = false;
+			((CameraBob1)Camera.main.GetComponent(typeof(CameraBob1))).enabled = false;
 			((LindaControls1)player.GetComponent(typeof(LindaControls1))).canControl = false;
 			((AudioSource)player.GetComponent(typeof(AudioSource))).mute = true;
 			StartCoroutine(Delay());
@@ -234,9 +234,9 @@ public class SeeMyrtleEXTENDED : MonoBehaviour
 		// it back on.
 		if (gameOver)
 		{
-			((MouseLook)((Component)Camera.main).GetComponent(typeof(MouseLook))).enabled = false;
+			((MouseLook)Camera.main.GetComponent(typeof(MouseLook))).enabled = false;
 			((MouseLook)player.GetComponent(typeof(MouseLook))).enabled = false;
-			((CameraBob1)((Component)Camera.main).GetComponent(typeof(CameraBob1))).enabled = false;
+			((CameraBob1)Camera.main.GetComponent(typeof(CameraBob1))).enabled = false;
 			((LindaControls1)player.GetComponent(typeof(LindaControls1))).canControl = false;
 			((AudioSource)player.GetComponent(typeof(AudioSource))).mute = true;
 		}
@@ -249,7 +249,7 @@ public class SeeMyrtleEXTENDED : MonoBehaviour
 			if (!isLooking)
 			{
 				myrtle.transform.position = sidePoint.position;
-				myrtle.transform.rotation = ((Component)sidePoint).transform.rotation;
+				myrtle.transform.rotation = sidePoint.transform.rotation;
 				((PauseMenuEXTENDED)player.GetComponent(typeof(PauseMenuEXTENDED))).canPause = false;
 				gameOver = true;
 				((MyrtleSpawnEXTENDED)myrtle.GetComponent(typeof(MyrtleSpawnEXTENDED))).enabled = false;
@@ -270,13 +270,13 @@ public class SeeMyrtleEXTENDED : MonoBehaviour
 				gameOver = true;
 				((Animation)myrtle.GetComponent(typeof(Animation))).Play("scream");
 				((AudioSource)chaseMusic.GetComponent(typeof(AudioSource))).mute = true;
-				((AudioSource)((Component)this).GetComponent(typeof(AudioSource))).PlayOneShot(myrtleScream);
-				((AudioSource)((Component)this).GetComponent(typeof(AudioSource))).PlayOneShot(stinger);
+				((AudioSource)GetComponent(typeof(AudioSource))).PlayOneShot(myrtleScream);
+				((AudioSource)GetComponent(typeof(AudioSource))).PlayOneShot(stinger);
 				((MyrtleSpawnEXTENDED)myrtle.GetComponent(typeof(MyrtleSpawnEXTENDED))).enabled = false;
-				myrtle.transform.position = ((Component)frontPoint).transform.position;
-				((MouseLook)((Component)Camera.main).GetComponent(typeof(MouseLook))).enabled = false;
+				myrtle.transform.position = frontPoint.transform.position;
+				((MouseLook)Camera.main.GetComponent(typeof(MouseLook))).enabled = false;
 				((MouseLook)player.GetComponent(typeof(MouseLook))).enabled = false;
-				((CameraBob1)((Component)Camera.main).GetComponent(typeof(CameraBob1))).enabled = false;
+				((CameraBob1)Camera.main.GetComponent(typeof(CameraBob1))).enabled = false;
 				((LindaControls1)player.GetComponent(typeof(LindaControls1))).canControl = false;
 				((AudioSource)player.GetComponent(typeof(AudioSource))).mute = true;
 				StartCoroutine(Delay());
@@ -303,11 +303,11 @@ public class SeeMyrtleEXTENDED : MonoBehaviour
 	public virtual IEnumerator Delay()
 	{
 		yield return new WaitForSeconds(0.4f);
-		((FadeInOut)((Component)this).GetComponent(typeof(FadeInOut))).fadeOut();
+		((FadeInOut)GetComponent(typeof(FadeInOut))).fadeOut();
 		((ActivateFlickerEXTENDED)flashlight.GetComponent(typeof(ActivateFlickerEXTENDED))).gameOver = true;
 		RuntimeServices.SetProperty(flashlight.GetComponent("XInputTestCS"), "rightMotor", 0);
 		RuntimeServices.SetProperty(flashlight.GetComponent("XInputTestCS"), "leftMotor", 0);
-		yield return new WaitForSeconds((float)5);
+		yield return new WaitForSeconds(5f);
 		Application.LoadLevel(gameOverScene);
 	}
 	
@@ -317,16 +317,16 @@ public class SeeMyrtleEXTENDED : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator KillDelay()
 	{
-		((AudioSource)((Component)this).GetComponent(typeof(AudioSource))).PlayOneShot(reverse);
+		((AudioSource)GetComponent(typeof(AudioSource))).PlayOneShot(reverse);
 		((AudioSource)chaseMusic.GetComponent(typeof(AudioSource))).mute = true;
 		yield return new WaitForSeconds(1.7f);
-		((AudioSource)((Component)this).GetComponent(typeof(AudioSource))).PlayOneShot(myrtleScream);
-		((AudioSource)((Component)this).GetComponent(typeof(AudioSource))).PlayOneShot(stinger);
+		((AudioSource)GetComponent(typeof(AudioSource))).PlayOneShot(myrtleScream);
+		((AudioSource)GetComponent(typeof(AudioSource))).PlayOneShot(stinger);
 		((ActivateFlickerEXTENDED)flashlight.GetComponent(typeof(ActivateFlickerEXTENDED))).gameOver = true;
 		RuntimeServices.SetProperty(flashlight.GetComponent("XInputTestCS"), "rightMotor", 0);
 		RuntimeServices.SetProperty(flashlight.GetComponent("XInputTestCS"), "leftMotor", 0);
-		((FadeInOut)((Component)this).GetComponent(typeof(FadeInOut))).fadeOut();
-		yield return new WaitForSeconds((float)5);
+		((FadeInOut)GetComponent(typeof(FadeInOut))).fadeOut();
+		yield return new WaitForSeconds(5f);
 		Application.LoadLevel(gameOverScene);
 	}
 

@@ -18,7 +18,7 @@ public class SettingsHolder : MonoBehaviour
 	{
 		currentSensitivity = 2;
 		vibrationOn = true;
-		audioVolume = (float)1;
+		audioVolume = 1f;
 	}
 	public virtual void Start()
 	{

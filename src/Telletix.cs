@@ -28,9 +28,9 @@ public class BarrierEXTENDED2 : MonoBehaviour {
 		&& (Input.GetButtonDown("360_AButton") && (collided==false))) && ((PauseMenuEXTENDED)(player.GetComponent(typeof(PauseMenuEXTENDED)))).paused==false))) {
 			collided = true;
 			((PauseMenuEXTENDED)(player.GetComponent(typeof(PauseMenuEXTENDED)))).canPause = false;
-			((MouseLook)((Camera.main as Component).GetComponent("MouseLook"))).enabled = false;
+			((MouseLook)(Camera.main.GetComponent("MouseLook"))).enabled = false;
 			((MouseLook)(player.GetComponent("MouseLook"))).enabled = false;
-			((CameraBob1)((CameraBob1)((Camera.main as Component).GetComponent(typeof(CameraBob1))) as Component).GetComponent(typeof(CameraBob1))).enabled = false;
+			((CameraBob1)Camera.main.GetComponent(typeof(CameraBob1))).enabled = false;
 			((LindaControls1)(player.GetComponent(typeof(LindaControls1)))).canControl = false;
 			((AudioSource)(player.GetComponent(typeof(AudioSource)))).mute = true;
 			Screen.lockCursor = false;
@@ -82,9 +82,9 @@ public class BarrierEXTENDED2 : MonoBehaviour {
 		// With keepControlsLockedAfter set, look, movement, the player's AudioSource and pausing
 		// stay off and the cursor stays free after the prompt closes.
 		if (keepControlsLockedAfter==false) {
-			((MouseLook)((Camera.main as Component).GetComponent("MouseLook"))).enabled = true;
+			((MouseLook)(Camera.main.GetComponent("MouseLook"))).enabled = true;
 			((MouseLook)(player.GetComponent("MouseLook"))).enabled = true;
-			((CameraBob1)((CameraBob1)((Camera.main as Component).GetComponent(typeof(CameraBob1))) as Component).GetComponent(typeof(CameraBob1))).enabled = true;
+			((CameraBob1)Camera.main.GetComponent(typeof(CameraBob1))).enabled = true;
 			((LindaControls1)(player.GetComponent(typeof(LindaControls1)))).canControl = true;
 			((AudioSource)(player.GetComponent(typeof(AudioSource)))).mute = false;
 			Screen.lockCursor = true;
@@ -258,7 +258,7 @@ public class BlackRosePickup : MonoBehaviour {
 			Cursor.visible = true;
 			Screen.lockCursor = false;
 			((PauseMenuEXTENDED)(player.GetComponent(typeof(PauseMenuEXTENDED)))).canPause = false;
-			((MouseLook)((Camera.main as Component).GetComponent(typeof(MouseLook)))).canControl = false;
+			((MouseLook)(Camera.main.GetComponent(typeof(MouseLook)))).canControl = false;
 			((MouseLook)(player.GetComponent(typeof(MouseLook)))).canControl = false;
 			((LindaControls1)(player.GetComponent(typeof(LindaControls1)))).canControl = false;
 			((AudioSource)(player.GetComponent(typeof(AudioSource)))).mute = true;
@@ -268,7 +268,7 @@ public class BlackRosePickup : MonoBehaviour {
 		// below.
 		if ((((enter) && (Input.GetButtonDown("360_AButton") && (collided==false))) && ((PauseMenuEXTENDED)(player.GetComponent(typeof(PauseMenuEXTENDED)))).paused==false)) {
 			((PauseMenuEXTENDED)(player.GetComponent(typeof(PauseMenuEXTENDED)))).canPause = false;
-			((MouseLook)((Camera.main as Component).GetComponent(typeof(MouseLook)))).canControl = false;
+			((MouseLook)(Camera.main.GetComponent(typeof(MouseLook)))).canControl = false;
 			((MouseLook)(player.GetComponent(typeof(MouseLook)))).canControl = false;
 			((LindaControls1)(player.GetComponent(typeof(LindaControls1)))).canControl = false;
 			((AudioSource)(player.GetComponent(typeof(AudioSource)))).mute = true;
@@ -276,7 +276,7 @@ public class BlackRosePickup : MonoBehaviour {
 		}
 		// X and B mirror the Yes and No buttons drawn in OnGUI.
 		if (((collided) && Input.GetButtonDown("360_XButton"))) {
-			((MouseLook)((Camera.main as Component).GetComponent(typeof(MouseLook)))).canControl = true;
+			((MouseLook)(Camera.main.GetComponent(typeof(MouseLook)))).canControl = true;
 			((MouseLook)(player.GetComponent(typeof(MouseLook)))).canControl = true;
 			((LindaControls1)(player.GetComponent(typeof(LindaControls1)))).canControl = true;
 			((AudioSource)(player.GetComponent(typeof(AudioSource)))).mute = false;
@@ -285,7 +285,7 @@ public class BlackRosePickup : MonoBehaviour {
 			StartCoroutine(Delay());
 		}
 		if (((collided) && Input.GetButtonDown("360_BButton"))) {
-			((MouseLook)((Camera.main as Component).GetComponent(typeof(MouseLook)))).canControl = true;
+			((MouseLook)(Camera.main.GetComponent(typeof(MouseLook)))).canControl = true;
 			((MouseLook)(player.GetComponent(typeof(MouseLook)))).canControl = true;
 			((LindaControls1)(player.GetComponent(typeof(LindaControls1)))).canControl = true;
 			((AudioSource)(player.GetComponent(typeof(AudioSource)))).mute = false;
@@ -316,7 +316,7 @@ public class BlackRosePickup : MonoBehaviour {
 			GUILayout.FlexibleSpace();
 			GUILayout.Label("There's a black origami rose lying on top of the coffin.\n\nTake it?", messageStyle);
 			if (GUILayout.Button("Yes")) {
-				((MouseLook)((Camera.main as Component).GetComponent(typeof(MouseLook)))).canControl = true;
+				((MouseLook)(Camera.main.GetComponent(typeof(MouseLook)))).canControl = true;
 				((MouseLook)(player.GetComponent(typeof(MouseLook)))).canControl = true;
 				((LindaControls1)(player.GetComponent(typeof(LindaControls1)))).canControl = true;
 				((AudioSource)(player.GetComponent(typeof(AudioSource)))).mute = false;
@@ -325,7 +325,7 @@ public class BlackRosePickup : MonoBehaviour {
 				StartCoroutine(Delay());
 			}
 			if (GUILayout.Button("No")) {
-				((MouseLook)((Camera.main as Component).GetComponent(typeof(MouseLook)))).canControl = true;
+				((MouseLook)(Camera.main.GetComponent(typeof(MouseLook)))).canControl = true;
 				((MouseLook)(player.GetComponent(typeof(MouseLook)))).canControl = true;
 				((LindaControls1)(player.GetComponent(typeof(LindaControls1)))).canControl = true;
 				((AudioSource)(player.GetComponent(typeof(AudioSource)))).mute = false;
