@@ -83,11 +83,9 @@ public class BarrierEXTENDED : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool theBoolean0;
-		theBoolean0 = true;
 		// Both open paths are refused while the pause menu is showing, so the click cannot lock
 		// controls behind the pause screen.
-		if (this.enter == theBoolean0 && Input.GetMouseButtonDown(0) && !this.clicked && !((PauseMenuEXTENDED)this.player.GetComponent(typeof(PauseMenuEXTENDED))).paused)
+		if (this.enter && Input.GetMouseButtonDown(0) && !this.clicked && !((PauseMenuEXTENDED)this.player.GetComponent(typeof(PauseMenuEXTENDED))).paused)
 		{
 			this.clicked = true;
 			// Without a lever, the first dialog opens at once. With a lever, PullDelay1(1) first
@@ -119,7 +117,7 @@ public class BarrierEXTENDED : MonoBehaviour
 				StartCoroutine(PullDelay1(1));
 			}
 		}
-		if (this.enter == theBoolean0 && Input.GetButtonDown("360_AButton") && !this.clicked && !((PauseMenuEXTENDED)this.player.GetComponent(typeof(PauseMenuEXTENDED))).paused)
+		if (this.enter && Input.GetButtonDown("360_AButton") && !this.clicked && !((PauseMenuEXTENDED)this.player.GetComponent(typeof(PauseMenuEXTENDED))).paused)
 		{
 			this.clicked = true;
 			this.pressedA = false;
@@ -149,9 +147,9 @@ public class BarrierEXTENDED : MonoBehaviour
 		}
 		// Pad confirmation of the first dialog. It mirrors the "Continue", "Look Under" and "Take
 		// It" buttons in OnGUI.
-		if (this.collided == theBoolean0 && !this.done)
+		if (this.collided && !this.done)
 		{
-			if (!this.isTableScene && !this.keyUnderTablePrompt && !this.keyCard && this.pressedA == theBoolean0 && Input.GetButtonDown("360_AButton"))
+			if (!this.isTableScene && !this.keyUnderTablePrompt && !this.keyCard && this.pressedA && Input.GetButtonDown("360_AButton"))
 			{
 				// With twoPrompts the controls stay locked, because the second dialog follows at
 				// once. With keepControlsLockedAfter, a later sequence restores them instead.
@@ -164,7 +162,7 @@ public class BarrierEXTENDED : MonoBehaviour
 					((AudioSource)this.player.GetComponent(typeof(AudioSource))).mute = false;
 					Screen.lockCursor = true;
 					((PauseMenuEXTENDED)this.player.GetComponent(typeof(PauseMenuEXTENDED))).canPause = true;
-					if (this.firstChaseEnd == theBoolean0)
+					if (this.firstChaseEnd)
 					{
 						((HaspsPrompt)this.haspsPromptObj.GetComponent(typeof(HaspsPrompt))).isVRoom = false;
 						((HaspsPrompt)this.haspsPromptObj.GetComponent(typeof(HaspsPrompt))).iDontWantToGoBack = true;
@@ -172,12 +170,12 @@ public class BarrierEXTENDED : MonoBehaviour
 					}
 				}
 				this.collided = false;
-				if (this.newspaperPrompt == theBoolean0)
+				if (this.newspaperPrompt)
 				{
 					((Note1EXTENDED)this.objectToActivate.GetComponent(typeof(Note1EXTENDED))).collided = true;
 					((Behaviour)this.newspaperBackHUD).enabled = true;
 				}
-				if (this.laughCollider == theBoolean0)
+				if (this.laughCollider)
 				{
 					StartCoroutine(Delay());
 				}
@@ -188,14 +186,14 @@ public class BarrierEXTENDED : MonoBehaviour
 					// component.
 					UnityEngine.Object.Destroy(this);
 				}
-				if (this.twoPrompts == theBoolean0)
+				if (this.twoPrompts)
 				{
 					// Clears the A guard again, so the press that closed dialog 1 cannot also
 					// close dialog 2 in the same frame.
 					this.pressedA = false;
 					StartCoroutine(PressedADelay());
 					this.collided2 = true;
-					if (this.thisIsItPrompt == theBoolean0)
+					if (this.thisIsItPrompt)
 					{
 						// padding is a field of the shared messageStyle, so every later label
 						// drawn with this style is shifted too.
@@ -205,11 +203,11 @@ public class BarrierEXTENDED : MonoBehaviour
 			}
 			// While dialog 1 is up, fuse box prompts force the bottom padding to -42. Dialog 2
 			// uses -22 instead (see below).
-			if (this.fuseBoxPrompt == theBoolean0 && this.messageStyle.padding.bottom != -42)
+			if (this.fuseBoxPrompt && this.messageStyle.padding.bottom != -42)
 			{
 				this.messageStyle.padding.bottom = -42;
 			}
-			if (this.isTableScene == theBoolean0 && Input.GetButtonDown("360_AButton"))
+			if (this.isTableScene && Input.GetButtonDown("360_AButton"))
 			{
 				this.collided = false;
 				((TableScene)this.GetComponent(typeof(TableScene))).StartCoroutine("StartScene");
@@ -217,7 +215,7 @@ public class BarrierEXTENDED : MonoBehaviour
 			}
 			// Sets done before anything else so that no other dialog branch runs again while
 			// Delay2 waits for the stand-up animation.
-			if (this.keyUnderTablePrompt == theBoolean0 && Input.GetButtonDown("360_AButton"))
+			if (this.keyUnderTablePrompt && Input.GetButtonDown("360_AButton"))
 			{
 				this.done = true;
 				this.collided = false;
@@ -229,7 +227,7 @@ public class BarrierEXTENDED : MonoBehaviour
 				Screen.lockCursor = true;
 				((MouseLook)Camera.main.GetComponent(typeof(MouseLook))).rotationY = 0;
 			}
-			if (this.keyCard == theBoolean0 && this.pressedA == theBoolean0 && Input.GetButtonDown("360_AButton"))
+			if (this.keyCard && this.pressedA && Input.GetButtonDown("360_AButton"))
 			{
 				this.done = true;
 				Boo.Lang.Runtime.RuntimeServices.SetProperty(Camera.main.GetComponent("MouseLook"), "enabled", true);
@@ -248,11 +246,11 @@ public class BarrierEXTENDED : MonoBehaviour
 				StartCoroutine(DestroyDelay());
 			}
 		}
-		if (this.collided2 == theBoolean0 && !this.done)
+		if (this.collided2 && !this.done)
 		{
 			// Pad confirmation of the second dialog. Kneeling prompts are handled separately
 			// below.
-			if (!this.kneelingPrompt && this.pressedA == theBoolean0 && Input.GetButtonDown("360_AButton"))
+			if (!this.kneelingPrompt && this.pressedA && Input.GetButtonDown("360_AButton"))
 			{
 				if (!this.keepControlsLockedAfter)
 				{
@@ -265,12 +263,12 @@ public class BarrierEXTENDED : MonoBehaviour
 					((PauseMenuEXTENDED)this.player.GetComponent(typeof(PauseMenuEXTENDED))).canPause = true;
 				}
 				this.collided2 = false;
-				if (this.activateObjectAfter == theBoolean0)
+				if (this.activateObjectAfter)
 				{
 					this.activateObjectAfter = false;
 					this.objectToActivate.SetActive(true);
 				}
-				if (this.fuseBoxPrompt == theBoolean0)
+				if (this.fuseBoxPrompt)
 				{
 					((FinalScene)this.finalSceneObject.GetComponent(typeof(FinalScene))).StartCoroutine(((FinalScene)this.finalSceneObject.GetComponent(typeof(FinalScene))).StartScene());
 					((Behaviour)this).enabled = false;
@@ -282,16 +280,16 @@ public class BarrierEXTENDED : MonoBehaviour
 					// is up.
 					UnityEngine.Object.Destroy(this);
 				}
-				if (this.leverPrompt == theBoolean0)
+				if (this.leverPrompt)
 				{
 					StartCoroutine(PullDelay2(2));
 				}
 			}
-			if (this.fuseBoxPrompt == theBoolean0 && this.messageStyle.padding.bottom != -22)
+			if (this.fuseBoxPrompt && this.messageStyle.padding.bottom != -22)
 			{
 				this.messageStyle.padding.bottom = -22;
 			}
-			if (this.kneelingPrompt == theBoolean0 && Input.GetButtonDown("360_AButton"))
+			if (this.kneelingPrompt && Input.GetButtonDown("360_AButton"))
 			{
 				this.collided2 = false;
 				StartCoroutine(Delay3());
@@ -307,8 +305,6 @@ public class BarrierEXTENDED : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator OnTriggerEnter(Collider other)
 	{
-		bool theBoolean1;
-		theBoolean1 = true;
 		if (!this.clickOn && !this.isTableScene && other.CompareTag("Player"))
 		{
 			if (!this.thatWomanPrompt)
@@ -326,7 +322,7 @@ public class BarrierEXTENDED : MonoBehaviour
 				// The cursor is unlocked here but its visibility is not changed.
 				Screen.lockCursor = false;
 				this.collided = true;
-				if (this.laughCollider == theBoolean1)
+				if (this.laughCollider)
 				{
 					((OpenableDoorEXTENDED)this.theDoor.GetComponent(typeof(OpenableDoorEXTENDED))).canClose = false;
 				}
@@ -344,7 +340,7 @@ public class BarrierEXTENDED : MonoBehaviour
 				this.collided = true;
 			}
 		}
-		if (this.clickOn == theBoolean1 && other.CompareTag("Sight"))
+		if (this.clickOn && other.CompareTag("Sight"))
 		{
 			this.enter = true;
 		}
@@ -352,9 +348,7 @@ public class BarrierEXTENDED : MonoBehaviour
 
 	public virtual void OnTriggerExit(Collider other)
 	{
-		bool theBoolean2;
-		theBoolean2 = true;
-		if (this.clickOn == theBoolean2 && other.CompareTag("Sight"))
+		if (this.clickOn && other.CompareTag("Sight"))
 		{
 			this.enter = false;
 		}
@@ -366,12 +360,10 @@ public class BarrierEXTENDED : MonoBehaviour
 	/// </summary>
 	public virtual void OnGUI()
 	{
-		bool theBoolean3;
-		theBoolean3 = true;
 		GUI.skin = this.mainSkin;
 		GUIStyle aBOX;
 		aBOX = (GUIStyle)("box");
-		if (this.collided == theBoolean3 && !this.done)
+		if (this.collided && !this.done)
 		{
 			// A 600×200 box centred horizontally, with its top 240 px above the bottom edge. On a
 			// 1920×1080 screen that is x 660, y 840. Dividing Screen.height by 1 leaves the value
@@ -380,7 +372,7 @@ public class BarrierEXTENDED : MonoBehaviour
 			GUILayout.BeginVertical();
 			GUILayout.FlexibleSpace();
 			GUILayout.Label(this.theMessage, this.messageStyle);
-			if (this.kneelingPrompt == theBoolean3)
+			if (this.kneelingPrompt)
 			{
 				// These writes go to the shared messageStyle on every GUI pass while the kneeling
 				// dialog is open.
@@ -402,19 +394,19 @@ public class BarrierEXTENDED : MonoBehaviour
 					((PauseMenuEXTENDED)this.player.GetComponent(typeof(PauseMenuEXTENDED))).canPause = true;
 					// Runs only inside the restore branch, so a firstChaseEnd prompt that also has
 					// keepControlsLockedAfter or twoPrompts never reconfigures haspsPromptObj.
-					if (this.firstChaseEnd == theBoolean3)
+					if (this.firstChaseEnd)
 					{
 						((HaspsPrompt)this.haspsPromptObj.GetComponent(typeof(HaspsPrompt))).isVRoom = false;
 						((HaspsPrompt)this.haspsPromptObj.GetComponent(typeof(HaspsPrompt))).iDontWantToGoBack = true;
 						((HaspsPrompt)this.haspsPromptObj.GetComponent(typeof(HaspsPrompt))).enabled = true;
 					}
 				}
-				if (this.newspaperPrompt == theBoolean3)
+				if (this.newspaperPrompt)
 				{
 					((Note1EXTENDED)this.objectToActivate.GetComponent(typeof(Note1EXTENDED))).collided = true;
 					((Behaviour)this.newspaperBackHUD).enabled = true;
 				}
-				if (this.laughCollider == theBoolean3)
+				if (this.laughCollider)
 				{
 					StartCoroutine(Delay());
 				}
@@ -422,23 +414,23 @@ public class BarrierEXTENDED : MonoBehaviour
 				{
 					UnityEngine.Object.Destroy(this);
 				}
-				if (this.twoPrompts == theBoolean3)
+				if (this.twoPrompts)
 				{
 					// Unlike the pad path, this does not reset pressedA.
 					this.collided2 = true;
-					if (this.thisIsItPrompt == theBoolean3)
+					if (this.thisIsItPrompt)
 					{
 						this.messageStyle.padding.bottom = 11;
 					}
 				}
 			}
-			if (this.isTableScene == theBoolean3 && GUILayout.Button("Look Under"))
+			if (this.isTableScene && GUILayout.Button("Look Under"))
 			{
 				this.collided = false;
 				((TableScene)this.GetComponent(typeof(TableScene))).StartCoroutine("StartScene");
 				((Behaviour)this).enabled = false;
 			}
-			if (this.keyUnderTablePrompt == theBoolean3 && GUILayout.Button("Take It"))
+			if (this.keyUnderTablePrompt && GUILayout.Button("Take It"))
 			{
 				this.done = true;
 				this.collided = false;
@@ -450,7 +442,7 @@ public class BarrierEXTENDED : MonoBehaviour
 				Screen.lockCursor = true;
 				((MouseLook)Camera.main.GetComponent(typeof(MouseLook))).rotationY = 0;
 			}
-			if (this.keyCard == theBoolean3 && GUILayout.Button("Take It"))
+			if (this.keyCard && GUILayout.Button("Take It"))
 			{
 				this.done = true;
 				Boo.Lang.Runtime.RuntimeServices.SetProperty(Camera.main.GetComponent("MouseLook"), "enabled", true);
@@ -470,7 +462,7 @@ public class BarrierEXTENDED : MonoBehaviour
 			GUILayout.EndVertical();
 			GUILayout.EndArea();
 		}
-		if (this.collided2 == theBoolean3 && !this.done)
+		if (this.collided2 && !this.done)
 		{
 			GUILayout.BeginArea(new Rect(Screen.width / 2 - 300, Screen.height / 1 - 240, 600f, 200f), aBOX);
 			GUILayout.BeginVertical();
@@ -489,12 +481,12 @@ public class BarrierEXTENDED : MonoBehaviour
 					((PauseMenuEXTENDED)this.player.GetComponent(typeof(PauseMenuEXTENDED))).canPause = true;
 				}
 				this.collided2 = false;
-				if (this.activateObjectAfter == theBoolean3)
+				if (this.activateObjectAfter)
 				{
 					this.activateObjectAfter = false;
 					this.objectToActivate.SetActive(true);
 				}
-				if (this.fuseBoxPrompt == theBoolean3)
+				if (this.fuseBoxPrompt)
 				{
 					((FinalScene)this.finalSceneObject.GetComponent(typeof(FinalScene))).StartCoroutine(((FinalScene)this.finalSceneObject.GetComponent(typeof(FinalScene))).StartScene());
 				}
@@ -502,7 +494,7 @@ public class BarrierEXTENDED : MonoBehaviour
 				{
 					UnityEngine.Object.Destroy(this);
 				}
-				if (this.leverPrompt == theBoolean3)
+				if (this.leverPrompt)
 				{
 					Screen.lockCursor = true;
 					// The cursor is hidden before PullDelay1(2) starts. Phase 2 itself does not
@@ -511,7 +503,7 @@ public class BarrierEXTENDED : MonoBehaviour
 					StartCoroutine(PullDelay1(2));
 				}
 			}
-			if (this.kneelingPrompt == theBoolean3)
+			if (this.kneelingPrompt)
 			{
 				this.messageStyle.padding.top = -4;
 				this.messageStyle.padding.bottom = -28;
@@ -529,7 +521,7 @@ public class BarrierEXTENDED : MonoBehaviour
 			GUILayout.EndArea();
 		}
 		// Third dialog. It appears only once Delay3 sets collided3, after the floor opens.
-		if (this.collided3 == theBoolean3 && !this.done)
+		if (this.collided3 && !this.done)
 		{
 			GUILayout.BeginArea(new Rect(Screen.width / 2 - 300, Screen.height / 1 - 240, 600f, 200f), aBOX);
 			GUILayout.BeginVertical();
