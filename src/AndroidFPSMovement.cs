@@ -125,14 +125,14 @@ public class AndroidFPSMovement : MonoBehaviour
 						
 					// The pad is drawn at the touch-down point plus the capped offset, so it never
 					// leaves a moveStickDiff-pixel radius.
-					var vvvda=(leftFingerCenter.x/Screen.width)+mDiff.normalized.x*diff/100*moveStickDiff/Screen.width;
+					var padX=(leftFingerCenter.x/Screen.width)+mDiff.normalized.x*diff/100*moveStickDiff/Screen.width;
 					var padPos = movePad.transform.position;
-					padPos.x = vvvda;
+					padPos.x = padX;
 					movePad.transform.position = padPos;
 					
-					var vvvda2=(leftFingerCenter.y/Screen.height)+mDiff.normalized.y*diff/100*moveStickDiff/Screen.height;
+					var padY=(leftFingerCenter.y/Screen.height)+mDiff.normalized.y*diff/100*moveStickDiff/Screen.height;
 					var padPos2 = movePad.transform.position;
-					padPos2.y = vvvda2;
+					padPos2.y = padY;
 					movePad.transform.position = padPos2;
 					}
 				}

@@ -361,14 +361,13 @@ public class BarrierEXTENDED : MonoBehaviour
 	public virtual void OnGUI()
 	{
 		GUI.skin = this.mainSkin;
-		GUIStyle aBOX;
-		aBOX = (GUIStyle)("box");
+		GUIStyle boxStyle = "box";
 		if (this.collided && !this.done)
 		{
 			// A 600×200 box centred horizontally, with its top 240 px above the bottom edge. On a
 			// 1920×1080 screen that is x 660, y 840. Dividing Screen.height by 1 leaves the value
 			// unchanged.
-			GUILayout.BeginArea(new Rect(Screen.width / 2 - 300, Screen.height / 1 - 240, 600f, 200f), aBOX);
+			GUILayout.BeginArea(new Rect(Screen.width / 2 - 300, Screen.height / 1 - 240, 600f, 200f), boxStyle);
 			GUILayout.BeginVertical();
 			GUILayout.FlexibleSpace();
 			GUILayout.Label(this.theMessage, this.messageStyle);
@@ -464,7 +463,7 @@ public class BarrierEXTENDED : MonoBehaviour
 		}
 		if (this.collided2 && !this.done)
 		{
-			GUILayout.BeginArea(new Rect(Screen.width / 2 - 300, Screen.height / 1 - 240, 600f, 200f), aBOX);
+			GUILayout.BeginArea(new Rect(Screen.width / 2 - 300, Screen.height / 1 - 240, 600f, 200f), boxStyle);
 			GUILayout.BeginVertical();
 			GUILayout.FlexibleSpace();
 			GUILayout.Label(this.theMessage2, this.messageStyle);
@@ -523,7 +522,7 @@ public class BarrierEXTENDED : MonoBehaviour
 		// Third dialog. It appears only once Delay3 sets collided3, after the floor opens.
 		if (this.collided3 && !this.done)
 		{
-			GUILayout.BeginArea(new Rect(Screen.width / 2 - 300, Screen.height / 1 - 240, 600f, 200f), aBOX);
+			GUILayout.BeginArea(new Rect(Screen.width / 2 - 300, Screen.height / 1 - 240, 600f, 200f), boxStyle);
 			GUILayout.BeginVertical();
 			GUILayout.FlexibleSpace();
 			GUILayout.Label(this.theMessage3, this.messageStyle);

@@ -141,7 +141,7 @@ public class CoffinLock : MonoBehaviour
 		public virtual void OnGUI()
 		{
 			GUI.skin = mainSkin;
-			GUIStyle gUIStyle = "box";
+			GUIStyle boxStyle = "box";
 			// The controls are disabled here every GUI call while the prompt shows, not just once,
 			// so other scripts cannot turn them back on meanwhile.
 			if (collided)
@@ -151,7 +151,7 @@ public class CoffinLock : MonoBehaviour
 				((CameraBob1)Camera.main.GetComponent(typeof(CameraBob1))).enabled = false;
 				((LindaControls1)player.GetComponent(typeof(LindaControls1))).canControl = false;
 				((AudioSource)player.GetComponent(typeof(AudioSource))).mute = true;
-				GUILayout.BeginArea(new Rect(Screen.width / 2 - 300, Screen.height / 1 - 240, 600f, 200f), gUIStyle);
+				GUILayout.BeginArea(new Rect(Screen.width / 2 - 300, Screen.height / 1 - 240, 600f, 200f), boxStyle);
 				GUILayout.BeginVertical();
 				GUILayout.FlexibleSpace();
 				GUILayout.Label("...Is she in there...? I should probably do what\nthe note said... I need to lock this thing.", messageStyle);
@@ -174,7 +174,7 @@ public class CoffinLock : MonoBehaviour
 				((CameraBob1)Camera.main.GetComponent(typeof(CameraBob1))).enabled = false;
 				((LindaControls1)player.GetComponent(typeof(LindaControls1))).canControl = false;
 				((AudioSource)player.GetComponent(typeof(AudioSource))).mute = true;
-				GUILayout.BeginArea(new Rect(Screen.width / 2 - 300, Screen.height / 1 - 240, 600f, 200f), gUIStyle);
+				GUILayout.BeginArea(new Rect(Screen.width / 2 - 300, Screen.height / 1 - 240, 600f, 200f), boxStyle);
 				GUILayout.BeginVertical();
 				GUILayout.FlexibleSpace();
 				GUILayout.Label("There's another key that wasn't here before. \nIt's labeled 'Master'.", messageStyle);

@@ -121,7 +121,7 @@ public class CoffinLockEXTENDED : UnityEngine.MonoBehaviour
 	public virtual void OnGUI ()
 	{
 		UnityEngine.GUI.skin = this.mainSkin;
-		UnityEngine.GUIStyle c1 = "box";
+		UnityEngine.GUIStyle boxStyle = "box";
 		if (this.collided) {
 			((MouseLook)UnityEngine.Camera.main.GetComponent(typeof(MouseLook))).enabled = false;
 			((MouseLook)this.player.GetComponent(typeof(MouseLook))).enabled = false;
@@ -130,7 +130,7 @@ public class CoffinLockEXTENDED : UnityEngine.MonoBehaviour
 			((UnityEngine.AudioSource)this.player.GetComponent(typeof(UnityEngine.AudioSource))).mute = true;
 			// The box is 600 by 200, centred horizontally, with its top 240 pixels above the
 			// screen bottom. On 1920x1080 that gives x 660, y 840.
-			UnityEngine.GUILayout.BeginArea(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - 300, UnityEngine.Screen.height / 1 - 240, 600f, 200f), c1);
+			UnityEngine.GUILayout.BeginArea(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - 300, UnityEngine.Screen.height / 1 - 240, 600f, 200f), boxStyle);
 			UnityEngine.GUILayout.BeginVertical(new UnityEngine.GUILayoutOption[]{});
 			UnityEngine.GUILayout.FlexibleSpace();
 			UnityEngine.GUILayout.Label(("...Is she in there...? I should probably do what\nthe note said... I need to lock this thing."), this.messageStyle, new UnityEngine.GUILayoutOption[]{});
@@ -149,7 +149,7 @@ public class CoffinLockEXTENDED : UnityEngine.MonoBehaviour
 			((CameraBob1)UnityEngine.Camera.main.GetComponent(typeof(CameraBob1))).enabled = false;
 			((LindaControls1)this.player.GetComponent(typeof(LindaControls1))).canControl = false;
 			((UnityEngine.AudioSource)this.player.GetComponent(typeof(UnityEngine.AudioSource))).mute = true;
-			UnityEngine.GUILayout.BeginArea(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - 300, UnityEngine.Screen.height / 1 - 240, 600f, 200f), c1);
+			UnityEngine.GUILayout.BeginArea(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - 300, UnityEngine.Screen.height / 1 - 240, 600f, 200f), boxStyle);
 			UnityEngine.GUILayout.BeginVertical(new UnityEngine.GUILayoutOption[]{});
 			UnityEngine.GUILayout.FlexibleSpace();
 			UnityEngine.GUILayout.Label(("A silver key fell from inside the coffin. \nIt\'s labeled \'V. Room 1\'."), this.messageStyle, new UnityEngine.GUILayoutOption[]{});

@@ -26,14 +26,9 @@ public class FindByLayer : MonoBehaviour
 	/// </summary>
 	public virtual void GetObjectsInLayer()
 	{
-		Component[] array = null;
-		array = go.GetComponentsInChildren(typeof(Rigidbody));
-		Rigidbody rigidbody;
-		int num = 0;
-		Component[] array2 = array;
-		for (int length = array2.Length; num < length; num++)
+		foreach (Rigidbody rigidbody in go.GetComponentsInChildren(typeof(Rigidbody)))
 		{
-			UnityEngine.Object.Destroy(rigidbody = (Rigidbody)array2[num]);
+			UnityEngine.Object.Destroy(rigidbody);
 		}
 	}
 

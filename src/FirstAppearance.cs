@@ -59,27 +59,23 @@ public class FirstAppearance : MonoBehaviour
 		}
 		if (lookBehind)
 		{
-			Quaternion quaternion2;
 			// Zeroing x and z leaves only yaw, so the body turns around the vertical axis without
 			// tilting.
 			Quaternion rotation = Quaternion.LookRotation(-player.transform.position + myrtle.transform.position, Vector3.forward);
 			rotation.x = 0f;
 			rotation.z = 0f;
-			quaternion2 = rotation;
-			player.transform.rotation = Quaternion.Slerp(player.transform.rotation, quaternion2, Time.deltaTime * 4f);
-			((Camera.main != null) ? Camera.main : (Camera)null).transform.localRotation = Quaternion.Slerp(((Camera.main != null) ? Camera.main : (Camera)null).transform.localRotation, quaternion, Time.deltaTime * 4f);
+			player.transform.rotation = Quaternion.Slerp(player.transform.rotation, rotation, Time.deltaTime * 4f);
+			Camera.main.transform.localRotation = Quaternion.Slerp(Camera.main.transform.localRotation, quaternion, Time.deltaTime * 4f);
 		}
 		if (lookForward)
 		{
-			Quaternion quaternion3;
 			Quaternion rotation2 = Quaternion.LookRotation(forwardObject.transform.position - player.transform.position, Vector3.forward);
 			rotation2.x = 0f;
 			rotation2.z = 0f;
-			quaternion3 = rotation2;
 			// Uses forwardSpeed as the turn rate; it is raised to 6 later so the return turn runs
 			// faster.
-			player.transform.rotation = Quaternion.Lerp(player.transform.rotation, quaternion3, Time.deltaTime * forwardSpeed);
-			((Camera.main != null) ? Camera.main : (Camera)null).transform.localRotation = Quaternion.Slerp(((Camera.main != null) ? Camera.main : (Camera)null).transform.localRotation, quaternion, Time.deltaTime * 4f);
+			player.transform.rotation = Quaternion.Lerp(player.transform.rotation, rotation2, Time.deltaTime * forwardSpeed);
+			Camera.main.transform.localRotation = Quaternion.Slerp(Camera.main.transform.localRotation, quaternion, Time.deltaTime * 4f);
 		}
 	}
 
@@ -91,13 +87,13 @@ public class FirstAppearance : MonoBehaviour
 			thatWomanPrompt.SetActive(true);
 			lookForward = true;
 			((PauseMenu)player.GetComponent(typeof(PauseMenu))).canPause = false;
-			((Behaviour)((Camera.main != null) ? Camera.main.GetComponent(typeof(SeeMyrtle)) : null)).enabled = false;
+			((SeeMyrtle)Camera.main.GetComponent(typeof(SeeMyrtle))).enabled = false;
 			// Moves the figure to its appearance point before it is activated two seconds later.
 			otherTrigger.transform.position = myrtlePos.transform.position;
 			((Myrtle)otherTrigger.GetComponent(typeof(Myrtle))).firstAppearance = true;
-			((Behaviour)((Camera.main != null) ? Camera.main.GetComponent(typeof(MouseLook)) : null)).enabled = false;
+			((MouseLook)Camera.main.GetComponent(typeof(MouseLook))).enabled = false;
 			((Behaviour)player.GetComponent(typeof(MouseLook))).enabled = false;
-			((Behaviour)((Camera.main != null) ? Camera.main.GetComponent(typeof(CameraBob1)) : null)).enabled = false;
+			((CameraBob1)Camera.main.GetComponent(typeof(CameraBob1))).enabled = false;
 			((LindaControls1)player.GetComponent(typeof(LindaControls1))).canControl = false;
 			((AudioSource)player.GetComponent(typeof(AudioSource))).mute = true;
 			yield return new WaitForSeconds(2f);
@@ -120,18 +116,18 @@ public class FirstAppearance : MonoBehaviour
 			forwardSpeed = 6f;
 			lookBehind = false;
 			lookForward = true;
-			((MouseLook)((Camera.main != null) ? Camera.main.GetComponent(typeof(MouseLook)) : null)).rotationY = 0f;
+			((MouseLook)Camera.main.GetComponent(typeof(MouseLook))).rotationY = 0f;
 			yield return new WaitForSeconds(0.6f);
-			((Behaviour)((Camera.main != null) ? Camera.main.GetComponent(typeof(SeeMyrtle)) : null)).enabled = true;
+			((SeeMyrtle)Camera.main.GetComponent(typeof(SeeMyrtle))).enabled = true;
 			otherTrigger.SetActive(false);
 			// Parks the figure far away once hidden so it cannot retrigger nearby.
 			otherTrigger.transform.position = distantPos.transform.position;
 			eerieLoop.Stop();
 			eerieLoop.mute = true;
 			((ActivateFlicker)flashlight.GetComponent(typeof(ActivateFlicker))).flicker = false;
-			((Behaviour)((Camera.main != null) ? Camera.main.GetComponent(typeof(MouseLook)) : null)).enabled = true;
+			((MouseLook)Camera.main.GetComponent(typeof(MouseLook))).enabled = true;
 			((Behaviour)player.GetComponent(typeof(MouseLook))).enabled = true;
-			((Behaviour)((Camera.main != null) ? Camera.main.GetComponent(typeof(CameraBob1)) : null)).enabled = true;
+			((CameraBob1)Camera.main.GetComponent(typeof(CameraBob1))).enabled = true;
 			((LindaControls1)player.GetComponent(typeof(LindaControls1))).canControl = true;
 			((AudioSource)player.GetComponent(typeof(AudioSource))).mute = false;
 			((Myrtle)otherTrigger.GetComponent(typeof(Myrtle))).firstAppearance = false;

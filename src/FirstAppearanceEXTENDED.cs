@@ -116,15 +116,13 @@ public class FirstAppearanceEXTENDED : MonoBehaviour
 			yield return new WaitForSeconds(0.6f);
 			// rightMotor is set by name through the UnityScript runtime. The 0.3 rumble starts
 			// with the slam and is cleared 1 second later.
-			System.Object obj = flashlight.GetComponent("XInputTestCS");
-			RuntimeServices.SetProperty(obj, "rightMotor", 0.3f);
+			RuntimeServices.SetProperty(flashlight.GetComponent("XInputTestCS"), "rightMotor", 0.3f);
 			((AudioSource)GetComponent(typeof(AudioSource))).PlayOneShot(slam);
 			yield return new WaitForSeconds(0.4f);
 			((AudioSource)GetComponent(typeof(AudioSource))).PlayOneShot(scream);
 			fadeOut = true;
 			yield return new WaitForSeconds(0.6f);
-			System.Object obj2 = flashlight.GetComponent("XInputTestCS");
-			RuntimeServices.SetProperty(obj2, "rightMotor", 0);
+			RuntimeServices.SetProperty(flashlight.GetComponent("XInputTestCS"), "rightMotor", 0);
 			forwardSpeed = 6f;
 			lookBehind = false;
 			lookForward = true;

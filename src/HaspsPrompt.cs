@@ -588,11 +588,11 @@ public class HaspsPrompt : MonoBehaviour
     {
         GUI.skin = mainSkin;
         // The skin's "box" style is used as the area background.
-        GUIStyle a = (GUIStyle)"box";
+        GUIStyle boxStyle = "box";
         if (collided)
         {
             //Condition 1
-            GUILayout.BeginArea(new Rect(Screen.width / 2 - 300, Screen.height / 1 - 240, 600f, 300f), a);
+            GUILayout.BeginArea(new Rect(Screen.width / 2 - 300, Screen.height / 1 - 240, 600f, 300f), boxStyle);
             GUILayout.BeginVertical(new GUILayoutOption[0]);
             GUILayout.FlexibleSpace();
             //Condition 1/1
@@ -751,10 +751,9 @@ public class HaspsPrompt : MonoBehaviour
         {
             oldLock1.SetActive(false);
             newLock1.SetActive(true);
-            float a = 0.1f;
             Vector3 localEulerAngles = hasp1.transform.localEulerAngles;
             // Sets only the local Y rotation of the hasp to 0.1 degrees. X and Z are kept.
-            localEulerAngles.y = a;
+            localEulerAngles.y = 0.1f;
             hasp1.transform.localEulerAngles = localEulerAngles;
             triggered = false;
         }
@@ -763,9 +762,8 @@ public class HaspsPrompt : MonoBehaviour
         {
             oldLock2.SetActive(false);
             newLock2.SetActive(true);
-            float a2 = 0.1f;
             Vector3 localEulerAngles2 = hasp2.transform.localEulerAngles;
-            localEulerAngles2.y = a2;
+            localEulerAngles2.y = 0.1f;
             hasp2.transform.localEulerAngles = localEulerAngles2;
         }
         ((MouseLook)Camera.main.GetComponent(typeof(MouseLook))).enabled = true;

@@ -77,8 +77,7 @@ StartCoroutine(Pulse());
 // Eases the field of view back toward 48, so a pulse's jump to 38 relaxes over time.
 Camera.main.fieldOfView= Mathf.Lerp(Camera.main.fieldOfView, 48, Time.deltaTime*1);
 // With fadeSpeed 0 the overlay never fades.
-Color iAmTheMan = new Color(theGUITex.color.r, theGUITex.color.g, theGUITex.color.b,Mathf.Lerp(theGUITex.color.a,0, Time.deltaTime*fadeSpeed));
-theGUITex.color = iAmTheMan;
+theGUITex.color = new Color(theGUITex.color.r, theGUITex.color.g, theGUITex.color.b,Mathf.Lerp(theGUITex.color.a,0, Time.deltaTime*fadeSpeed));
 }
 
 

@@ -248,8 +248,8 @@ public class MenuButtons : MonoBehaviour
         {
             GUI.skin = areYouSureSkin;
         }
-        GUIStyle box = (GUIStyle)"box";
-        GUIStyle box2 = (GUIStyle)"box2";
+        GUIStyle box = "box";
+        GUIStyle box2 = "box2";
         if (!dontShowTitle && !settings && !credits && !howToPlay && !selectMode && !areYouSure)
         {
             GUILayout.BeginArea(new Rect(Screen.width / 2 - 350, Screen.height / 2 - 300, 700, 600), box);

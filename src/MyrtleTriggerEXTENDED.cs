@@ -81,11 +81,11 @@ public class MyrtleTriggerEXTENDED : MonoBehaviour
 	
 	GUI.skin = mainSkin;
 	
-	GUIStyle GS3 = "box";
+	GUIStyle boxStyle = "box";
 	        if (collided == true){
 	            // The box is 600 by 200, centred across the screen, with its bottom edge 40 pixels
 	            // above the screen's bottom (height - 240 + 200).
-	            GUILayout.BeginArea(new Rect(Screen.width / 2 - 300, Screen.height / 1 - 240, 600, 200), GS3);
+	            GUILayout.BeginArea(new Rect(Screen.width / 2 - 300, Screen.height / 1 - 240, 600, 200), boxStyle);
                 GUILayout.BeginVertical();
                 GUILayout.FlexibleSpace();
                 GUILayout.Label(theMessage, messageStyle);

@@ -378,7 +378,6 @@ public class Note1EXTENDED : MonoBehaviour
 	void OnGUI()
 	{
 		GUI.skin = mainSkin;
-		GUIStyle guiStyle1 = "box";
 		// The GUI is laid out on a 960x540 canvas and scaled per axis. At 1920x1080 the scale is
 		// (2, 2), so the button at x 743 is drawn at 1486.
 		scale.x = Screen.width / originalWidth;

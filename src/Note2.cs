@@ -63,10 +63,10 @@ public class Note2 : MonoBehaviour
 	public virtual void OnGUI()
 	{
 		GUI.skin = mainSkin;
-		GUIStyle val = "box";
+		GUIStyle boxStyle = "box";
 		if (collided)
 		{
-			GUILayout.BeginArea(new Rect(Screen.width / 2 - 250, Screen.height / 2 - 300, 500f, 2000f), val);
+			GUILayout.BeginArea(new Rect(Screen.width / 2 - 250, Screen.height / 2 - 300, 500f, 2000f), boxStyle);
 			GUILayout.BeginVertical(new GUILayoutOption[0]);
 			GUILayout.FlexibleSpace();
 			if (GUILayout.Button("Continue", new GUILayoutOption[0]))

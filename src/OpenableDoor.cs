@@ -128,8 +128,7 @@ public class OpenableDoor : MonoBehaviour
 		}
 		if (open && timeToSound)
 		{
-			Quaternion val = Quaternion.Euler(0f, 0f, DoorOpenAngle);
-			transform.localRotation = Quaternion.Slerp(transform.localRotation, val, Time.deltaTime * smooth);
+			transform.localRotation = Quaternion.Slerp(transform.localRotation, Quaternion.Euler(0f, 0f, DoorOpenAngle), Time.deltaTime * smooth);
 			wasOpened = true;
 			OpenSound();
 			hasPlayedOpen = true;
@@ -137,8 +136,7 @@ public class OpenableDoor : MonoBehaviour
 		}
 		if (close && timeToSound)
 		{
-			Quaternion val2 = Quaternion.Euler(0f, DoorCloseAngle, 0f);
-			transform.localRotation = Quaternion.Lerp(transform.localRotation, val2, Time.deltaTime * smooth2);
+			transform.localRotation = Quaternion.Lerp(transform.localRotation, Quaternion.Euler(0f, DoorCloseAngle, 0f), Time.deltaTime * smooth2);
 			wasOpened = false;
 			CloseSound();
 			hasPlayedClose = true;
@@ -146,8 +144,7 @@ public class OpenableDoor : MonoBehaviour
 		}
 		if (!open && timeToSound)
 		{
-			Quaternion val3 = Quaternion.Euler(0f, DoorCloseAngle, 0f);
-			transform.localRotation = Quaternion.Lerp(transform.localRotation, val3, Time.deltaTime * smooth2);
+			transform.localRotation = Quaternion.Lerp(transform.localRotation, Quaternion.Euler(0f, DoorCloseAngle, 0f), Time.deltaTime * smooth2);
 			wasOpened = false;
 			CloseSound();
 			hasPlayedClose = true;

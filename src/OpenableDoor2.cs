@@ -104,8 +104,7 @@ public class OpenableDoor2 : MonoBehaviour
 		}
 		else
 		{
-			Transform val = transform.Find("R_pivot");
-			theDoor = val.Find("door004").gameObject;
+			theDoor = transform.Find("R_pivot").Find("door004").gameObject;
 		}
 	}
 
@@ -135,8 +134,7 @@ public class OpenableDoor2 : MonoBehaviour
 		}
 		if (open && timeToSound)
 		{
-			Quaternion val2 = Quaternion.Euler(90f, 0f, DoorOpenAngle);
-			transform.localRotation = Quaternion.Slerp(transform.localRotation, val2, Time.deltaTime * smooth);
+			transform.localRotation = Quaternion.Slerp(transform.localRotation, Quaternion.Euler(90f, 0f, DoorOpenAngle), Time.deltaTime * smooth);
 			wasOpened = true;
 			OpenSound();
 			hasPlayedOpen = true;

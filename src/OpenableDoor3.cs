@@ -128,8 +128,7 @@ public class OpenableDoor3 : MonoBehaviour
 		}
 		if (open && timeToSound)
 		{
-			Quaternion val = Quaternion.Euler(DoorOpenAngle, 0f, 0f);
-			transform.localRotation = Quaternion.Slerp(transform.localRotation, val, Time.deltaTime * smooth);
+			transform.localRotation = Quaternion.Slerp(transform.localRotation, Quaternion.Euler(DoorOpenAngle, 0f, 0f), Time.deltaTime * smooth);
 			wasOpened = true;
 			OpenSound();
 			hasPlayedOpen = true;

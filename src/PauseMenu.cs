@@ -78,14 +78,10 @@ public class PauseMenu : UnityEngine.MonoBehaviour
 			UnityEngine.PlayerPrefs.SetFloat("Look Sensitivity", 10);
 			sensitivityValue = 10;
 		}
-		var cameraLookX = (MouseLook)UnityEngine.Camera.main.GetComponent(typeof(MouseLook));
-		cameraLookX.sensitivityX = sensitivityValue;
-		var cameraLookY = (MouseLook)UnityEngine.Camera.main.GetComponent(typeof(MouseLook));
-		cameraLookY.sensitivityY = sensitivityValue;
-		var playerLookX = (MouseLook)player.GetComponent(typeof(MouseLook));
-		playerLookX.sensitivityX = sensitivityValue;
-		var playerLookY = (MouseLook)player.GetComponent(typeof(MouseLook));
-		playerLookY.sensitivityY = sensitivityValue;
+		((MouseLook)UnityEngine.Camera.main.GetComponent(typeof(MouseLook))).sensitivityX = sensitivityValue;
+		((MouseLook)UnityEngine.Camera.main.GetComponent(typeof(MouseLook))).sensitivityY = sensitivityValue;
+		((MouseLook)player.GetComponent(typeof(MouseLook))).sensitivityX = sensitivityValue;
+		((MouseLook)player.GetComponent(typeof(MouseLook))).sensitivityY = sensitivityValue;
 		if (UnityEngine.PlayerPrefs.HasKey("Game Volume") == true)
 		{
 			hSliderValue = UnityEngine.PlayerPrefs.GetFloat("Game Volume");
@@ -97,8 +93,7 @@ public class PauseMenu : UnityEngine.MonoBehaviour
 		if (UnityEngine.PlayerPrefs.HasKey("Brightness") == true)
 		{
 			brightnessSlider = UnityEngine.PlayerPrefs.GetFloat("Brightness");
-			var objectRef_brightness = UnityEngine.Camera.main.GetComponent("ScreenBrightness");
-			Boo.Lang.Runtime.RuntimeServices.SetProperty(objectRef_brightness, "brightness", brightnessSlider);
+			Boo.Lang.Runtime.RuntimeServices.SetProperty(UnityEngine.Camera.main.GetComponent("ScreenBrightness"), "brightness", brightnessSlider);
 		}
 		else
 		{
@@ -112,27 +107,23 @@ public class PauseMenu : UnityEngine.MonoBehaviour
 		if (UnityEngine.PlayerPrefs.GetInt("Invert Y") == 1)
 		{
 			invertY = true;
-			var objectRef_invertY = UnityEngine.Camera.main.GetComponent("MouseLook");
-			Boo.Lang.Runtime.RuntimeServices.SetProperty(objectRef_invertY, "invertY", true);
+			Boo.Lang.Runtime.RuntimeServices.SetProperty(UnityEngine.Camera.main.GetComponent("MouseLook"), "invertY", true);
 		}
 		if (UnityEngine.PlayerPrefs.GetInt("Invert Y") == 0)
 		{
 			invertY = false;
-			var objectRef_invertY = UnityEngine.Camera.main.GetComponent("MouseLook");
-			Boo.Lang.Runtime.RuntimeServices.SetProperty(objectRef_invertY, "invertY", false);
+			Boo.Lang.Runtime.RuntimeServices.SetProperty(UnityEngine.Camera.main.GetComponent("MouseLook"), "invertY", false);
 		}
 		// As with invert Y, a missing "Vibration" key reads as 0, so vibration starts off.
 		if (UnityEngine.PlayerPrefs.GetInt("Vibration") == 0)
 		{
 			vibrationOn = false;
-			var objectRef_vibrationOn = flashlight.GetComponent("XInputTestCS");
-			Boo.Lang.Runtime.RuntimeServices.SetProperty(objectRef_vibrationOn, "vibrationOn", false);
+			Boo.Lang.Runtime.RuntimeServices.SetProperty(flashlight.GetComponent("XInputTestCS"), "vibrationOn", false);
 		}
 		if (UnityEngine.PlayerPrefs.GetInt("Vibration") == 1)
 		{
 			vibrationOn = true;
-			var objectRef_vibrationOn2 = flashlight.GetComponent("XInputTestCS");
-			Boo.Lang.Runtime.RuntimeServices.SetProperty(objectRef_vibrationOn2, "vibrationOn", true);
+			Boo.Lang.Runtime.RuntimeServices.SetProperty(flashlight.GetComponent("XInputTestCS"), "vibrationOn", true);
 		}
 	}
 
@@ -316,10 +307,9 @@ public class PauseMenu : UnityEngine.MonoBehaviour
 				UnityEngine.AudioListener.volume = hSliderValue;
 				UnityEngine.GUILayout.Label("Screen Brightness: " + displayBrightness2);
 				brightnessSlider = UnityEngine.GUI.HorizontalSlider(new UnityEngine.Rect(widthValue, 332, 380, 30), brightnessSlider, 0.4F, 2);
-				var objectRef_brightness = UnityEngine.Camera.main.GetComponent("ScreenBrightness");
 				// Brightness is applied to the camera live, but it is saved to PlayerPrefs only in
 				// Unpause.
-				Boo.Lang.Runtime.RuntimeServices.SetProperty(objectRef_brightness, "brightness", brightnessSlider);
+				Boo.Lang.Runtime.RuntimeServices.SetProperty(UnityEngine.Camera.main.GetComponent("ScreenBrightness"), "brightness", brightnessSlider);
 				fullscreenEnabled = UnityEngine.GUI.Toggle(new UnityEngine.Rect(243, 410, 98, 16), fullscreenEnabled, "Fullscreen");
 				invertY = UnityEngine.GUI.Toggle(new UnityEngine.Rect(355, 410, 109, 16), invertY, "Invert Y-Axis");
 				vibrationOn = UnityEngine.GUI.Toggle(new UnityEngine.Rect(291, 442, 122, 16), vibrationOn, "Vibration (360)");
@@ -419,14 +409,10 @@ public class PauseMenu : UnityEngine.MonoBehaviour
 		if (UnityEngine.PlayerPrefs.HasKey("Look Sensitivity") == true)
 		{
 			UnityEngine.PlayerPrefs.SetFloat("Look Sensitivity", sensitivityValue);
-			var cameraLookX = (MouseLook)UnityEngine.Camera.main.GetComponent(typeof(MouseLook));
-			cameraLookX.sensitivityX = sensitivityValue;
-			var cameraLookY = (MouseLook)UnityEngine.Camera.main.GetComponent(typeof(MouseLook));
-			cameraLookY.sensitivityY = sensitivityValue;
-			var playerLookX = (MouseLook)player.GetComponent(typeof(MouseLook));
-			playerLookX.sensitivityX = sensitivityValue;
-			var playerLookY = (MouseLook)player.GetComponent(typeof(MouseLook));
-			playerLookY.sensitivityY = sensitivityValue;
+			((MouseLook)UnityEngine.Camera.main.GetComponent(typeof(MouseLook))).sensitivityX = sensitivityValue;
+			((MouseLook)UnityEngine.Camera.main.GetComponent(typeof(MouseLook))).sensitivityY = sensitivityValue;
+			((MouseLook)player.GetComponent(typeof(MouseLook))).sensitivityX = sensitivityValue;
+			((MouseLook)player.GetComponent(typeof(MouseLook))).sensitivityY = sensitivityValue;
 		}
 		UnityEngine.PlayerPrefs.SetFloat("Brightness", brightnessSlider);
 		UnityEngine.PlayerPrefs.SetFloat("Game Volume", hSliderValue);
@@ -435,33 +421,27 @@ public class PauseMenu : UnityEngine.MonoBehaviour
 		if (!invertY && UnityEngine.PlayerPrefs.GetInt("Invert Y") == 1)
 		{
 			UnityEngine.PlayerPrefs.SetInt("Invert Y", 0);
-			var objectRef_invertY = UnityEngine.Camera.main.GetComponent("MouseLook");
-			Boo.Lang.Runtime.RuntimeServices.SetProperty(objectRef_invertY, "invertY", false);
+			Boo.Lang.Runtime.RuntimeServices.SetProperty(UnityEngine.Camera.main.GetComponent("MouseLook"), "invertY", false);
 		}
 		if (invertY == true && UnityEngine.PlayerPrefs.GetInt("Invert Y") == 0)
 		{
 			UnityEngine.PlayerPrefs.SetInt("Invert Y", 1);
-			var objectRef_invertY = UnityEngine.Camera.main.GetComponent("MouseLook");
-			Boo.Lang.Runtime.RuntimeServices.SetProperty(objectRef_invertY, "invertY", true);
+			Boo.Lang.Runtime.RuntimeServices.SetProperty(UnityEngine.Camera.main.GetComponent("MouseLook"), "invertY", true);
 		}
 		if (!vibrationOn && UnityEngine.PlayerPrefs.GetInt("Vibration") == 1)
 		{
 			UnityEngine.PlayerPrefs.SetInt("Vibration", 0);
-			var objectRef_vibrationOn = flashlight.GetComponent("XInputTestCS");
-			Boo.Lang.Runtime.RuntimeServices.SetProperty(objectRef_vibrationOn, "vibrationOn", false);
+			Boo.Lang.Runtime.RuntimeServices.SetProperty(flashlight.GetComponent("XInputTestCS"), "vibrationOn", false);
 		}
 		if (vibrationOn == true && UnityEngine.PlayerPrefs.GetInt("Vibration") == 0)
 		{
 			UnityEngine.PlayerPrefs.SetInt("Vibration", 1);
-			var objectRef_vibrationOn2 = flashlight.GetComponent("XInputTestCS");
-			Boo.Lang.Runtime.RuntimeServices.SetProperty(objectRef_vibrationOn2, "vibrationOn", true);
+			Boo.Lang.Runtime.RuntimeServices.SetProperty(flashlight.GetComponent("XInputTestCS"), "vibrationOn", true);
 		}
-		var objectRef_rightMotor = flashlight.GetComponent("XInputTestCS");
 		// Restores the motor strengths captured in PauseDelay. If play was never paused, both
 		// stored values are still 0.
-		Boo.Lang.Runtime.RuntimeServices.SetProperty(objectRef_rightMotor, "rightMotor", prevRight1);
-		var objectRef_leftMotor = flashlight.GetComponent("XInputTestCS");
-		Boo.Lang.Runtime.RuntimeServices.SetProperty(objectRef_leftMotor, "leftMotor", prevLeft1);
+		Boo.Lang.Runtime.RuntimeServices.SetProperty(flashlight.GetComponent("XInputTestCS"), "rightMotor", prevRight1);
+		Boo.Lang.Runtime.RuntimeServices.SetProperty(flashlight.GetComponent("XInputTestCS"), "leftMotor", prevLeft1);
 		// The flashlight Animation is optional, so it is only re-enabled when the component
 		// exists.
 		if ((UnityEngine.Animation)flashlight.GetComponent(typeof(UnityEngine.Animation)) != null)
@@ -486,10 +466,8 @@ public class PauseMenu : UnityEngine.MonoBehaviour
 		winGame.gameInProgress = true;
 		var cameraShake = (CameraShake2)UnityEngine.Camera.main.GetComponent(typeof(CameraShake2));
 		cameraShake.enabled = true;
-		var objectRef_enabled = UnityEngine.Camera.main.GetComponent("MouseLook");
-		Boo.Lang.Runtime.RuntimeServices.SetProperty(objectRef_enabled, "enabled", true);
-		var objectRef_enabled2 = player.GetComponent("MouseLook");
-		Boo.Lang.Runtime.RuntimeServices.SetProperty(objectRef_enabled2, "enabled", true);
+		Boo.Lang.Runtime.RuntimeServices.SetProperty(UnityEngine.Camera.main.GetComponent("MouseLook"), "enabled", true);
+		Boo.Lang.Runtime.RuntimeServices.SetProperty(player.GetComponent("MouseLook"), "enabled", true);
 		UnityEngine.AudioListener.pause = false;
 		var controls = (LindaControls1)GetComponent(typeof(LindaControls1));
 		controls.canControl = true;
@@ -519,34 +497,28 @@ public class PauseMenu : UnityEngine.MonoBehaviour
 			myrtleScript.paused = true;
 			UnityEngine.Cursor.visible = true;
 			UnityEngine.Screen.lockCursor = false;
-			var objectRef_enabled = mainCam.GetComponent("MouseLook");
-			Boo.Lang.Runtime.RuntimeServices.SetProperty(objectRef_enabled, "enabled", false);
-			var objectRef_enabled2 = player.GetComponent("MouseLook");
-			Boo.Lang.Runtime.RuntimeServices.SetProperty(objectRef_enabled2, "enabled", false);
+			Boo.Lang.Runtime.RuntimeServices.SetProperty(mainCam.GetComponent("MouseLook"), "enabled", false);
+			Boo.Lang.Runtime.RuntimeServices.SetProperty(player.GetComponent("MouseLook"), "enabled", false);
 			UnityEngine.AudioListener.pause = true;
 			var controls = (LindaControls1)GetComponent(typeof(LindaControls1));
 			controls.canControl = false;
 			// Freezing time comes after the Myrtle, win-zone and look scripts are told to pause.
 			// Anything that reads unscaled input this frame is therefore already switched off.
 			UnityEngine.Time.timeScale = 0F;
-			var objectRef_rightMotor = flashlight.GetComponent("XInputTestCS");
 			// The current rumble strengths are stored before the motors are zeroed below. Unpause
 			// writes these stored values back, so rumble that was running before the pause resumes
 			// at the same strength.
-			prevRight1 = Boo.Lang.Runtime.RuntimeServices.UnboxSingle(UnityScript.Lang.UnityRuntimeServices.GetProperty(objectRef_rightMotor, "rightMotor"));
-			var objectRef_leftMotor = flashlight.GetComponent("XInputTestCS");
-			prevLeft1 = Boo.Lang.Runtime.RuntimeServices.UnboxSingle(UnityScript.Lang.UnityRuntimeServices.GetProperty(objectRef_leftMotor, "leftMotor"));
+			prevRight1 = Boo.Lang.Runtime.RuntimeServices.UnboxSingle(UnityScript.Lang.UnityRuntimeServices.GetProperty(flashlight.GetComponent("XInputTestCS"), "rightMotor"));
+			prevLeft1 = Boo.Lang.Runtime.RuntimeServices.UnboxSingle(UnityScript.Lang.UnityRuntimeServices.GetProperty(flashlight.GetComponent("XInputTestCS"), "leftMotor"));
 			if ((UnityEngine.Animation)flashlight.GetComponent(typeof(UnityEngine.Animation)) != null)
 			{
 				var flashlightAnimation = (UnityEngine.Animation)flashlight.GetComponent(typeof(UnityEngine.Animation));
 				flashlightAnimation.enabled = false;
 			}
-			var objectRef_rightMotor2 = flashlight.GetComponent("XInputTestCS");
 			// Both motors are set to 0 so the controller does not keep vibrating while time is
 			// frozen.
-			Boo.Lang.Runtime.RuntimeServices.SetProperty(objectRef_rightMotor2, "rightMotor", 0);
-			var objectRef_leftMotor2 = flashlight.GetComponent("XInputTestCS");
-			Boo.Lang.Runtime.RuntimeServices.SetProperty(objectRef_leftMotor2, "leftMotor", 0);
+			Boo.Lang.Runtime.RuntimeServices.SetProperty(flashlight.GetComponent("XInputTestCS"), "rightMotor", 0);
+			Boo.Lang.Runtime.RuntimeServices.SetProperty(flashlight.GetComponent("XInputTestCS"), "leftMotor", 0);
 			if (pausedGUI)
 			{
 				pausedGUI.enabled = true;

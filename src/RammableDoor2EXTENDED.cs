@@ -146,12 +146,12 @@ public class RammableDoor2EXTENDED : MonoBehaviour
 	public virtual void OnGUI()
 	{
 		GUI.skin = mainSkin;
-		GUIStyle gUIStyle = (GUIStyle)"box";
+		GUIStyle boxStyle = "box";
 		if (collided)
 		{
 			((AIPath)myrtle.GetComponent(typeof(AIPath))).speed = 0;
 			// Centred box 600 px wide whose top edge sits 240 px above the bottom of the screen.
-			GUILayout.BeginArea(new Rect(Screen.width / 2 - 300, Screen.height / 1 - 240, 600f, 300f), gUIStyle);
+			GUILayout.BeginArea(new Rect(Screen.width / 2 - 300, Screen.height / 1 - 240, 600f, 300f), boxStyle);
 			GUILayout.BeginVertical();
 			GUILayout.FlexibleSpace();
 			GUILayout.Label("Damnit! It's jammed!", messageStyle, new GUILayoutOption[0]);

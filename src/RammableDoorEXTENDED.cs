@@ -193,10 +193,10 @@ public class RammableDoorEXTENDED : MonoBehaviour
 	public virtual void OnGUI()
 	{
 		GUI.skin = mainSkin;
-		GUIStyle gUIStyle = (GUIStyle)"box";
+		GUIStyle boxStyle = "box";
 		if (collided)
 		{
-			GUILayout.BeginArea(new Rect(Screen.width / 2 - 300, Screen.height / 1 - 240, 600f, 300f), gUIStyle);
+			GUILayout.BeginArea(new Rect(Screen.width / 2 - 300, Screen.height / 1 - 240, 600f, 300f), boxStyle);
 			GUILayout.BeginVertical();
 			GUILayout.FlexibleSpace();
 			GUILayout.Label("It's jammed, but I might be able to force it open.\nI would need to ram it a couple times.\n\n-Press and hold SPACE-", messageStyle, new GUILayoutOption[0]);
