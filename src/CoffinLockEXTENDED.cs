@@ -131,12 +131,12 @@ public class CoffinLockEXTENDED : UnityEngine.MonoBehaviour
 			// The box is 600 by 200, centred horizontally, with its top 240 pixels above the
 			// screen bottom. On 1920x1080 that gives x 660, y 840.
 			UnityEngine.GUILayout.BeginArea(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - 300, UnityEngine.Screen.height / 1 - 240, 600f, 200f), boxStyle);
-			UnityEngine.GUILayout.BeginVertical(new UnityEngine.GUILayoutOption[]{});
+			UnityEngine.GUILayout.BeginVertical();
 			UnityEngine.GUILayout.FlexibleSpace();
-			UnityEngine.GUILayout.Label(("...Is she in there...? I should probably do what\nthe note said... I need to lock this thing."), this.messageStyle, new UnityEngine.GUILayoutOption[]{});
+			UnityEngine.GUILayout.Label(("...Is she in there...? I should probably do what\nthe note said... I need to lock this thing."), this.messageStyle);
 			// The button and the A press both start Delay1. A double trigger within its 0.04 s
 			// wait could start it twice.
-			if (UnityEngine.GUILayout.Button("Lock It", new UnityEngine.GUILayoutOption[]{})) {
+			if (UnityEngine.GUILayout.Button("Lock It")) {
 				this.StartCoroutine(this.Delay1());
 			}
 			UnityEngine.GUILayout.FlexibleSpace();
@@ -150,10 +150,10 @@ public class CoffinLockEXTENDED : UnityEngine.MonoBehaviour
 			((LindaControls1)this.player.GetComponent(typeof(LindaControls1))).canControl = false;
 			((UnityEngine.AudioSource)this.player.GetComponent(typeof(UnityEngine.AudioSource))).mute = true;
 			UnityEngine.GUILayout.BeginArea(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - 300, UnityEngine.Screen.height / 1 - 240, 600f, 200f), boxStyle);
-			UnityEngine.GUILayout.BeginVertical(new UnityEngine.GUILayoutOption[]{});
+			UnityEngine.GUILayout.BeginVertical();
 			UnityEngine.GUILayout.FlexibleSpace();
-			UnityEngine.GUILayout.Label(("A silver key fell from inside the coffin. \nIt\'s labeled \'V. Room 1\'."), this.messageStyle, new UnityEngine.GUILayoutOption[]{});
-			if (UnityEngine.GUILayout.Button("Take It", new UnityEngine.GUILayoutOption[]{})) {
+			UnityEngine.GUILayout.Label(("A silver key fell from inside the coffin. \nIt\'s labeled \'V. Room 1\'."), this.messageStyle);
+			if (UnityEngine.GUILayout.Button("Take It")) {
 				this.StartCoroutine(this.Delay2());
 			}
 			UnityEngine.GUILayout.FlexibleSpace();

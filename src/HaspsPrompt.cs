@@ -593,13 +593,13 @@ public class HaspsPrompt : MonoBehaviour
         {
             //Condition 1
             GUILayout.BeginArea(new Rect(Screen.width / 2 - 300, Screen.height / 1 - 240, 600f, 300f), boxStyle);
-            GUILayout.BeginVertical(new GUILayoutOption[0]);
+            GUILayout.BeginVertical();
             GUILayout.FlexibleSpace();
             //Condition 1/1
             if (!exitPrompt && !familyroom && !iDontWantToGoBack && !controlRoomKeyPrompt)
             {
-                GUILayout.Label("I guess they were pretty serious about keeping this door \nshut. I wonder if the keys are around here somewhere...", messageStyle, new GUILayoutOption[0]);
-                if (GUILayout.Button("Continue", new GUILayoutOption[0]))
+                GUILayout.Label("I guess they were pretty serious about keeping this door \nshut. I wonder if the keys are around here somewhere...", messageStyle);
+                if (GUILayout.Button("Continue"))
                 {
                     ((MouseLook)Camera.main.GetComponent(typeof(MouseLook))).enabled = true;
                     ((MouseLook)player.GetComponent(typeof(MouseLook))).enabled = true;
@@ -614,8 +614,8 @@ public class HaspsPrompt : MonoBehaviour
             //Condition 1/2
             if (exitPrompt && !familyroom)
             {
-                GUILayout.Label("What?! Did she do this?!", messageStyle, new GUILayoutOption[0]);
-                if (GUILayout.Button("Continue", new GUILayoutOption[0]))
+                GUILayout.Label("What?! Did she do this?!", messageStyle);
+                if (GUILayout.Button("Continue"))
                 {
                     ((MouseLook)Camera.main.GetComponent(typeof(MouseLook))).enabled = true;
                     ((MouseLook)player.GetComponent(typeof(MouseLook))).enabled = true;
@@ -630,8 +630,8 @@ public class HaspsPrompt : MonoBehaviour
             //Condition 1/3
             if (familyroom)
             {
-                GUILayout.Label("This door is warped pretty badly. I don't\nthink I'd be able to get it open.", messageStyle, new GUILayoutOption[0]);
-                if (GUILayout.Button("Continue", new GUILayoutOption[0]))
+                GUILayout.Label("This door is warped pretty badly. I don't\nthink I'd be able to get it open.", messageStyle);
+                if (GUILayout.Button("Continue"))
                 {
                     ((MouseLook)Camera.main.GetComponent(typeof(MouseLook))).enabled = true;
                     ((MouseLook)player.GetComponent(typeof(MouseLook))).enabled = true;
@@ -646,8 +646,8 @@ public class HaspsPrompt : MonoBehaviour
             //Condition 1/4
             if (iDontWantToGoBack)
             {
-                GUILayout.Label("No need to go back in there. I'd rather not, anyway.", messageStyle, new GUILayoutOption[0]);
-                if (GUILayout.Button("Continue", new GUILayoutOption[0]))
+                GUILayout.Label("No need to go back in there. I'd rather not, anyway.", messageStyle);
+                if (GUILayout.Button("Continue"))
                 {
                     ((MouseLook)Camera.main.GetComponent(typeof(MouseLook))).enabled = true;
                     ((MouseLook)player.GetComponent(typeof(MouseLook))).enabled = true;
@@ -662,8 +662,8 @@ public class HaspsPrompt : MonoBehaviour
             //Condition 1/5
             if (controlRoomKeyPrompt)
             {
-                GUILayout.Label("There's a key under this chair. It's labeled 'Sys. Lock'.", messageStyle, new GUILayoutOption[0]);
-                if (GUILayout.Button("Take It", new GUILayoutOption[0]))
+                GUILayout.Label("There's a key under this chair. It's labeled 'Sys. Lock'.", messageStyle);
+                if (GUILayout.Button("Take It"))
                 {
                     StartCoroutine_Auto(Delay());
                 }

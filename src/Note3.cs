@@ -67,9 +67,9 @@ public class Note3 : MonoBehaviour
 		if (collided)
 		{
 			GUILayout.BeginArea(new Rect(Screen.width / 2 - 250, Screen.height / 2 - 300, 500f, 2000f), boxStyle);
-			GUILayout.BeginVertical(new GUILayoutOption[0]);
+			GUILayout.BeginVertical();
 			GUILayout.FlexibleSpace();
-			if (GUILayout.Button("Continue", new GUILayoutOption[0]))
+			if (GUILayout.Button("Continue"))
 			{
 				((MouseLook)Camera.main.transform.GetComponent(typeof(MouseLook))).enabled = true;
 				((MouseLook)player.transform.GetComponent(typeof(MouseLook))).enabled = true;

@@ -258,10 +258,10 @@ public class PauseMenuEXTENDED : MonoBehaviour
         if (this.paused == false)
         {
             GUILayout.BeginArea(new Rect(200f, 10f, 400f, 20f));
-            GUILayout.BeginVertical(new GUILayoutOption[]{});
-            GUILayout.BeginHorizontal(new GUILayoutOption[]{});
+            GUILayout.BeginVertical();
+            GUILayout.BeginHorizontal();
             GUILayout.FlexibleSpace();
-            GUILayout.Label(" ", new GUILayoutOption[]{});
+            GUILayout.Label(" ");
             GUILayout.FlexibleSpace();
             GUILayout.EndHorizontal();
             GUILayout.EndVertical();
@@ -275,12 +275,12 @@ public class PauseMenuEXTENDED : MonoBehaviour
             {
                 GUILayout.BeginArea(new Rect(Screen.width / 2 - 350, Screen.height / 2 - 300, 700f, 
                             600f), style);
-                GUILayout.BeginVertical(new GUILayoutOption[]{});
+                GUILayout.BeginVertical();
                 GUILayout.FlexibleSpace();
                 GUILayout.Space(60f);
                 if (this.pausedText.enabled == false)
                     this.pausedText.enabled = true;
-                if (GUILayout.Button("Continue", new GUILayoutOption[]{}))
+                if (GUILayout.Button("Continue"))
                 {
                     // Time resumes before the coroutine, for the same WaitForSeconds reason as the
                     // key path in Update.
@@ -292,11 +292,11 @@ public class PauseMenuEXTENDED : MonoBehaviour
                         ((FluidCheat)this.cheatObject.GetComponent(typeof(FluidCheat))).canUse = true;
                 }
 
-                if (GUILayout.Button("Settings", new GUILayoutOption[]{}))
+                if (GUILayout.Button("Settings"))
                     this.settings = true;
-                if (GUILayout.Button("How to Play", new GUILayoutOption[]{}))
+                if (GUILayout.Button("How to Play"))
                     this.howToPlay = true;
-                if (GUILayout.Button("Quit", new GUILayoutOption[]{}))
+                if (GUILayout.Button("Quit"))
                     this.areYouSure = true;
                 GUILayout.FlexibleSpace();
                 GUILayout.EndVertical();
@@ -307,7 +307,7 @@ public class PauseMenuEXTENDED : MonoBehaviour
             {
                 GUILayout.BeginArea(new Rect(Screen.width / 2 - 350, Screen.height / 2 - 300, 700f, 
                             600f), style);
-                GUILayout.BeginVertical(new GUILayoutOption[]{});
+                GUILayout.BeginVertical();
                 GUILayout.FlexibleSpace();
                 if (this.pausedText.enabled)
                     this.pausedText.enabled = false;
@@ -359,8 +359,8 @@ public class PauseMenuEXTENDED : MonoBehaviour
                 this.vibrationOn = GUI.Toggle(new Rect(291f, 442f, 122f, 16f), this.vibrationOn, "Vibration (360)");
                 // Blank lines reserve layout space for the absolutely placed toggles so the Back
                 // button falls below them.
-                GUILayout.Label("\n\n\n\n\n", new GUILayoutOption[]{});
-                if (GUILayout.Button("Back", new GUILayoutOption[]{}))
+                GUILayout.Label("\n\n\n\n\n");
+                if (GUILayout.Button("Back"))
                     this.settings = false;
                 GUILayout.FlexibleSpace();
                 GUILayout.EndVertical();
@@ -371,7 +371,7 @@ public class PauseMenuEXTENDED : MonoBehaviour
             {
                 GUILayout.BeginArea(new Rect(Screen.width / 2 - 350, Screen.height / 2 - 300, 700f, 
                             600f), style);
-                GUILayout.BeginVertical(new GUILayoutOption[]{});
+                GUILayout.BeginVertical();
                 GUILayout.FlexibleSpace();
                 if (this.pausedText.enabled)
                     this.pausedText.enabled = false;
@@ -385,7 +385,7 @@ public class PauseMenuEXTENDED : MonoBehaviour
                         "XBOX 360 CONTROLLER:\n\n" + "Use the LEFT JOYSTICK to move, hold LT to run, and use the RIGHT JOYSTICK to look around.\n" + 
                         "Press A to interact/confirm/open doors, and press START to pause. Press and hold RT to ram\n" + 
                         "doors that are jammed, and use X and B for yes-or-no prompts.", this.titleStyle4);
-                if (GUILayout.Button("Back", new GUILayoutOption[]{}))
+                if (GUILayout.Button("Back"))
                     this.howToPlay = false;
                 GUILayout.FlexibleSpace();
                 GUILayout.EndVertical();
@@ -402,10 +402,10 @@ public class PauseMenuEXTENDED : MonoBehaviour
                 {
                     GUILayout.BeginArea(new Rect(Screen.width / 2 - 350, Screen.height / 2 - 300, 700f, 
                                 600f), style);
-                    GUILayout.BeginVertical(new GUILayoutOption[]{});
+                    GUILayout.BeginVertical();
                     GUILayout.FlexibleSpace();
                     GUILayout.Label("Are you sure you want to quit?");
-                    if (GUILayout.Button("Yes", new GUILayoutOption[]{}))
+                    if (GUILayout.Button("Yes"))
                     {
                         this.hasExited = true;
                         if (this.kongObj != null)
@@ -418,7 +418,7 @@ public class PauseMenuEXTENDED : MonoBehaviour
                         this.ExitDelay();
                     }
 
-                    if (GUILayout.Button("No", new GUILayoutOption[]{}))
+                    if (GUILayout.Button("No"))
                         this.areYouSure = false;
                     GUILayout.FlexibleSpace();
                     GUILayout.EndVertical();

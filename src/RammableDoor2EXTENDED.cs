@@ -154,8 +154,8 @@ public class RammableDoor2EXTENDED : MonoBehaviour
 			GUILayout.BeginArea(new Rect(Screen.width / 2 - 300, Screen.height / 1 - 240, 600f, 300f), boxStyle);
 			GUILayout.BeginVertical();
 			GUILayout.FlexibleSpace();
-			GUILayout.Label("Damnit! It's jammed!", messageStyle, new GUILayoutOption[0]);
-			if (GUILayout.Button("Continue", new GUILayoutOption[0]) || Input.GetButtonDown("360_AButton"))
+			GUILayout.Label("Damnit! It's jammed!", messageStyle);
+			if (GUILayout.Button("Continue") || Input.GetButtonDown("360_AButton"))
 			{
 				StartCoroutine(CloseDelay());
 			}

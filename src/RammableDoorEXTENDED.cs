@@ -199,8 +199,8 @@ public class RammableDoorEXTENDED : MonoBehaviour
 			GUILayout.BeginArea(new Rect(Screen.width / 2 - 300, Screen.height / 1 - 240, 600f, 300f), boxStyle);
 			GUILayout.BeginVertical();
 			GUILayout.FlexibleSpace();
-			GUILayout.Label("It's jammed, but I might be able to force it open.\nI would need to ram it a couple times.\n\n-Press and hold SPACE-", messageStyle, new GUILayoutOption[0]);
-			if (GUILayout.Button("Continue", new GUILayoutOption[0]))
+			GUILayout.Label("It's jammed, but I might be able to force it open.\nI would need to ram it a couple times.\n\n-Press and hold SPACE-", messageStyle);
+			if (GUILayout.Button("Continue"))
 			{
 				StartCoroutine(CloseDelay());
 			}

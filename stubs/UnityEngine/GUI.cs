@@ -42,8 +42,6 @@ namespace UnityEngine
 		public GUIStyle GetStyle(string name) => new GUIStyle { name = name };
 	}
 
-	public class GUILayoutOption { }
-
 	public static class GUI
 	{
 		static GUISkin current = new GUISkin();
@@ -133,17 +131,17 @@ namespace UnityEngine
 		public static void BeginArea(Rect r) { areas.Push(r); x = y = 0; }
 		public static void BeginArea(Rect r, GUIStyle s) => BeginArea(r);
 		public static void EndArea() { if (areas.Count > 0) areas.Pop(); }
-		public static void BeginVertical(params GUILayoutOption[] o) { }
+		public static void BeginVertical() { }
 		public static void EndVertical() { }
-		public static void BeginHorizontal(params GUILayoutOption[] o) => horizontal++;
+		public static void BeginHorizontal() => horizontal++;
 		public static void EndHorizontal() { horizontal--; x = 0; y += rowHeight; }
 		public static void FlexibleSpace() { }
 		public static void Space(float pixels) { }
-		public static void Label(string text, params GUILayoutOption[] o) => GUI.Record("label", text, Next());
-		public static void Label(string text, GUIStyle s, params GUILayoutOption[] o) => GUI.Record("label", text, Next());
-		public static bool Button(string text, params GUILayoutOption[] o) => GUI.Clicked("button", text, Next());
-		public static int Toolbar(int selected, string[] texts, params GUILayoutOption[] o) => GUI.Choose("toolbar", Next(), selected, texts);
-		public static Rect Window(int id, Rect r, GUI.WindowFunction f, string title, params GUILayoutOption[] o)
+		public static void Label(string text) => GUI.Record("label", text, Next());
+		public static void Label(string text, GUIStyle s) => GUI.Record("label", text, Next());
+		public static bool Button(string text) => GUI.Clicked("button", text, Next());
+		public static int Toolbar(int selected, string[] texts) => GUI.Choose("toolbar", Next(), selected, texts);
+		public static Rect Window(int id, Rect r, GUI.WindowFunction f, string title)
 		{
 			GUI.Record("window", title, r);
 			f(id);
