@@ -12,7 +12,7 @@ public class AtmosphereTests : Play
 	}
 
 	[Fact]
-	public void J18_trigger_zones_bring_objects_the_ghost_and_flicker_and_take_objects_away()
+	public void Trigger_zones_bring_objects_the_ghost_and_flicker_and_take_objects_away()
 	{
 		Level l = Level.Build(false);
 		l.myrtle.SetActive(false);

@@ -5,7 +5,7 @@ using Xunit;
 public class ChaseEndTests : Play
 {
 	[Fact]
-	public void J15_surviving_the_chase_flashes_the_message_loads_the_next_level_and_counts_the_score()
+	public void Surviving_the_chase_flashes_the_message_loads_the_next_level_and_counts_the_score()
 	{
 		AudioSource screeching = null;
 		scenes["scene_3_extended"] = () =>

@@ -13,7 +13,7 @@ public class CheckpointTests : Play
 	}
 
 	[Fact]
-	public void J13_a_checkpoint_saves_level_and_score_and_continue_brings_them_back()
+	public void A_checkpoint_saves_level_and_score_and_continue_brings_them_back()
 	{
 		scenes["scene_1_extended"] = () =>
 		{

@@ -28,7 +28,7 @@ public class CoffinTests : Play
 	}
 
 	[Fact]
-	public void J10_lock_the_coffin_take_the_key_then_the_banging_and_the_chase_start()
+	public void Lock_the_coffin_take_the_key_then_the_banging_and_the_chase_start()
 	{
 		Level l = Level.Build(false);
 		l.myrtle.SetActive(false);

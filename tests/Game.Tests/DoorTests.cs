@@ -27,7 +27,7 @@ public class DoorTests : Play
 	}
 
 	[Fact]
-	public void J09_a_door_opens_and_closes_with_its_sounds_and_a_locked_one_needs_its_key()
+	public void A_door_opens_and_closes_with_its_sounds_and_a_locked_one_needs_its_key()
 	{
 		Level l = Level.Build(false);
 		GameObject hinge = Door("Kitchen Door", new Vector3(0, 1, 1));

@@ -4,7 +4,7 @@ using Xunit;
 public class FinalSceneTests : Play
 {
 	[Fact]
-	public void J17_the_fuse_box_starts_the_scene_six_fuses_finish_it_and_the_lever_lights()
+	public void The_fuse_box_starts_the_scene_six_fuses_finish_it_and_the_lever_lights()
 	{
 		Level l = Level.Build(true);
 		l.myrtle.SetActive(false);

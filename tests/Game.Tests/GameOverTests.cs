@@ -21,7 +21,7 @@ public class GameOverTests : Play
 	}
 
 	[Fact]
-	public void J12_after_the_fade_yes_restarts_the_timed_level_and_no_goes_to_the_menu()
+	public void After_the_fade_yes_restarts_the_timed_level_and_no_goes_to_the_menu()
 	{
 		scenes["gameover"] = () => GameOver(false, false);
 		Host.Load("gameover");

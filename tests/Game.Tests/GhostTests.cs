@@ -12,7 +12,7 @@ public class GhostTests : Play
 	}
 
 	[Fact]
-	public void J11_her_gaze_scores_close_calls_and_staring_too_long_is_game_over()
+	public void Her_gaze_scores_close_calls_and_staring_too_long_is_game_over()
 	{
 		Level l = Meet(false, 6);
 		SeeMyrtle see = Camera.main.GetComponent<SeeMyrtle>();

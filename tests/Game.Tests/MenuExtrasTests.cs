@@ -5,7 +5,7 @@ using Xunit;
 public class MenuExtrasTests : Play
 {
 	[Fact]
-	public void J03_links_hover_level_list_volume_fullscreen_and_jukebox()
+	public void Links_hover_level_list_volume_fullscreen_and_jukebox()
 	{
 		DonationButton donate = Make("Donate", typeof(UnityEngine.UI.Text)).AddComponent<DonationButton>();
 		donate.onColor = new Color32(255, 0, 0, 255);

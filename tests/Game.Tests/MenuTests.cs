@@ -7,7 +7,7 @@ public class MenuTests : Play
 	MenuButtons Menu => Camera.main.GetComponent<MenuButtons>();
 
 	[Fact]
-	public void J01_menu_draws_its_buttons_and_timed_mode_loads_scene_1()
+	public void Menu_draws_its_buttons_and_timed_mode_loads_scene_1()
 	{
 		Host.Load("menu");
 		Host.Step(2);

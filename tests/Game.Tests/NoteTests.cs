@@ -11,7 +11,7 @@ public class NoteTests : Play
 	}
 
 	[Fact]
-	public void J07_a_note_opens_freezes_the_player_turns_its_page_and_closes_then_triggers()
+	public void A_note_opens_freezes_the_player_turns_its_page_and_closes_then_triggers()
 	{
 		Level l = Level.Build(false);
 		l.myrtle.SetActive(false);

@@ -6,7 +6,7 @@ public class PauseTests : Play
 	[Theory]
 	[InlineData(false)]
 	[InlineData(true)]
-	public void J04_tab_freezes_the_game_and_continue_resumes_it(bool story)
+	public void Tab_freezes_the_game_and_continue_resumes_it(bool story)
 	{
 		scenes["level"] = () => Level.Build(story);
 		Host.Load("level");

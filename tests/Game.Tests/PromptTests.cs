@@ -4,7 +4,7 @@ using Xunit;
 public class PromptTests : Play
 {
 	[Fact]
-	public void J08_walking_into_a_barrier_shows_its_message_and_continue_lets_the_player_go_on()
+	public void Walking_into_a_barrier_shows_its_message_and_continue_lets_the_player_go_on()
 	{
 		Level l = Level.Build(false);
 		Barrier barrier = Zone("Barrier", new Vector3(0, 1, 4)).AddComponent<Barrier>();

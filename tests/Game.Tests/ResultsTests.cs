@@ -27,7 +27,7 @@ public class ResultsTests : Play
 	}
 
 	[Fact]
-	public void J14_escaping_counts_up_the_score_and_a_verified_user_submits_it()
+	public void Escaping_counts_up_the_score_and_a_verified_user_submits_it()
 	{
 		ScoreServer.AddUser("linda", "t0ken");
 		Escape(false);

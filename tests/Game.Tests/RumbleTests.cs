@@ -5,7 +5,7 @@ using Xunit;
 public class RumbleTests : Play
 {
 	[Fact]
-	public void J19_the_pad_gets_the_motor_values_while_vibration_is_on_and_none_when_off()
+	public void The_pad_gets_the_motor_values_while_vibration_is_on_and_none_when_off()
 	{
 		PlayerPrefs.SetInt("Vibration", 1);
 		Level l = Level.Build(true);

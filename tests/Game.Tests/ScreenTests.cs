@@ -4,7 +4,7 @@ using Xunit;
 public class ScreenTests : Play
 {
 	[Fact]
-	public void J02_each_screen_plays_and_loads_its_next_level_and_space_skips()
+	public void Each_screen_plays_and_loads_its_next_level_and_space_skips()
 	{
 		scenes["attention"] = () => { GameObject g = Make("Attention", typeof(GUITexture)); g.AddComponent<AttentionScreen>().sceneToLoad = "loader"; };
 		scenes["loader"] = () => Make("Loader", typeof(BeginningLoader));

@@ -78,7 +78,7 @@ public class SullivanTests : Play
 	}
 
 	[Fact]
-	public void J16_leaving_the_v_room_he_chases_paced_by_distance_and_catches_the_player()
+	public void Leaving_the_v_room_he_chases_paced_by_distance_and_catches_the_player()
 	{
 		Level l = VRoom(10, 400);
 		Host.Step(2);

@@ -7,7 +7,7 @@ public class TouchTests : Play
 		new Touch { fingerId = id, phase = phase, position = new Vector2(x, y), deltaPosition = new Vector2(dx, dy) };
 
 	[Fact]
-	public void J06_the_stick_moves_a_drag_looks_and_the_jump_button_jumps()
+	public void The_stick_moves_a_drag_looks_and_the_jump_button_jumps()
 	{
 		GameObject player = new GameObject("Linda") { tag = "Player" };
 		player.transform.position = new Vector3(0, 1, 0);

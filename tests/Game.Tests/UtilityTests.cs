@@ -6,7 +6,7 @@ using Xunit;
 public class UtilityTests : Play
 {
 	[Fact]
-	public void J20_meshes_combine_hair_sways_texts_show_the_map_opens_and_space_saves_a_screenshot()
+	public void Meshes_combine_hair_sways_texts_show_the_map_opens_and_space_saves_a_screenshot()
 	{
 		GameObject wall = Make("Wall Pieces");
 		wall.transform.position = new Vector3(1, 0, 0);

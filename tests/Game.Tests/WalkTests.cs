@@ -4,7 +4,7 @@ using Xunit;
 public class WalkTests : Play
 {
 	[Fact]
-	public void J05_the_player_walks_runs_turns_and_steps_sound()
+	public void The_player_walks_runs_turns_and_steps_sound()
 	{
 		Level l = Level.Build(false);
 		Host.Step(2);
