@@ -1,12 +1,14 @@
+using UnityEngine;
+
 [System.Serializable]
-public class BackButton : UnityEngine.MonoBehaviour
+public class BackButton : MonoBehaviour
 {
     /// <summary>
     /// Clicking leaves the game-mode panel for the root menu and hides what the panel showed.
     /// </summary>
     public virtual void OnMouseDown()
     {
-        MenuButtons menu = (MenuButtons)UnityEngine.Camera.main.GetComponent(typeof(MenuButtons));
+        MenuButtons menu = (MenuButtons)Camera.main.GetComponent(typeof(MenuButtons));
         menu.selectMode = false;
         menu.showingData = false;
         menu.menu = true;

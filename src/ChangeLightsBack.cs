@@ -1,17 +1,19 @@
+using UnityEngine;
+
 /// <summary>
 /// Called with an int argument that is ignored, so either method can be wired to a message that
 /// passes a number.
 /// </summary>
 [System.Serializable]
-public class ChangeLightsBack : UnityEngine.MonoBehaviour
+public class ChangeLightsBack : MonoBehaviour
 {
-    public UnityEngine.Light flashlight;
-    public UnityEngine.GameObject blueLight;
-    public UnityEngine.GameObject player;
-    public UnityEngine.GameObject sullivan;
-    public UnityEngine.AudioSource chaseMusic;
-    public UnityEngine.AudioSource trainSounds;
-    public UnityEngine.AudioSource horrorSlam;
+    public Light flashlight;
+    public GameObject blueLight;
+    public GameObject player;
+    public GameObject sullivan;
+    public AudioSource chaseMusic;
+    public AudioSource trainSounds;
+    public AudioSource horrorSlam;
     public virtual void Start()
     {
     }
@@ -23,9 +25,9 @@ public class ChangeLightsBack : UnityEngine.MonoBehaviour
         blueLight.SetActive(false);
         // Effect components are looked up by name and set by reflection, so a renamed component or
         // property fails only at run time.
-        Boo.Lang.Runtime.RuntimeServices.SetProperty(UnityEngine.Camera.main.GetComponent("MotionBlur"), "blurAmount", 0.7f);
-        Boo.Lang.Runtime.RuntimeServices.SetProperty(UnityEngine.Camera.main.GetComponent("NoiseAndGrain"), "generalIntensity", 8);
-        Boo.Lang.Runtime.RuntimeServices.SetProperty(UnityEngine.Camera.main.GetComponent("ColorCorrectionCurves"), "saturation", 0);
+        Boo.Lang.Runtime.RuntimeServices.SetProperty(Camera.main.GetComponent("MotionBlur"), "blurAmount", 0.7f);
+        Boo.Lang.Runtime.RuntimeServices.SetProperty(Camera.main.GetComponent("NoiseAndGrain"), "generalIntensity", 8);
+        Boo.Lang.Runtime.RuntimeServices.SetProperty(Camera.main.GetComponent("ColorCorrectionCurves"), "saturation", 0);
         this.flashlight.range = 36;
         chaseMusic.Play();
         trainSounds.Play();

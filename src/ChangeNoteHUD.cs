@@ -1,8 +1,10 @@
+using UnityEngine;
+
 [System.Serializable]
-public class ChangeNoteHUD : UnityEngine.MonoBehaviour
+public class ChangeNoteHUD : MonoBehaviour
 {
-    public UnityEngine.GUITexture HUD1;
-    public UnityEngine.GUITexture HUD2;
+    public GUITexture HUD1;
+    public GUITexture HUD2;
     public string noteScriptName;
     public virtual void Start()
     {

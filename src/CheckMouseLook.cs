@@ -1,11 +1,13 @@
+using UnityEngine;
+
 /// <summary>
 /// Each frame this copies the main camera's look state onto this object's own look component, so
 /// the two always match.
 /// </summary>
 [System.Serializable]
-public class CheckMouseLook : UnityEngine.MonoBehaviour
+public class CheckMouseLook : MonoBehaviour
 {
-    public UnityEngine.GameObject mainCam;
+    public GameObject mainCam;
     public virtual void Start()
     {
     }

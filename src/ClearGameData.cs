@@ -1,9 +1,11 @@
+using UnityEngine;
+
 [System.Serializable]
-public class ClearGameData : UnityEngine.MonoBehaviour
+public class ClearGameData : MonoBehaviour
 {
-    public UnityEngine.AudioClip clickSound;
-    public UnityEngine.GUIText checkpointText;
-    public UnityEngine.GUIText scoreText;
+    public AudioClip clickSound;
+    public GUIText checkpointText;
+    public GUIText scoreText;
     public virtual void Start()
     {
     }
@@ -15,11 +17,11 @@ public class ClearGameData : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void OnMouseDown()
     {
-        ((UnityEngine.GUIText)(checkpointText)).enabled = false;
-        ((UnityEngine.GUIText)(scoreText)).enabled = false;
-        ((MenuButtons)(UnityEngine.Camera.main.GetComponent(typeof(MenuButtons)))).selectMode = false;
-        ((MenuButtons)(UnityEngine.Camera.main.GetComponent(typeof(MenuButtons)))).areYouSure = true;
-        ((MenuButtons)(UnityEngine.Camera.main.GetComponent(typeof(MenuButtons)))).showingData = false;
+        ((GUIText)(checkpointText)).enabled = false;
+        ((GUIText)(scoreText)).enabled = false;
+        ((MenuButtons)(Camera.main.GetComponent(typeof(MenuButtons)))).selectMode = false;
+        ((MenuButtons)(Camera.main.GetComponent(typeof(MenuButtons)))).areYouSure = true;
+        ((MenuButtons)(Camera.main.GetComponent(typeof(MenuButtons)))).showingData = false;
     }
     public virtual void Main()
     {

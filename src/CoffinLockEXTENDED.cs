@@ -15,41 +15,41 @@ using UnityEngine.Serialization;
 /// talking2 and bangTime flags.
 /// </summary>
 [System.Serializable]
-public class CoffinLockEXTENDED : UnityEngine.MonoBehaviour
+public class CoffinLockEXTENDED : MonoBehaviour
 {
-	public UnityEngine.Transform player;
+	public Transform player;
 	public bool collided;
 	public string theMessage;
-	public UnityEngine.GUIStyle messageStyle;
-	public UnityEngine.GameObject lockedDoor;
+	public GUIStyle messageStyle;
+	public GameObject lockedDoor;
 	public bool enter;
-	public UnityEngine.GameObject myrtleTrigger;
-	public UnityEngine.AudioClip lockSound;
-	public UnityEngine.GameObject otherDoor1;
-	public UnityEngine.GameObject otherDoor2;
-	public UnityEngine.GameObject otherDoor3;
-	public UnityEngine.GameObject otherDoor4;
+	public GameObject myrtleTrigger;
+	public AudioClip lockSound;
+	public GameObject otherDoor1;
+	public GameObject otherDoor2;
+	public GameObject otherDoor3;
+	public GameObject otherDoor4;
 	public bool talking2;
-	public UnityEngine.GameObject coffinLid;
-	public UnityEngine.GameObject tension;
-	public UnityEngine.GameObject coffinBang;
+	public GameObject coffinLid;
+	public GameObject tension;
+	public GameObject coffinBang;
 	public bool doneTalking1;
-	public UnityEngine.Quaternion target = UnityEngine.Quaternion.Euler(366f, 90f, -90f);
-	public UnityEngine.Transform myrtlePos;
-	public UnityEngine.GameObject otherTrigger;
-	public UnityEngine.GameObject chaseMusic;
-	public UnityEngine.GameObject coffinScream;
-	public UnityEngine.GameObject coffinShuffle;
-	public UnityEngine.GameObject exitZone;
-	public UnityEngine.GameObject hallCollider;
+	public Quaternion target = Quaternion.Euler(366f, 90f, -90f);
+	public Transform myrtlePos;
+	public GameObject otherTrigger;
+	public GameObject chaseMusic;
+	public GameObject coffinScream;
+	public GameObject coffinShuffle;
+	public GameObject exitZone;
+	public GameObject hallCollider;
 	public bool bangTime;
-	public UnityEngine.GameObject secretNote;
-	public UnityEngine.GUISkin mainSkin;
-	public UnityEngine.GameObject keyObj;
-	public UnityEngine.AudioClip takeKeySound;
-	public UnityEngine.GameObject flashlight;
-	public UnityEngine.GameObject milesNote;
-	public UnityEngine.GameObject vRoomLockObj;
+	public GameObject secretNote;
+	public GUISkin mainSkin;
+	public GameObject keyObj;
+	public AudioClip takeKeySound;
+	public GameObject flashlight;
+	public GameObject milesNote;
+	public GameObject vRoomLockObj;
 	
 	/// <summary>
 	/// Set a short moment after the A press that opened the prompt, so the same press cannot also
@@ -64,33 +64,33 @@ public class CoffinLockEXTENDED : UnityEngine.MonoBehaviour
 	public virtual void Update ()
 	{
 		//"Lock it" GUI delay
-		if (this.collided && this.pressedA && !this.talking2 && UnityEngine.Input.GetButtonDown("360_AButton")) {
+		if (this.collided && this.pressedA && !this.talking2 && Input.GetButtonDown("360_AButton")) {
 			this.StartCoroutine(Delay1());
 		}
 		//"Open coffin and take key" GUI delay
-		if (this.talking2 && UnityEngine.Input.GetButtonDown("360_AButton")) this.StartCoroutine(Delay2());
+		if (this.talking2 && Input.GetButtonDown("360_AButton")) this.StartCoroutine(Delay2());
 		// Player input stays disabled for every frame while bangTime is set. This overrides
 		// anything else that re-enables it, until CoffinShake clears the flag.
 		if (this.bangTime) {
-			((MouseLook)UnityEngine.Camera.main.GetComponent(typeof(MouseLook))).enabled = false;
+			((MouseLook)Camera.main.GetComponent(typeof(MouseLook))).enabled = false;
 			((MouseLook)this.player.GetComponent(typeof(MouseLook))).enabled = false;
-			((CameraBob1)UnityEngine.Camera.main.GetComponent(typeof(CameraBob1))).enabled = false;
+			((CameraBob1)Camera.main.GetComponent(typeof(CameraBob1))).enabled = false;
 			((LindaControls1)this.player.GetComponent(typeof(LindaControls1))).canControl = false;
-			((UnityEngine.AudioSource)this.player.GetComponent(typeof(UnityEngine.AudioSource))).mute = true;
+			((AudioSource)this.player.GetComponent(typeof(AudioSource))).mute = true;
 		}
 		
 		// Mouse path into the lock prompt. It needs the player inside the trigger, no prompt
 		// already showing, the coffin not yet locked and the game not paused. The cursor is freed
 		// so the GUI button can be clicked.
-		if (this.enter && UnityEngine.Input.GetMouseButtonDown(0) && !this.collided && !this.talking2 && !this.doneTalking1 && !((PauseMenuEXTENDED)this.player.GetComponent(typeof(PauseMenuEXTENDED))).paused) {
+		if (this.enter && Input.GetMouseButtonDown(0) && !this.collided && !this.talking2 && !this.doneTalking1 && !((PauseMenuEXTENDED)this.player.GetComponent(typeof(PauseMenuEXTENDED))).paused) {
 			this.collided = true;
-			UnityEngine.Cursor.visible = true;
-			UnityEngine.Screen.lockCursor = false;
+			Cursor.visible = true;
+			Screen.lockCursor = false;
 			((PauseMenuEXTENDED)this.player.GetComponent(typeof(PauseMenuEXTENDED))).canPause = false;
 		}
 		// Controller path into the same prompt. The cursor stays locked here, and pressedA is only
 		// armed after PressedADelay.
-		if (this.enter && UnityEngine.Input.GetButtonDown("360_AButton") && !this.collided && !this.talking2 && !this.doneTalking1 && !((PauseMenuEXTENDED)this.player.GetComponent(typeof(PauseMenuEXTENDED))).paused && !this.pressedA) {
+		if (this.enter && Input.GetButtonDown("360_AButton") && !this.collided && !this.talking2 && !this.doneTalking1 && !((PauseMenuEXTENDED)this.player.GetComponent(typeof(PauseMenuEXTENDED))).paused && !this.pressedA) {
 			this.collided = true;
 			this.StartCoroutine(this.PressedADelay());
 			((PauseMenuEXTENDED)this.player.GetComponent(typeof(PauseMenuEXTENDED))).canPause = false;
@@ -100,14 +100,14 @@ public class CoffinLockEXTENDED : UnityEngine.MonoBehaviour
 	/// <summary>
 	/// Only the Player tag counts, so other colliders cannot arm or disarm the prompt.
 	/// </summary>
-	public virtual void OnTriggerEnter (UnityEngine.Collider other)
+	public virtual void OnTriggerEnter (Collider other)
 	{
 		if (other.CompareTag("Player")) {
 			this.enter = true;
 		}
 	}
 	
-	public virtual void OnTriggerExit (UnityEngine.Collider other)
+	public virtual void OnTriggerExit (Collider other)
 	{
 		if (other.CompareTag("Player")) {
 			this.enter = false;
@@ -120,45 +120,45 @@ public class CoffinLockEXTENDED : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual void OnGUI ()
 	{
-		UnityEngine.GUI.skin = this.mainSkin;
-		UnityEngine.GUIStyle boxStyle = "box";
+		GUI.skin = this.mainSkin;
+		GUIStyle boxStyle = "box";
 		if (this.collided) {
-			((MouseLook)UnityEngine.Camera.main.GetComponent(typeof(MouseLook))).enabled = false;
+			((MouseLook)Camera.main.GetComponent(typeof(MouseLook))).enabled = false;
 			((MouseLook)this.player.GetComponent(typeof(MouseLook))).enabled = false;
-			((CameraBob1)UnityEngine.Camera.main.GetComponent(typeof(CameraBob1))).enabled = false;
+			((CameraBob1)Camera.main.GetComponent(typeof(CameraBob1))).enabled = false;
 			((LindaControls1)this.player.GetComponent(typeof(LindaControls1))).canControl = false;
-			((UnityEngine.AudioSource)this.player.GetComponent(typeof(UnityEngine.AudioSource))).mute = true;
+			((AudioSource)this.player.GetComponent(typeof(AudioSource))).mute = true;
 			// The box is 600 by 200, centred horizontally, with its top 240 pixels above the
 			// screen bottom. On 1920x1080 that gives x 660, y 840.
-			UnityEngine.GUILayout.BeginArea(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - 300, UnityEngine.Screen.height / 1 - 240, 600f, 200f), boxStyle);
-			UnityEngine.GUILayout.BeginVertical();
-			UnityEngine.GUILayout.FlexibleSpace();
-			UnityEngine.GUILayout.Label(("...Is she in there...? I should probably do what\nthe note said... I need to lock this thing."), this.messageStyle);
+			GUILayout.BeginArea(new Rect(Screen.width / 2 - 300, Screen.height / 1 - 240, 600f, 200f), boxStyle);
+			GUILayout.BeginVertical();
+			GUILayout.FlexibleSpace();
+			GUILayout.Label(("...Is she in there...? I should probably do what\nthe note said... I need to lock this thing."), this.messageStyle);
 			// The button and the A press both start Delay1. A double trigger within its 0.04 s
 			// wait could start it twice.
-			if (UnityEngine.GUILayout.Button("Lock It")) {
+			if (GUILayout.Button("Lock It")) {
 				this.StartCoroutine(this.Delay1());
 			}
-			UnityEngine.GUILayout.FlexibleSpace();
-			UnityEngine.GUILayout.EndVertical();
-			UnityEngine.GUILayout.EndArea();
+			GUILayout.FlexibleSpace();
+			GUILayout.EndVertical();
+			GUILayout.EndArea();
 		}
 		if (this.talking2) {
-			((MouseLook)UnityEngine.Camera.main.GetComponent(typeof(MouseLook))).enabled = false;
+			((MouseLook)Camera.main.GetComponent(typeof(MouseLook))).enabled = false;
 			((MouseLook)this.player.GetComponent(typeof(MouseLook))).enabled = false;
-			((CameraBob1)UnityEngine.Camera.main.GetComponent(typeof(CameraBob1))).enabled = false;
+			((CameraBob1)Camera.main.GetComponent(typeof(CameraBob1))).enabled = false;
 			((LindaControls1)this.player.GetComponent(typeof(LindaControls1))).canControl = false;
-			((UnityEngine.AudioSource)this.player.GetComponent(typeof(UnityEngine.AudioSource))).mute = true;
-			UnityEngine.GUILayout.BeginArea(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - 300, UnityEngine.Screen.height / 1 - 240, 600f, 200f), boxStyle);
-			UnityEngine.GUILayout.BeginVertical();
-			UnityEngine.GUILayout.FlexibleSpace();
-			UnityEngine.GUILayout.Label(("A silver key fell from inside the coffin. \nIt\'s labeled \'V. Room 1\'."), this.messageStyle);
-			if (UnityEngine.GUILayout.Button("Take It")) {
+			((AudioSource)this.player.GetComponent(typeof(AudioSource))).mute = true;
+			GUILayout.BeginArea(new Rect(Screen.width / 2 - 300, Screen.height / 1 - 240, 600f, 200f), boxStyle);
+			GUILayout.BeginVertical();
+			GUILayout.FlexibleSpace();
+			GUILayout.Label(("A silver key fell from inside the coffin. \nIt\'s labeled \'V. Room 1\'."), this.messageStyle);
+			if (GUILayout.Button("Take It")) {
 				this.StartCoroutine(this.Delay2());
 			}
-			UnityEngine.GUILayout.FlexibleSpace();
-			UnityEngine.GUILayout.EndVertical();
-			UnityEngine.GUILayout.EndArea();
+			GUILayout.FlexibleSpace();
+			GUILayout.EndVertical();
+			GUILayout.EndArea();
 		}
 	}
 	
@@ -168,28 +168,28 @@ public class CoffinLockEXTENDED : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator CoffinShake ()
 	{
-		yield return new UnityEngine.WaitForSeconds(0.4f);
+		yield return new WaitForSeconds(0.4f);
 		((OpenableDoorEXTENDED)this.otherDoor1.GetComponent(typeof(OpenableDoorEXTENDED))).open = false;
-		yield return new UnityEngine.WaitForSeconds(1f);
+		yield return new WaitForSeconds(1f);
 		((OpenableDoorEXTENDED)this.otherDoor1.GetComponent(typeof(OpenableDoorEXTENDED))).enabled = false;
 		((RammableDoor2EXTENDED)this.otherDoor1.GetComponent(typeof(RammableDoor2EXTENDED))).enabled = true;
-		((UnityEngine.AudioSource)this.coffinShuffle.GetComponent(typeof(UnityEngine.AudioSource))).Play();
-		yield return new UnityEngine.WaitForSeconds(2f);
+		((AudioSource)this.coffinShuffle.GetComponent(typeof(AudioSource))).Play();
+		yield return new WaitForSeconds(2f);
 		this.StartCoroutine(this.Banging());
-		((UnityEngine.AudioSource)this.coffinScream.GetComponent(typeof(UnityEngine.AudioSource))).Play();
-		yield return new UnityEngine.WaitForSeconds(0.2f);
-		((UnityEngine.AudioSource)this.tension.GetComponent(typeof(UnityEngine.AudioSource))).Play();
-		yield return new UnityEngine.WaitForSeconds(1f);
+		((AudioSource)this.coffinScream.GetComponent(typeof(AudioSource))).Play();
+		yield return new WaitForSeconds(0.2f);
+		((AudioSource)this.tension.GetComponent(typeof(AudioSource))).Play();
+		yield return new WaitForSeconds(1f);
 		// bangTime must be cleared before controls are re-enabled. Otherwise Update would turn
 		// them off again on the next frame.
 		this.bangTime = false;
-		UnityEngine.Cursor.visible = false;
-		UnityEngine.Screen.lockCursor = true;
-		((MouseLook)UnityEngine.Camera.main.GetComponent(typeof(MouseLook))).enabled = true;
+		Cursor.visible = false;
+		Screen.lockCursor = true;
+		((MouseLook)Camera.main.GetComponent(typeof(MouseLook))).enabled = true;
 		((MouseLook)this.player.GetComponent(typeof(MouseLook))).enabled = true;
-		((CameraBob1)UnityEngine.Camera.main.GetComponent(typeof(CameraBob1))).enabled = true;
+		((CameraBob1)Camera.main.GetComponent(typeof(CameraBob1))).enabled = true;
 		((LindaControls1)this.player.GetComponent(typeof(LindaControls1))).canControl = true;
-		((UnityEngine.AudioSource)this.player.GetComponent(typeof(UnityEngine.AudioSource))).mute = false;
+		((AudioSource)this.player.GetComponent(typeof(AudioSource))).mute = false;
 		((ThisDoorEXTENDED)this.otherDoor2.GetComponent(typeof(ThisDoorEXTENDED))).enabled = false;
 		((LockedDoor1EXTENDED)this.otherDoor2.GetComponent(typeof(LockedDoor1EXTENDED))).enabled = false;
 		((OpenableDoorEXTENDED)this.otherDoor2.GetComponent(typeof(OpenableDoorEXTENDED))).enabled = true;
@@ -207,10 +207,10 @@ public class CoffinLockEXTENDED : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator KeyDelay ()
 	{
-		yield return new UnityEngine.WaitForSeconds(0.3f);
+		yield return new WaitForSeconds(0.3f);
 		this.keyObj.SetActive(true);
-		((UnityEngine.Animation)this.keyObj.GetComponent(typeof(UnityEngine.Animation))).Play("key_fall");
-		yield return new UnityEngine.WaitForSeconds(1.4f);
+		((Animation)this.keyObj.GetComponent(typeof(Animation))).Play("key_fall");
+		yield return new WaitForSeconds(1.4f);
 		this.talking2 = true;
 	}
 	
@@ -220,50 +220,50 @@ public class CoffinLockEXTENDED : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator Banging ()
 	{
-		((UnityEngine.Animation)this.coffinLid.GetComponent(typeof(UnityEngine.Animation))).Play("bang");
-		((UnityEngine.AudioSource)this.coffinBang.GetComponent(typeof(UnityEngine.AudioSource))).Play();
-		yield return new UnityEngine.WaitForSeconds(1.4f);
-		((UnityEngine.Animation)this.coffinLid.GetComponent(typeof(UnityEngine.Animation))).Play("bang");
-		((UnityEngine.AudioSource)this.coffinBang.GetComponent(typeof(UnityEngine.AudioSource))).Play();
+		((Animation)this.coffinLid.GetComponent(typeof(Animation))).Play("bang");
+		((AudioSource)this.coffinBang.GetComponent(typeof(AudioSource))).Play();
+		yield return new WaitForSeconds(1.4f);
+		((Animation)this.coffinLid.GetComponent(typeof(Animation))).Play("bang");
+		((AudioSource)this.coffinBang.GetComponent(typeof(AudioSource))).Play();
 		((PauseMenuEXTENDED)this.player.GetComponent(typeof(PauseMenuEXTENDED))).canPause = true;
-		yield return new UnityEngine.WaitForSeconds(1.4f);
-		((UnityEngine.Animation)this.coffinLid.GetComponent(typeof(UnityEngine.Animation))).Play("bang");
-		((UnityEngine.AudioSource)this.coffinBang.GetComponent(typeof(UnityEngine.AudioSource))).Play();
-		yield return new UnityEngine.WaitForSeconds(1.4f);
-		((UnityEngine.Animation)this.coffinLid.GetComponent(typeof(UnityEngine.Animation))).Play("bang");
-		((UnityEngine.AudioSource)this.coffinBang.GetComponent(typeof(UnityEngine.AudioSource))).Play();
-		yield return new UnityEngine.WaitForSeconds(1.4f);
-		((UnityEngine.Animation)this.coffinLid.GetComponent(typeof(UnityEngine.Animation))).Play("bang");
-		((UnityEngine.AudioSource)this.coffinBang.GetComponent(typeof(UnityEngine.AudioSource))).Play();
-		yield return new UnityEngine.WaitForSeconds(1.4f);
-		((UnityEngine.Animation)this.coffinLid.GetComponent(typeof(UnityEngine.Animation))).Play("bang");
-		((UnityEngine.AudioSource)this.coffinBang.GetComponent(typeof(UnityEngine.AudioSource))).Play();
-		yield return new UnityEngine.WaitForSeconds(1.4f);
-		((UnityEngine.Animation)this.coffinLid.GetComponent(typeof(UnityEngine.Animation))).Play("bang");
-		((UnityEngine.AudioSource)this.coffinBang.GetComponent(typeof(UnityEngine.AudioSource))).Play();
+		yield return new WaitForSeconds(1.4f);
+		((Animation)this.coffinLid.GetComponent(typeof(Animation))).Play("bang");
+		((AudioSource)this.coffinBang.GetComponent(typeof(AudioSource))).Play();
+		yield return new WaitForSeconds(1.4f);
+		((Animation)this.coffinLid.GetComponent(typeof(Animation))).Play("bang");
+		((AudioSource)this.coffinBang.GetComponent(typeof(AudioSource))).Play();
+		yield return new WaitForSeconds(1.4f);
+		((Animation)this.coffinLid.GetComponent(typeof(Animation))).Play("bang");
+		((AudioSource)this.coffinBang.GetComponent(typeof(AudioSource))).Play();
+		yield return new WaitForSeconds(1.4f);
+		((Animation)this.coffinLid.GetComponent(typeof(Animation))).Play("bang");
+		((AudioSource)this.coffinBang.GetComponent(typeof(AudioSource))).Play();
+		yield return new WaitForSeconds(1.4f);
+		((Animation)this.coffinLid.GetComponent(typeof(Animation))).Play("bang");
+		((AudioSource)this.coffinBang.GetComponent(typeof(AudioSource))).Play();
 		// This runs once, not every frame. The lid moves only deltaTime*16 of the way toward
 		// target, for example about 0.27 at 60 fps, rather than the whole way.
-		this.coffinLid.transform.rotation = UnityEngine.Quaternion.Lerp(this.coffinLid.transform.rotation, this.target, UnityEngine.Time.deltaTime * 16);
+		this.coffinLid.transform.rotation = Quaternion.Lerp(this.coffinLid.transform.rotation, this.target, Time.deltaTime * 16);
 		// The trigger is moved into place before it is activated, so it never appears at its old
 		// position.
 		this.otherTrigger.transform.position = this.myrtlePos.transform.position;
 		this.otherTrigger.SetActive(true);
 		((MyrtleEXTENDED)this.otherTrigger.GetComponent(typeof(MyrtleEXTENDED))).screamTime = true;
-		yield return new UnityEngine.WaitForSeconds(0.1f);
+		yield return new WaitForSeconds(0.1f);
 		((ActivateFlickerEXTENDED)this.flashlight.GetComponent(typeof(ActivateFlickerEXTENDED))).flicker = true;
 		((MyrtleEXTENDED)this.otherTrigger.GetComponent(typeof(MyrtleEXTENDED))).enabled = false;
-		((SeeMyrtleEXTENDED)UnityEngine.Camera.main.GetComponent(typeof(SeeMyrtleEXTENDED))).finalChase = true;
-		((SeeMyrtleEXTENDED)UnityEngine.Camera.main.GetComponent(typeof(SeeMyrtleEXTENDED))).closeDist = 2;
+		((SeeMyrtleEXTENDED)Camera.main.GetComponent(typeof(SeeMyrtleEXTENDED))).finalChase = true;
+		((SeeMyrtleEXTENDED)Camera.main.GetComponent(typeof(SeeMyrtleEXTENDED))).closeDist = 2;
 		((AIPath)this.otherTrigger.GetComponent(typeof(AIPath))).enabled = true;
 		((AIPath)this.otherTrigger.GetComponent(typeof(AIPath))).speed = 2.8f;
-		((UnityEngine.Animation)this.otherTrigger.GetComponent(typeof(UnityEngine.Animation)))["jillison_walk"].speed = 2f;
+		((Animation)this.otherTrigger.GetComponent(typeof(Animation)))["jillison_walk"].speed = 2f;
 		((MyrtleSpawnEXTENDED)this.otherTrigger.GetComponent(typeof(MyrtleSpawnEXTENDED))).canKill = true;
-		((UnityEngine.AudioSource)this.tension.GetComponent(typeof(UnityEngine.AudioSource))).Stop();
-		((UnityEngine.AudioSource)this.chaseMusic.GetComponent(typeof(UnityEngine.AudioSource))).Play();
+		((AudioSource)this.tension.GetComponent(typeof(AudioSource))).Stop();
+		((AudioSource)this.chaseMusic.GetComponent(typeof(AudioSource))).Play();
 		((WinGameEXTENDED)this.exitZone.GetComponent(typeof(WinGameEXTENDED))).canWin = true;
 		((FinalChaseEXTENDED)this.otherTrigger.GetComponent(typeof(FinalChaseEXTENDED))).canCount = true;
 		this.hallCollider.SetActive(true);
-		yield return new UnityEngine.WaitForSeconds(6f);
+		yield return new WaitForSeconds(6f);
 		((MyrtleEXTENDED)this.otherTrigger.GetComponent(typeof(MyrtleEXTENDED))).speakTime = true;
 	}
 	
@@ -273,10 +273,10 @@ public class CoffinLockEXTENDED : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator Delay1 ()
 	{
-		yield return new UnityEngine.WaitForSeconds(0.04f);
+		yield return new WaitForSeconds(0.04f);
 		this.collided = false;
 		this.doneTalking1 = true;
-		((UnityEngine.AudioSource)GetComponent(typeof(UnityEngine.AudioSource))).PlayOneShot(this.lockSound);
+		((AudioSource)GetComponent(typeof(AudioSource))).PlayOneShot(this.lockSound);
 		this.myrtleTrigger.SetActive(true);
 		this.StartCoroutine(this.KeyDelay());
 		this.secretNote.SetActive(false);
@@ -288,8 +288,8 @@ public class CoffinLockEXTENDED : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator Delay2 ()
 	{
-		yield return new UnityEngine.WaitForSeconds(0.04f);
-		((UnityEngine.AudioSource)GetComponent(typeof(UnityEngine.AudioSource))).PlayOneShot(this.takeKeySound);
+		yield return new WaitForSeconds(0.04f);
+		((AudioSource)GetComponent(typeof(AudioSource))).PlayOneShot(this.takeKeySound);
 		this.keyObj.SetActive(false);
 		this.talking2 = false;
 		this.StartCoroutine(this.CoffinShake());
@@ -301,7 +301,7 @@ public class CoffinLockEXTENDED : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator PressedADelay ()
 	{
-		yield return new UnityEngine.WaitForSeconds(0.06f);
+		yield return new WaitForSeconds(0.06f);
 		this.pressedA = true;
 	}
 	

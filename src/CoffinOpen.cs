@@ -8,17 +8,17 @@ using UnityEngine.Serialization;
 #pragma warning disable 414
 
 [System.Serializable]
-public class CoffinOpen : UnityEngine.MonoBehaviour
+public class CoffinOpen : MonoBehaviour
 {
 	/// <summary>
 	/// Snaps the lid open the moment the player enters, with no animation.
 	/// </summary>
-	public UnityEngine.Transform coffinLid;
+	public Transform coffinLid;
 	/// <summary>
 	/// Same Euler target as in CoffinLockEXTENDED. An X of 366 equals 6 degrees.
 	/// </summary>
-	public UnityEngine.Quaternion target = UnityEngine.Quaternion.Euler(366f, 90f, -90f);
-	public UnityEngine.GameObject coffinKey;
+	public Quaternion target = Quaternion.Euler(366f, 90f, -90f);
+	public GameObject coffinKey;
 	
 	public virtual void Start ()
 	{
@@ -28,7 +28,7 @@ public class CoffinOpen : UnityEngine.MonoBehaviour
 	{
 	}
 	
-	public virtual void OnTriggerEnter (UnityEngine.Collider other)
+	public virtual void OnTriggerEnter (Collider other)
 	{
 		if (other.CompareTag("Player")) {
 			this.coffinLid.transform.rotation = this.target;

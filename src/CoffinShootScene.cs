@@ -14,11 +14,11 @@ using UnityEngine.Serialization;
 /// whole GameObject.
 /// </summary>
 [System.Serializable]
-public class CoffinShootScene : UnityEngine.MonoBehaviour
+public class CoffinShootScene : MonoBehaviour
 {
-	public UnityEngine.GameObject blueLight;
-	public UnityEngine.Light flashlight;
-	public UnityEngine.GameObject coffin;
+	public GameObject blueLight;
+	public Light flashlight;
+	public GameObject coffin;
 	private bool done;
 
 	public virtual void Start ()
@@ -29,7 +29,7 @@ public class CoffinShootScene : UnityEngine.MonoBehaviour
 	{
 	}
 	
-	public virtual IEnumerator OnTriggerEnter (UnityEngine.Collider other)
+	public virtual IEnumerator OnTriggerEnter (Collider other)
 	{
 		if (other.CompareTag("Player") && !this.done) {
 			// Set before the first yield, so that re-entering during the wait does not replay the
@@ -38,12 +38,12 @@ public class CoffinShootScene : UnityEngine.MonoBehaviour
 			this.flashlight.range = 0f;
 			// The image effects are looked up by name and set by reflection. If a component is
 			// missing from the main camera, this fails at runtime rather than at compile time.
-			Boo.Lang.Runtime.RuntimeServices.SetProperty(UnityEngine.Camera.main.GetComponent("NoiseAndGrain"), "generalIntensity", 6);
-			Boo.Lang.Runtime.RuntimeServices.SetProperty(UnityEngine.Camera.main.GetComponent("ColorCorrectionCurves"), "saturation", 1.6f);
+			Boo.Lang.Runtime.RuntimeServices.SetProperty(Camera.main.GetComponent("NoiseAndGrain"), "generalIntensity", 6);
+			Boo.Lang.Runtime.RuntimeServices.SetProperty(Camera.main.GetComponent("ColorCorrectionCurves"), "saturation", 1.6f);
 			this.blueLight.SetActive(true);
-			yield return new UnityEngine.WaitForSeconds(1f);
-			Boo.Lang.Runtime.RuntimeServices.SetProperty(UnityEngine.Camera.main.GetComponent("MotionBlur"), "enabled", true);
-			Boo.Lang.Runtime.RuntimeServices.SetProperty(UnityEngine.Camera.main.GetComponent("MotionBlur"), "blurAmount", 0.38f);
+			yield return new WaitForSeconds(1f);
+			Boo.Lang.Runtime.RuntimeServices.SetProperty(Camera.main.GetComponent("MotionBlur"), "enabled", true);
+			Boo.Lang.Runtime.RuntimeServices.SetProperty(Camera.main.GetComponent("MotionBlur"), "blurAmount", 0.38f);
 			// Destroying the whole GameObject, not just this component, also removes the trigger
 			// collider.
 			UnityEngine.Object.Destroy(gameObject);
@@ -52,6 +52,6 @@ public class CoffinShootScene : UnityEngine.MonoBehaviour
 	
 	public virtual void Main ()
 	{
-		((UnityEngine.Animation)this.coffin.GetComponent(typeof(UnityEngine.Animation)))["coffin_shoot"].speed = 0.96f;
+		((Animation)this.coffin.GetComponent(typeof(Animation)))["coffin_shoot"].speed = 0.96f;
 	}
 }

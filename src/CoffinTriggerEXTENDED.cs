@@ -12,14 +12,14 @@ using UnityEngine.Serialization;
 /// doors with these same three components.
 /// </summary>
 [System.Serializable]
-public class CoffinTriggerEXTENDED : UnityEngine.MonoBehaviour
+public class CoffinTriggerEXTENDED : MonoBehaviour
 {
-	public UnityEngine.GameObject otherTrigger;
-	public UnityEngine.GameObject otherTrigger2;
-	public UnityEngine.GameObject otherTrigger3;
-	public UnityEngine.GameObject otherTrigger4;
-	public UnityEngine.GameObject door1;
-	public UnityEngine.GameObject door2;
+	public GameObject otherTrigger;
+	public GameObject otherTrigger2;
+	public GameObject otherTrigger3;
+	public GameObject otherTrigger4;
+	public GameObject door1;
+	public GameObject door2;
 	
 	public virtual void Start ()
 	{
@@ -29,7 +29,7 @@ public class CoffinTriggerEXTENDED : UnityEngine.MonoBehaviour
 	{
 	}
 	
-	public virtual void OnTriggerEnter (UnityEngine.Collider other)
+	public virtual void OnTriggerEnter (Collider other)
 	{
 		if (other.CompareTag("Player")) {
 			this.otherTrigger.SetActive(true);

@@ -1,30 +1,32 @@
+using UnityEngine;
+
 [System.Serializable]
-public class PauseMenu : UnityEngine.MonoBehaviour
+public class PauseMenu : MonoBehaviour
 {
 	public bool paused;
 	/// <summary>
 	/// pausedGUI is optional, and every use of it checks it first.
 	/// </summary>
-	public UnityEngine.GUITexture pausedGUI;
+	public GUITexture pausedGUI;
 	public string gameName = "Your Game";
 	public bool beingChased;
 	public bool areYouSure;
 	public bool settings;
-	public UnityEngine.GameObject player;
-	public UnityEngine.GUISkin mainSkin;
+	public GameObject player;
+	public GUISkin mainSkin;
 	public bool canPause = true;
-	public UnityEngine.GameObject myrtle;
-	public UnityEngine.GameObject exitZone;
-	public UnityEngine.AudioClip clickSound;
-	public UnityEngine.GameObject kongObj;
+	public GameObject myrtle;
+	public GameObject exitZone;
+	public AudioClip clickSound;
+	public GameObject kongObj;
 	public bool fullscreenEnabled;
 	public bool changedScreen;
 	public bool howToPlay;
-	public UnityEngine.GUIStyle titleStyle3;
-	public UnityEngine.GUIStyle titleStyle4;
-	public UnityEngine.GUITexture backgroundScreen;
-	public UnityEngine.Cloth[] cloths;
-	public UnityEngine.GUIText pausedText;
+	public GUIStyle titleStyle3;
+	public GUIStyle titleStyle4;
+	public GUITexture backgroundScreen;
+	public Cloth[] cloths;
+	public GUIText pausedText;
 	public float displayVolume;
 	public int displayVolume2;
 	public float displayBrightness;
@@ -36,16 +38,16 @@ public class PauseMenu : UnityEngine.MonoBehaviour
 	public float brightnessSlider = 1.0F;
 	public float widthValue = 100.0F;
 	public float heightValue = 100.0F;
-	public UnityEngine.GameObject mainCam;
-	public UnityEngine.GameObject cheatObject;
-	public UnityEngine.GameObject settingsHolder;
+	public GameObject mainCam;
+	public GameObject cheatObject;
+	public GameObject settingsHolder;
 	public bool invertY;
 	public int sensitivityValue = 10;
 	public bool vibrationOn;
 	public bool changedVibration;
-	public UnityEngine.GameObject flashlight;
+	public GameObject flashlight;
 	public bool hasExited;
-	public System.Collections.Generic.List<UnityEngine.Transform> myList = new System.Collections.Generic.List<UnityEngine.Transform>();
+	public System.Collections.Generic.List<Transform> myList = new System.Collections.Generic.List<Transform>();
 
 	private bool changedInvertY;
 	private float prevRight1;
@@ -53,12 +55,12 @@ public class PauseMenu : UnityEngine.MonoBehaviour
 
 	public void Start()
 	{
-		UnityEngine.Cursor.visible = false;
-		UnityEngine.Screen.lockCursor = true;
-		settingsHolder = UnityEngine.GameObject.Find("Settings Holder");
+		Cursor.visible = false;
+		Screen.lockCursor = true;
+		settingsHolder = GameObject.Find("Settings Holder");
 		// The starting fullscreen state is copied into both flags and the SettingsHolder. This
 		// stops the settings screen from calling SetResolution again on first open.
-		if (UnityEngine.Screen.fullScreen == true && !fullscreenEnabled)
+		if (Screen.fullScreen == true && !fullscreenEnabled)
 		{
 			fullscreenEnabled = true;
 			changedScreen = true;
@@ -66,61 +68,61 @@ public class PauseMenu : UnityEngine.MonoBehaviour
 			if (settingsHolder != null)
 				((SettingsHolder)settingsHolder.GetComponent(typeof(SettingsHolder))).isFullscreen = true;
 		}
-		if (UnityEngine.PlayerPrefs.HasKey("Look Sensitivity") == true)
+		if (PlayerPrefs.HasKey("Look Sensitivity") == true)
 		{
 			// The saved value is a float but is truncated to an int. For example, 12.9 becomes 12.
-			sensitivityValue = (int)UnityEngine.PlayerPrefs.GetFloat("Look Sensitivity");
+			sensitivityValue = (int)PlayerPrefs.GetFloat("Look Sensitivity");
 		}
 		// A missing key or a stored 0 both fall back to 10, so look sensitivity is never 0. The
 		// key is always written here, which keeps the HasKey check in Unpause true.
-		if (UnityEngine.PlayerPrefs.GetFloat("Look Sensitivity") == 0 || !UnityEngine.PlayerPrefs.HasKey("Look Sensitivity"))
+		if (PlayerPrefs.GetFloat("Look Sensitivity") == 0 || !PlayerPrefs.HasKey("Look Sensitivity"))
 		{
-			UnityEngine.PlayerPrefs.SetFloat("Look Sensitivity", 10);
+			PlayerPrefs.SetFloat("Look Sensitivity", 10);
 			sensitivityValue = 10;
 		}
-		((MouseLook)UnityEngine.Camera.main.GetComponent(typeof(MouseLook))).sensitivityX = sensitivityValue;
-		((MouseLook)UnityEngine.Camera.main.GetComponent(typeof(MouseLook))).sensitivityY = sensitivityValue;
+		((MouseLook)Camera.main.GetComponent(typeof(MouseLook))).sensitivityX = sensitivityValue;
+		((MouseLook)Camera.main.GetComponent(typeof(MouseLook))).sensitivityY = sensitivityValue;
 		((MouseLook)player.GetComponent(typeof(MouseLook))).sensitivityX = sensitivityValue;
 		((MouseLook)player.GetComponent(typeof(MouseLook))).sensitivityY = sensitivityValue;
-		if (UnityEngine.PlayerPrefs.HasKey("Game Volume") == true)
+		if (PlayerPrefs.HasKey("Game Volume") == true)
 		{
-			hSliderValue = UnityEngine.PlayerPrefs.GetFloat("Game Volume");
+			hSliderValue = PlayerPrefs.GetFloat("Game Volume");
 		}
 		else
 		{
 			hSliderValue = 1;
 		}
-		if (UnityEngine.PlayerPrefs.HasKey("Brightness") == true)
+		if (PlayerPrefs.HasKey("Brightness") == true)
 		{
-			brightnessSlider = UnityEngine.PlayerPrefs.GetFloat("Brightness");
-			Boo.Lang.Runtime.RuntimeServices.SetProperty(UnityEngine.Camera.main.GetComponent("ScreenBrightness"), "brightness", brightnessSlider);
+			brightnessSlider = PlayerPrefs.GetFloat("Brightness");
+			Boo.Lang.Runtime.RuntimeServices.SetProperty(Camera.main.GetComponent("ScreenBrightness"), "brightness", brightnessSlider);
 		}
 		else
 		{
 			// The default brightness of 1 is saved, but the ScreenBrightness component is not set
 			// in this branch.
 			brightnessSlider = 1;
-			UnityEngine.PlayerPrefs.SetFloat("Brightness", 1);
+			PlayerPrefs.SetFloat("Brightness", 1);
 		}
-		UnityEngine.AudioListener.volume = hSliderValue;
+		AudioListener.volume = hSliderValue;
 		// GetInt returns 0 for a missing key, so without a saved value invert Y starts off.
-		if (UnityEngine.PlayerPrefs.GetInt("Invert Y") == 1)
+		if (PlayerPrefs.GetInt("Invert Y") == 1)
 		{
 			invertY = true;
-			Boo.Lang.Runtime.RuntimeServices.SetProperty(UnityEngine.Camera.main.GetComponent("MouseLook"), "invertY", true);
+			Boo.Lang.Runtime.RuntimeServices.SetProperty(Camera.main.GetComponent("MouseLook"), "invertY", true);
 		}
-		if (UnityEngine.PlayerPrefs.GetInt("Invert Y") == 0)
+		if (PlayerPrefs.GetInt("Invert Y") == 0)
 		{
 			invertY = false;
-			Boo.Lang.Runtime.RuntimeServices.SetProperty(UnityEngine.Camera.main.GetComponent("MouseLook"), "invertY", false);
+			Boo.Lang.Runtime.RuntimeServices.SetProperty(Camera.main.GetComponent("MouseLook"), "invertY", false);
 		}
 		// As with invert Y, a missing "Vibration" key reads as 0, so vibration starts off.
-		if (UnityEngine.PlayerPrefs.GetInt("Vibration") == 0)
+		if (PlayerPrefs.GetInt("Vibration") == 0)
 		{
 			vibrationOn = false;
 			Boo.Lang.Runtime.RuntimeServices.SetProperty(flashlight.GetComponent("XInputTestCS"), "vibrationOn", false);
 		}
-		if (UnityEngine.PlayerPrefs.GetInt("Vibration") == 1)
+		if (PlayerPrefs.GetInt("Vibration") == 1)
 		{
 			vibrationOn = true;
 			Boo.Lang.Runtime.RuntimeServices.SetProperty(flashlight.GetComponent("XInputTestCS"), "vibrationOn", true);
@@ -148,28 +150,28 @@ public class PauseMenu : UnityEngine.MonoBehaviour
 		// resumes play.
 		if (paused == true)
 		{
-			if (UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Tab) && areYouSure == true || UnityEngine.Input.GetButtonDown("360_Start") && areYouSure == true)
+			if (Input.GetKeyDown(KeyCode.Tab) && areYouSure == true || Input.GetButtonDown("360_Start") && areYouSure == true)
 			{
 				areYouSure = false;
 			}
-			else if (UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Tab) && settings == true || UnityEngine.Input.GetButtonDown("360_Start") && settings == true)
+			else if (Input.GetKeyDown(KeyCode.Tab) && settings == true || Input.GetButtonDown("360_Start") && settings == true)
 			{
 				settings = false;
 			}
-			else if (UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Tab) && howToPlay == true || UnityEngine.Input.GetButtonDown("360_Start") && howToPlay == true)
+			else if (Input.GetKeyDown(KeyCode.Tab) && howToPlay == true || Input.GetButtonDown("360_Start") && howToPlay == true)
 			{
 				howToPlay = false;
 			}
-			else if (UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Tab) && !howToPlay && !settings && !areYouSure && paused == true || UnityEngine.Input.GetButtonDown("360_Start") && !howToPlay && !settings && !areYouSure && paused == true)
+			else if (Input.GetKeyDown(KeyCode.Tab) && !howToPlay && !settings && !areYouSure && paused == true || Input.GetButtonDown("360_Start") && !howToPlay && !settings && !areYouSure && paused == true)
 			{
 				// Time scale goes back to 1 before the coroutine starts because WaitForSeconds
 				// counts scaled time. At a time scale of 0 the wait inside Unpause would never
 				// end.
-				UnityEngine.Time.timeScale = 1.0F;
+				Time.timeScale = 1.0F;
 				StartCoroutine(Unpause());
 			}
 		}
-		if (UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Tab) && !areYouSure && canPause == true && !paused || UnityEngine.Input.GetButtonDown("360_Start") && !areYouSure && canPause == true && !paused)
+		if (Input.GetKeyDown(KeyCode.Tab) && !areYouSure && canPause == true && !paused || Input.GetButtonDown("360_Start") && !areYouSure && canPause == true && !paused)
 		{
 			// The pause happens after a short wait, not at once. So the same Tab or Start press
 			// cannot also reach the paused branch above in this frame and undo itself.
@@ -179,8 +181,8 @@ public class PauseMenu : UnityEngine.MonoBehaviour
 
 	public void OnGUI()
 	{
-		UnityEngine.GUI.skin = mainSkin;
-		var boxStyle = (UnityEngine.GUIStyle)"box";
+		GUI.skin = mainSkin;
+		var boxStyle = (GUIStyle)"box";
 		// changedInvertY and changedVibration only mirror invertY and vibrationOn. The values are
 		// actually applied and saved in Unpause.
 		if (invertY == true && !changedInvertY)
@@ -203,35 +205,35 @@ public class PauseMenu : UnityEngine.MonoBehaviour
 		{
 			// While playing, only an empty label is drawn in a fixed strip near the top of the
 			// screen.
-			UnityEngine.GUILayout.BeginArea(new UnityEngine.Rect(200, 10, 400, 20));
-			UnityEngine.GUILayout.BeginVertical();
-			UnityEngine.GUILayout.BeginHorizontal();
-			UnityEngine.GUILayout.FlexibleSpace();
-			UnityEngine.GUILayout.Label(" ");
-			UnityEngine.GUILayout.FlexibleSpace();
-			UnityEngine.GUILayout.EndHorizontal();
-			UnityEngine.GUILayout.EndVertical();
-			UnityEngine.GUILayout.EndArea();
+			GUILayout.BeginArea(new Rect(200, 10, 400, 20));
+			GUILayout.BeginVertical();
+			GUILayout.BeginHorizontal();
+			GUILayout.FlexibleSpace();
+			GUILayout.Label(" ");
+			GUILayout.FlexibleSpace();
+			GUILayout.EndHorizontal();
+			GUILayout.EndVertical();
+			GUILayout.EndArea();
 		}
 		else
 		{
 			if (!areYouSure && !settings && !howToPlay)
 			{
-				UnityEngine.GUILayout.BeginArea(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - 350, UnityEngine.Screen.height / 2 - 300, 700, 600), boxStyle);
-				UnityEngine.GUILayout.BeginVertical();
-				UnityEngine.GUILayout.FlexibleSpace();
-				UnityEngine.GUILayout.Space(60);
+				GUILayout.BeginArea(new Rect(Screen.width / 2 - 350, Screen.height / 2 - 300, 700, 600), boxStyle);
+				GUILayout.BeginVertical();
+				GUILayout.FlexibleSpace();
+				GUILayout.Space(60);
 				// The "paused" text is shown only on the main pause screen. Each sub-screen hides
 				// it again.
 				if (!pausedText.enabled)
 				{
 					pausedText.enabled = true;
 				}
-				if (UnityEngine.GUILayout.Button("Continue"))
+				if (GUILayout.Button("Continue"))
 				{
 					// Time is restored here for the same reason as in Update. The Unpause wait
 					// uses scaled time and needs a time scale above 0.
-					UnityEngine.Time.timeScale = 1.0F;
+					Time.timeScale = 1.0F;
 					StartCoroutine(Unpause());
 					if (pausedGUI)
 					{
@@ -243,27 +245,27 @@ public class PauseMenu : UnityEngine.MonoBehaviour
 						fluidCheat.canUse = true;
 					}
 				}
-				if (UnityEngine.GUILayout.Button("Settings"))
+				if (GUILayout.Button("Settings"))
 				{
 					settings = true;
 				}
-				if (UnityEngine.GUILayout.Button("How to Play"))
+				if (GUILayout.Button("How to Play"))
 				{
 					howToPlay = true;
 				}
-				if (UnityEngine.GUILayout.Button("Quit"))
+				if (GUILayout.Button("Quit"))
 				{
 					areYouSure = true;
 				}
-				UnityEngine.GUILayout.FlexibleSpace();
-				UnityEngine.GUILayout.EndVertical();
-				UnityEngine.GUILayout.EndArea();
+				GUILayout.FlexibleSpace();
+				GUILayout.EndVertical();
+				GUILayout.EndArea();
 			}
 			if (settings == true)
 			{
-				UnityEngine.GUILayout.BeginArea(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - 350, UnityEngine.Screen.height / 2 - 300, 700, 600), boxStyle);
-				UnityEngine.GUILayout.BeginVertical();
-				UnityEngine.GUILayout.FlexibleSpace();
+				GUILayout.BeginArea(new Rect(Screen.width / 2 - 350, Screen.height / 2 - 300, 700, 600), boxStyle);
+				GUILayout.BeginVertical();
+				GUILayout.FlexibleSpace();
 				if (pausedText.enabled == true)
 				{
 					pausedText.enabled = false;
@@ -273,7 +275,7 @@ public class PauseMenu : UnityEngine.MonoBehaviour
 				if (fullscreenEnabled == true && !changedScreen)
 				{
 					changedScreen = true;
-					UnityEngine.Screen.SetResolution(UnityEngine.Screen.currentResolution.width, UnityEngine.Screen.currentResolution.height, true);
+					Screen.SetResolution(Screen.currentResolution.width, Screen.currentResolution.height, true);
 					// The holder from the menu removes itself once it has handed off its settings.
 					if (settingsHolder != null)
 						((SettingsHolder)settingsHolder.GetComponent(typeof(SettingsHolder))).isFullscreen = true;
@@ -283,57 +285,57 @@ public class PauseMenu : UnityEngine.MonoBehaviour
 					changedScreen = false;
 					// Leaving fullscreen always returns to a fixed 1138 x 640 window, not to the
 					// previous window size.
-					UnityEngine.Screen.SetResolution(1138, 640, false);
+					Screen.SetResolution(1138, 640, false);
 					// The holder from the menu removes itself once it has handed off its settings.
 					if (settingsHolder != null)
 						((SettingsHolder)settingsHolder.GetComponent(typeof(SettingsHolder))).isFullscreen = false;
 				}
-				UnityEngine.GUILayout.Label("Look Sensitivity: " + sensitivityValue + "\n\n");
+				GUILayout.Label("Look Sensitivity: " + sensitivityValue + "\n\n");
 				// The slider value is truncated to an int every frame, so sensitivity stays a
 				// whole number from 3 to 20.
-				sensitivityValue = (int)UnityEngine.GUI.HorizontalSlider(new UnityEngine.Rect(158, 122, 380, 30), sensitivityValue, 3, 20);
+				sensitivityValue = (int)GUI.HorizontalSlider(new Rect(158, 122, 380, 30), sensitivityValue, 3, 20);
 				// The volume slider runs from 0 to 1 and is shown as a percentage. For example,
 				// 0.75 is shown as 75.
-				displayVolume = UnityEngine.Mathf.Clamp(hSliderValue / 1 * 100, 0, 100);
-				displayVolume2 = UnityEngine.Mathf.RoundToInt(displayVolume);
+				displayVolume = Mathf.Clamp(hSliderValue / 1 * 100, 0, 100);
+				displayVolume2 = Mathf.RoundToInt(displayVolume);
 				// The brightness slider runs from 0.4 to 2, and multiplying by 50 gives 20 to 100.
 				// For example, 1.0 is shown as 50. The clamp to 20 to 100 never cuts a value
 				// inside the slider range.
-				displayBrightness = UnityEngine.Mathf.Clamp(brightnessSlider / 1 * 50, 20, 100);
-				displayBrightness2 = UnityEngine.Mathf.RoundToInt(displayBrightness);
-				UnityEngine.GUILayout.Label("Game Volume: " + displayVolume2 + "\n\n");
-				hSliderValue = UnityEngine.GUI.HorizontalSlider(new UnityEngine.Rect(widthValue, 226, 380, 30), hSliderValue, 0, 1);
+				displayBrightness = Mathf.Clamp(brightnessSlider / 1 * 50, 20, 100);
+				displayBrightness2 = Mathf.RoundToInt(displayBrightness);
+				GUILayout.Label("Game Volume: " + displayVolume2 + "\n\n");
+				hSliderValue = GUI.HorizontalSlider(new Rect(widthValue, 226, 380, 30), hSliderValue, 0, 1);
 				// Volume is applied live while dragging, but it is saved only in Unpause.
-				UnityEngine.AudioListener.volume = hSliderValue;
-				UnityEngine.GUILayout.Label("Screen Brightness: " + displayBrightness2);
-				brightnessSlider = UnityEngine.GUI.HorizontalSlider(new UnityEngine.Rect(widthValue, 332, 380, 30), brightnessSlider, 0.4F, 2);
+				AudioListener.volume = hSliderValue;
+				GUILayout.Label("Screen Brightness: " + displayBrightness2);
+				brightnessSlider = GUI.HorizontalSlider(new Rect(widthValue, 332, 380, 30), brightnessSlider, 0.4F, 2);
 				// Brightness is applied to the camera live, but it is saved to PlayerPrefs only in
 				// Unpause.
-				Boo.Lang.Runtime.RuntimeServices.SetProperty(UnityEngine.Camera.main.GetComponent("ScreenBrightness"), "brightness", brightnessSlider);
-				fullscreenEnabled = UnityEngine.GUI.Toggle(new UnityEngine.Rect(243, 410, 98, 16), fullscreenEnabled, "Fullscreen");
-				invertY = UnityEngine.GUI.Toggle(new UnityEngine.Rect(355, 410, 109, 16), invertY, "Invert Y-Axis");
-				vibrationOn = UnityEngine.GUI.Toggle(new UnityEngine.Rect(291, 442, 122, 16), vibrationOn, "Vibration (360)");
-				UnityEngine.GUILayout.Label("\n\n\n\n\n");
-				if (UnityEngine.GUILayout.Button("Back"))
+				Boo.Lang.Runtime.RuntimeServices.SetProperty(Camera.main.GetComponent("ScreenBrightness"), "brightness", brightnessSlider);
+				fullscreenEnabled = GUI.Toggle(new Rect(243, 410, 98, 16), fullscreenEnabled, "Fullscreen");
+				invertY = GUI.Toggle(new Rect(355, 410, 109, 16), invertY, "Invert Y-Axis");
+				vibrationOn = GUI.Toggle(new Rect(291, 442, 122, 16), vibrationOn, "Vibration (360)");
+				GUILayout.Label("\n\n\n\n\n");
+				if (GUILayout.Button("Back"))
 				{
 					settings = false;
 				}
-				UnityEngine.GUILayout.FlexibleSpace();
-				UnityEngine.GUILayout.EndVertical();
-				UnityEngine.GUILayout.EndArea();
+				GUILayout.FlexibleSpace();
+				GUILayout.EndVertical();
+				GUILayout.EndArea();
 			}
 			if (howToPlay == true)
 			{
-				UnityEngine.GUILayout.BeginArea(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - 350, UnityEngine.Screen.height / 2 - 300, 700, 600), boxStyle);
-				UnityEngine.GUILayout.BeginVertical();
-				UnityEngine.GUILayout.FlexibleSpace();
+				GUILayout.BeginArea(new Rect(Screen.width / 2 - 350, Screen.height / 2 - 300, 700, 600), boxStyle);
+				GUILayout.BeginVertical();
+				GUILayout.FlexibleSpace();
 				if (pausedText.enabled == true)
 				{
 					pausedText.enabled = false;
 				}
-				UnityEngine.GUILayout.Label("HOW TO PLAY", titleStyle3);
-				UnityEngine.GUILayout.Label("Your score will be based on 'Close Calls'.\nClose Calls are achieved by getting close to the enemy without letting them catch you.\nWhen your score starts increasing, the enemy is dangerously close. Try to get as many Close Calls\nas possible to bring up your score, but be aware that you should not let your Close Calls\nwith the first enemy last for too long. This enemy is particularly volatile, and\nwill quickly catch you if you are close for too long.", titleStyle4);
-				UnityEngine.GUILayout.Label(
+				GUILayout.Label("HOW TO PLAY", titleStyle3);
+				GUILayout.Label("Your score will be based on 'Close Calls'.\nClose Calls are achieved by getting close to the enemy without letting them catch you.\nWhen your score starts increasing, the enemy is dangerously close. Try to get as many Close Calls\nas possible to bring up your score, but be aware that you should not let your Close Calls\nwith the first enemy last for too long. This enemy is particularly volatile, and\nwill quickly catch you if you are close for too long.", titleStyle4);
+				GUILayout.Label(
 					"\n\nKEYBOARD AND MOUSE:\n\n" +
 					"Use the ARROW KEYS or W A S D to move, hold SHIFT to run, and move\n" +
 					"the mouse to look around. LEFT-CLICK to interact/open doors, and press TAB to pause.\n" +
@@ -343,13 +345,13 @@ public class PauseMenu : UnityEngine.MonoBehaviour
 					"Press A to interact/confirm/open doors, and press START to pause. Press and hold RT to ram\n" +
 					"doors that are jammed, and use X and B for yes-or-no prompts.",
 					titleStyle4);
-				if (UnityEngine.GUILayout.Button("Back"))
+				if (GUILayout.Button("Back"))
 				{
 					howToPlay = false;
 				}
-				UnityEngine.GUILayout.FlexibleSpace();
-				UnityEngine.GUILayout.EndVertical();
-				UnityEngine.GUILayout.EndArea();
+				GUILayout.FlexibleSpace();
+				GUILayout.EndVertical();
+				GUILayout.EndArea();
 			}
 			if (areYouSure == true)
 			{
@@ -359,11 +361,11 @@ public class PauseMenu : UnityEngine.MonoBehaviour
 				}
 				if (!hasExited)
 				{
-					UnityEngine.GUILayout.BeginArea(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - 350, UnityEngine.Screen.height / 2 - 300, 700, 600), boxStyle);
-					UnityEngine.GUILayout.BeginVertical();
-					UnityEngine.GUILayout.FlexibleSpace();
-					UnityEngine.GUILayout.Label("Are you sure you want to quit?");
-					if (UnityEngine.GUILayout.Button("Yes"))
+					GUILayout.BeginArea(new Rect(Screen.width / 2 - 350, Screen.height / 2 - 300, 700, 600), boxStyle);
+					GUILayout.BeginVertical();
+					GUILayout.FlexibleSpace();
+					GUILayout.Label("Are you sure you want to quit?");
+					if (GUILayout.Button("Yes"))
 					{
 						// Once this is set, the dialog stops drawing, so Yes cannot be clicked a
 						// second time before the menu scene loads.
@@ -379,13 +381,13 @@ public class PauseMenu : UnityEngine.MonoBehaviour
 						hoursControls.hours = 0;
 						ExitDelay();
 					}
-					if (UnityEngine.GUILayout.Button("No"))
+					if (GUILayout.Button("No"))
 					{
 						areYouSure = false;
 					}
-					UnityEngine.GUILayout.FlexibleSpace();
-					UnityEngine.GUILayout.EndVertical();
-					UnityEngine.GUILayout.EndArea();
+					GUILayout.FlexibleSpace();
+					GUILayout.EndVertical();
+					GUILayout.EndArea();
 				}
 			}
 		}
@@ -395,47 +397,47 @@ public class PauseMenu : UnityEngine.MonoBehaviour
 	{
 		// Audio pause and time scale are global. They would stay frozen in the menu scene if they
 		// were not reset before loading it.
-		UnityEngine.AudioListener.pause = false;
-		UnityEngine.Time.timeScale = 1;
-		UnityEngine.Application.LoadLevel("menu");
+		AudioListener.pause = false;
+		Time.timeScale = 1;
+		Application.LoadLevel("menu");
 	}
 
 	public System.Collections.IEnumerator Unpause()
 	{
-		yield return new UnityEngine.WaitForSeconds(0.01F);
+		yield return new WaitForSeconds(0.01F);
 		paused = false;
 		// Sensitivity is saved and applied to both the camera and player MouseLook only on resume,
 		// not while the slider moves.
-		if (UnityEngine.PlayerPrefs.HasKey("Look Sensitivity") == true)
+		if (PlayerPrefs.HasKey("Look Sensitivity") == true)
 		{
-			UnityEngine.PlayerPrefs.SetFloat("Look Sensitivity", sensitivityValue);
-			((MouseLook)UnityEngine.Camera.main.GetComponent(typeof(MouseLook))).sensitivityX = sensitivityValue;
-			((MouseLook)UnityEngine.Camera.main.GetComponent(typeof(MouseLook))).sensitivityY = sensitivityValue;
+			PlayerPrefs.SetFloat("Look Sensitivity", sensitivityValue);
+			((MouseLook)Camera.main.GetComponent(typeof(MouseLook))).sensitivityX = sensitivityValue;
+			((MouseLook)Camera.main.GetComponent(typeof(MouseLook))).sensitivityY = sensitivityValue;
 			((MouseLook)player.GetComponent(typeof(MouseLook))).sensitivityX = sensitivityValue;
 			((MouseLook)player.GetComponent(typeof(MouseLook))).sensitivityY = sensitivityValue;
 		}
-		UnityEngine.PlayerPrefs.SetFloat("Brightness", brightnessSlider);
-		UnityEngine.PlayerPrefs.SetFloat("Game Volume", hSliderValue);
+		PlayerPrefs.SetFloat("Brightness", brightnessSlider);
+		PlayerPrefs.SetFloat("Game Volume", hSliderValue);
 		// Each preference is written only when the saved value differs from the current flag. The
 		// MouseLook or rumble component is updated in the same step.
-		if (!invertY && UnityEngine.PlayerPrefs.GetInt("Invert Y") == 1)
+		if (!invertY && PlayerPrefs.GetInt("Invert Y") == 1)
 		{
-			UnityEngine.PlayerPrefs.SetInt("Invert Y", 0);
-			Boo.Lang.Runtime.RuntimeServices.SetProperty(UnityEngine.Camera.main.GetComponent("MouseLook"), "invertY", false);
+			PlayerPrefs.SetInt("Invert Y", 0);
+			Boo.Lang.Runtime.RuntimeServices.SetProperty(Camera.main.GetComponent("MouseLook"), "invertY", false);
 		}
-		if (invertY == true && UnityEngine.PlayerPrefs.GetInt("Invert Y") == 0)
+		if (invertY == true && PlayerPrefs.GetInt("Invert Y") == 0)
 		{
-			UnityEngine.PlayerPrefs.SetInt("Invert Y", 1);
-			Boo.Lang.Runtime.RuntimeServices.SetProperty(UnityEngine.Camera.main.GetComponent("MouseLook"), "invertY", true);
+			PlayerPrefs.SetInt("Invert Y", 1);
+			Boo.Lang.Runtime.RuntimeServices.SetProperty(Camera.main.GetComponent("MouseLook"), "invertY", true);
 		}
-		if (!vibrationOn && UnityEngine.PlayerPrefs.GetInt("Vibration") == 1)
+		if (!vibrationOn && PlayerPrefs.GetInt("Vibration") == 1)
 		{
-			UnityEngine.PlayerPrefs.SetInt("Vibration", 0);
+			PlayerPrefs.SetInt("Vibration", 0);
 			Boo.Lang.Runtime.RuntimeServices.SetProperty(flashlight.GetComponent("XInputTestCS"), "vibrationOn", false);
 		}
-		if (vibrationOn == true && UnityEngine.PlayerPrefs.GetInt("Vibration") == 0)
+		if (vibrationOn == true && PlayerPrefs.GetInt("Vibration") == 0)
 		{
-			UnityEngine.PlayerPrefs.SetInt("Vibration", 1);
+			PlayerPrefs.SetInt("Vibration", 1);
 			Boo.Lang.Runtime.RuntimeServices.SetProperty(flashlight.GetComponent("XInputTestCS"), "vibrationOn", true);
 		}
 		// Restores the motor strengths captured in PauseDelay. If play was never paused, both
@@ -444,13 +446,13 @@ public class PauseMenu : UnityEngine.MonoBehaviour
 		Boo.Lang.Runtime.RuntimeServices.SetProperty(flashlight.GetComponent("XInputTestCS"), "leftMotor", prevLeft1);
 		// The flashlight Animation is optional, so it is only re-enabled when the component
 		// exists.
-		if ((UnityEngine.Animation)flashlight.GetComponent(typeof(UnityEngine.Animation)) != null)
+		if ((Animation)flashlight.GetComponent(typeof(Animation)) != null)
 		{
-			var flashlightAnimation = (UnityEngine.Animation)flashlight.GetComponent(typeof(UnityEngine.Animation));
+			var flashlightAnimation = (Animation)flashlight.GetComponent(typeof(Animation));
 			flashlightAnimation.enabled = true;
 		}
 		backgroundScreen.enabled = false;
-		var seeMyrtle = (SeeMyrtle)UnityEngine.Camera.main.GetComponent(typeof(SeeMyrtle));
+		var seeMyrtle = (SeeMyrtle)Camera.main.GetComponent(typeof(SeeMyrtle));
 		seeMyrtle.paused = false;
 		var myrtleScript = (Myrtle)myrtle.GetComponent(typeof(Myrtle));
 		myrtleScript.paused = false;
@@ -460,15 +462,15 @@ public class PauseMenu : UnityEngine.MonoBehaviour
 		{
 			pausedGUI.enabled = false;
 		}
-		UnityEngine.Cursor.visible = false;
-		UnityEngine.Screen.lockCursor = true;
+		Cursor.visible = false;
+		Screen.lockCursor = true;
 		var winGame = (WinGame)exitZone.GetComponent(typeof(WinGame));
 		winGame.gameInProgress = true;
-		var cameraShake = (CameraShake2)UnityEngine.Camera.main.GetComponent(typeof(CameraShake2));
+		var cameraShake = (CameraShake2)Camera.main.GetComponent(typeof(CameraShake2));
 		cameraShake.enabled = true;
-		Boo.Lang.Runtime.RuntimeServices.SetProperty(UnityEngine.Camera.main.GetComponent("MouseLook"), "enabled", true);
+		Boo.Lang.Runtime.RuntimeServices.SetProperty(Camera.main.GetComponent("MouseLook"), "enabled", true);
 		Boo.Lang.Runtime.RuntimeServices.SetProperty(player.GetComponent("MouseLook"), "enabled", true);
-		UnityEngine.AudioListener.pause = false;
+		AudioListener.pause = false;
 		var controls = (LindaControls1)GetComponent(typeof(LindaControls1));
 		controls.canControl = true;
 	}
@@ -477,9 +479,9 @@ public class PauseMenu : UnityEngine.MonoBehaviour
 	{
 		// This wait runs while the time scale is still 1. The time scale drops to 0 only further
 		// down, so the wait always finishes.
-		yield return new UnityEngine.WaitForSeconds(0.01F);
+		yield return new WaitForSeconds(0.01F);
 		paused = true;
-		var cameraShake = (CameraShake2)UnityEngine.Camera.main.GetComponent(typeof(CameraShake2));
+		var cameraShake = (CameraShake2)Camera.main.GetComponent(typeof(CameraShake2));
 		cameraShake.enabled = false;
 		backgroundScreen.enabled = true;
 		if (paused == true)
@@ -495,24 +497,24 @@ public class PauseMenu : UnityEngine.MonoBehaviour
 			winGame.gameInProgress = false;
 			var myrtleScript = (Myrtle)myrtle.GetComponent(typeof(Myrtle));
 			myrtleScript.paused = true;
-			UnityEngine.Cursor.visible = true;
-			UnityEngine.Screen.lockCursor = false;
+			Cursor.visible = true;
+			Screen.lockCursor = false;
 			Boo.Lang.Runtime.RuntimeServices.SetProperty(mainCam.GetComponent("MouseLook"), "enabled", false);
 			Boo.Lang.Runtime.RuntimeServices.SetProperty(player.GetComponent("MouseLook"), "enabled", false);
-			UnityEngine.AudioListener.pause = true;
+			AudioListener.pause = true;
 			var controls = (LindaControls1)GetComponent(typeof(LindaControls1));
 			controls.canControl = false;
 			// Freezing time comes after the Myrtle, win-zone and look scripts are told to pause.
 			// Anything that reads unscaled input this frame is therefore already switched off.
-			UnityEngine.Time.timeScale = 0F;
+			Time.timeScale = 0F;
 			// The current rumble strengths are stored before the motors are zeroed below. Unpause
 			// writes these stored values back, so rumble that was running before the pause resumes
 			// at the same strength.
 			prevRight1 = Boo.Lang.Runtime.RuntimeServices.UnboxSingle(UnityScript.Lang.UnityRuntimeServices.GetProperty(flashlight.GetComponent("XInputTestCS"), "rightMotor"));
 			prevLeft1 = Boo.Lang.Runtime.RuntimeServices.UnboxSingle(UnityScript.Lang.UnityRuntimeServices.GetProperty(flashlight.GetComponent("XInputTestCS"), "leftMotor"));
-			if ((UnityEngine.Animation)flashlight.GetComponent(typeof(UnityEngine.Animation)) != null)
+			if ((Animation)flashlight.GetComponent(typeof(Animation)) != null)
 			{
-				var flashlightAnimation = (UnityEngine.Animation)flashlight.GetComponent(typeof(UnityEngine.Animation));
+				var flashlightAnimation = (Animation)flashlight.GetComponent(typeof(Animation));
 				flashlightAnimation.enabled = false;
 			}
 			// Both motors are set to 0 so the controller does not keep vibrating while time is
@@ -532,8 +534,8 @@ public class PauseMenu : UnityEngine.MonoBehaviour
 	/// </summary>
 	public System.Collections.IEnumerator Delay2()
 	{
-		yield return new UnityEngine.WaitForSeconds(0.03F);
-		if (!UnityEngine.Screen.fullScreen && fullscreenEnabled == true)
+		yield return new WaitForSeconds(0.03F);
+		if (!Screen.fullScreen && fullscreenEnabled == true)
 		{
 			fullscreenEnabled = false;
 			changedScreen = false;
@@ -548,8 +550,8 @@ public class PauseMenu : UnityEngine.MonoBehaviour
 	/// </summary>
 	public System.Collections.IEnumerator Delay3()
 	{
-		yield return new UnityEngine.WaitForSeconds(0.03F);
-		if (UnityEngine.Screen.fullScreen == true && !fullscreenEnabled)
+		yield return new WaitForSeconds(0.03F);
+		if (Screen.fullScreen == true && !fullscreenEnabled)
 		{
 			fullscreenEnabled = true;
 			changedScreen = true;
