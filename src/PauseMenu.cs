@@ -182,7 +182,7 @@ public class PauseMenu : MonoBehaviour
 	public void OnGUI()
 	{
 		GUI.skin = mainSkin;
-		var boxStyle = (GUIStyle)"box";
+		GUIStyle boxStyle = "box";
 		// changedInvertY and changedVibration only mirror invertY and vibrationOn. The values are
 		// actually applied and saved in Unpause.
 		if (invertY == true && !changedInvertY)
@@ -371,14 +371,11 @@ public class PauseMenu : MonoBehaviour
 						// second time before the menu scene loads.
 						hasExited = true;
 						UnityEngine.Object.Destroy(kongObj);
-						var timerControls = (LindaControls1)player.GetComponent(typeof(LindaControls1));
 						// The game timer, minutes and hours on the player are zeroed before
 						// leaving, so the next run starts from 0.
-						timerControls.gameTimer = 0;
-						var minutesControls = (LindaControls1)player.GetComponent(typeof(LindaControls1));
-						minutesControls.minutes = 0;
-						var hoursControls = (LindaControls1)player.GetComponent(typeof(LindaControls1));
-						hoursControls.hours = 0;
+						((LindaControls1)player.GetComponent(typeof(LindaControls1))).gameTimer = 0;
+						((LindaControls1)player.GetComponent(typeof(LindaControls1))).minutes = 0;
+						((LindaControls1)player.GetComponent(typeof(LindaControls1))).hours = 0;
 						ExitDelay();
 					}
 					if (GUILayout.Button("No"))
