@@ -591,7 +591,7 @@ public class PauseMenuEXTENDED : MonoBehaviour
     public virtual IEnumerator Delay2()
     {
         yield return new WaitForSeconds(0.03f);
-        if (!(Screen.fullScreen) && this.fullscreenEnabled)
+        if (!Screen.fullScreen && this.fullscreenEnabled)
         {
             this.fullscreenEnabled = false;
             this.changedScreen = false;

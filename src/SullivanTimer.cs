@@ -84,7 +84,7 @@ public class SullivanTimer : MonoBehaviour
 		
 			// startedCharge is set before the coroutine starts, so only one charge runs at a time.
 			// Charge() clears it at the end.
-			if ((runTimer) && 
+			if (runTimer && 
 			    (chargeTimer >= chargeInterval) &&
 			    !startedCharge &&
 			    canCharge)	
@@ -179,7 +179,7 @@ public class SullivanTimer : MonoBehaviour
 			
 		}
 		
-		if ((gameObject.activeInHierarchy) &&
+		if (gameObject.activeInHierarchy &&
 			(activeTimer >= timeActive) && 
 			(runTimer) && 
 			!isFinalScene) 

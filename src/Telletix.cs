@@ -24,7 +24,7 @@ public class BarrierEXTENDED2 : MonoBehaviour {
 	public virtual void Update () {
 		// The prompt opens only while the Sight collider is inside this trigger, the prompt is not
 		// already up and the game is not paused. Mouse button 0 or the A button both count.
-		if (((((enter) && (Input.GetMouseButtonDown(0) && (collided==false))) && ((PauseMenuEXTENDED)(player.GetComponent(typeof(PauseMenuEXTENDED)))).paused==false) || (((enter) 
+		if ((((enter && (Input.GetMouseButtonDown(0) && (collided==false))) && ((PauseMenuEXTENDED)(player.GetComponent(typeof(PauseMenuEXTENDED)))).paused==false) || ((enter 
 		&& (Input.GetButtonDown("360_AButton") && (collided==false))) && ((PauseMenuEXTENDED)(player.GetComponent(typeof(PauseMenuEXTENDED)))).paused==false))) {
 			collided = true;
 			((PauseMenuEXTENDED)(player.GetComponent(typeof(PauseMenuEXTENDED)))).canPause = false;
@@ -38,7 +38,7 @@ public class BarrierEXTENDED2 : MonoBehaviour {
 			// 0.06 s later, so the check below ignores that same press.
 			StartCoroutine(PressedADelay());
 		}
-		if (((collided) && (done==false && (pressedA && Input.GetButtonDown("360_AButton"))))) {
+		if ((collided && (done==false && (pressedA && Input.GetButtonDown("360_AButton"))))) {
 			StartCoroutine(Delay());
 		}
 	}
@@ -58,7 +58,7 @@ public class BarrierEXTENDED2 : MonoBehaviour {
 	public virtual void OnGUI () {
 		GUI.skin = mainSkin;
 		GUIStyle boxStyle = "box";
-		if (((collided) && (done==false))) {
+		if ((collided && (done==false))) {
 			// The box is 600 px wide and centred, with its top 240 px above the bottom edge. On
 			// 1920x1080 it starts at (660, 840) and ends at y 1040.
 			GUILayout.BeginArea(new Rect(Screen.width / 2 - 300, Screen.height / 1 - 240, 600, 200), boxStyle);
@@ -253,7 +253,7 @@ public class BlackRosePickup : MonoBehaviour {
 	}
 	
 	public virtual void Update () {
-		if ((((enter) && (Input.GetMouseButtonDown(0) && (collided==false))) && ((PauseMenuEXTENDED)(player.GetComponent(typeof(PauseMenuEXTENDED)))).paused==false)) {
+		if (((enter && (Input.GetMouseButtonDown(0) && (collided==false))) && ((PauseMenuEXTENDED)(player.GetComponent(typeof(PauseMenuEXTENDED)))).paused==false)) {
 			// The mouse path frees and shows the cursor so the Yes and No buttons can be clicked.
 			Cursor.visible = true;
 			Screen.lockCursor = false;
@@ -266,7 +266,7 @@ public class BlackRosePickup : MonoBehaviour {
 		}
 		// On the gamepad path the cursor stays as it is, because the choice is made with X or B
 		// below.
-		if ((((enter) && (Input.GetButtonDown("360_AButton") && (collided==false))) && ((PauseMenuEXTENDED)(player.GetComponent(typeof(PauseMenuEXTENDED)))).paused==false)) {
+		if (((enter && (Input.GetButtonDown("360_AButton") && (collided==false))) && ((PauseMenuEXTENDED)(player.GetComponent(typeof(PauseMenuEXTENDED)))).paused==false)) {
 			((PauseMenuEXTENDED)(player.GetComponent(typeof(PauseMenuEXTENDED)))).canPause = false;
 			((MouseLook)(Camera.main.GetComponent(typeof(MouseLook)))).canControl = false;
 			((MouseLook)(player.GetComponent(typeof(MouseLook)))).canControl = false;
@@ -275,7 +275,7 @@ public class BlackRosePickup : MonoBehaviour {
 			collided = true;
 		}
 		// X and B mirror the Yes and No buttons drawn in OnGUI.
-		if (((collided) && Input.GetButtonDown("360_XButton"))) {
+		if ((collided && Input.GetButtonDown("360_XButton"))) {
 			((MouseLook)(Camera.main.GetComponent(typeof(MouseLook)))).canControl = true;
 			((MouseLook)(player.GetComponent(typeof(MouseLook)))).canControl = true;
 			((LindaControls1)(player.GetComponent(typeof(LindaControls1)))).canControl = true;
@@ -284,7 +284,7 @@ public class BlackRosePickup : MonoBehaviour {
 			Screen.lockCursor = true;
 			StartCoroutine(Delay());
 		}
-		if (((collided) && Input.GetButtonDown("360_BButton"))) {
+		if ((collided && Input.GetButtonDown("360_BButton"))) {
 			((MouseLook)(Camera.main.GetComponent(typeof(MouseLook)))).canControl = true;
 			((MouseLook)(player.GetComponent(typeof(MouseLook)))).canControl = true;
 			((LindaControls1)(player.GetComponent(typeof(LindaControls1)))).canControl = true;

@@ -17,7 +17,7 @@ public class BloodFountainTrigger : MonoBehaviour {
 	public virtual void Update () {
 		// If the player is already standing in the trigger when the wait ends, this fires at once.
 		// done limits it to one spray.
-		if ((((canTrigger) && (enter)) && (!done))) {
+		if (((canTrigger && enter) && (!done))) {
 			canTrigger = false;
 			spraySound.Play();
 			fountain.Play();
@@ -63,12 +63,12 @@ public class CabinetOpenTrigger : MonoBehaviour {
 	public virtual void Update () {
 		// The player must stay inside for triggerTime seconds without leaving, because leaving
 		// resets timer. With triggerTime 2 at 60 fps that is about 120 frames.
-		if ((((enter) && (!(timer>=triggerTime))) && (!done))) {
+		if (((enter && (!(timer>=triggerTime))) && (!done))) {
 			timer = timer + Time.deltaTime;
 		}
 		// This is checked in the same frame as the add, so it fires on the frame timer reaches
 		// triggerTime. With triggerTime 0 it fires on the first frame inside.
-		if ((((enter) && (!(timer<triggerTime))) && (!done))) {
+		if (((enter && (!(timer<triggerTime))) && (!done))) {
 			enter = false;
 			((Animation)(cabinetDoor.GetComponent(typeof(Animation)))).Play("cabinet_open");
 			bloodTrigger.SetActive(true);
@@ -127,7 +127,7 @@ public class CameraBob1 : MonoBehaviour {
 				bobbingAmount = 0.001f;
 				StartCoroutine(Sound());
 			}
-			if ((((((Footsteps1)(player.GetComponent(typeof(Footsteps1)))).running==false) && (((Footsteps1)(player.GetComponent(typeof(Footsteps1)))).walking==false)) && (canDecrease))) {
+			if ((((((Footsteps1)(player.GetComponent(typeof(Footsteps1)))).running==false) && (((Footsteps1)(player.GetComponent(typeof(Footsteps1)))).walking==false)) && canDecrease)) {
 				// waveslice counts frames, not seconds. It gains 1 per frame while soundPlaying
 				// and loses 1 otherwise until it is no longer positive, so bob height scales with
 				// frame rate. An idle frame can subtract twice, leaving it as low as -2.
@@ -136,7 +136,7 @@ public class CameraBob1 : MonoBehaviour {
 			if (soundPlaying) {
 				waveslice = waveslice + 1;
 			}
-			if ((((soundPlaying==false) && (canDecrease)))) {
+			if ((((soundPlaying==false) && canDecrease))) {
 				waveslice = waveslice - 1;
 			}
 			if (!(waveslice>0)) {
